@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace GameData
+{
+    public class GameDataBehaviour : MonoBehaviour {
+    }
+}

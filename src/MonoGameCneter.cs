@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MonoGameCneter : MonoBehaviour
+{
+    public MonoGameCneter()
+    {
+    }
+
+    public void UpdateGameCenter()
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UiBlind : UiBase
+{
+    ////////////////////////////////////////////////////////
+    // Engine FUNCTION /////////////////////////////////////
+    public UiBlind()
+        : base()
+    {
+    }
+
+}

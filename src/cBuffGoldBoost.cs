@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class cBuffGoldBoost : cBuffState
+{
+	public cBuffGoldBoost()
+	{
+		BUFFID = (int)eBuffType.GoldDoubleUP;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class cBuffStarBoost : cBuffState
+{
+	public cBuffStarBoost()
+	{
+		BUFFID = (int)eBuffType.ScoreDoubleUP;
+	}
+}
