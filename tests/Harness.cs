@@ -1,0 +1,40 @@
+// Starts the game the way host/ does, each test with its own PlayerPrefs folder.
+using System;
+using System.IO;
+using Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public static class Harness
+    {
+        public static string NewPrefsDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>Boots into the lobby's Start screen with the given (or a fresh) save folder.</summary>
+        public static Game Boot(string prefsDir = null)
+        {
+            prefsDir ??= NewPrefsDir();
+            Environment.SetEnvironmentVariable("GAME_PREFS_DIR", prefsDir);
+            Environment.SetEnvironmentVariable("GAME_CLOUD_DIR", Path.Combine(prefsDir, "cloud"));
+            var game = new Game();
+            Assert.True(game.RunUntil(() => Game.State == "LStart", 15), "no lobby: " + Game.Screen());
+            return game;
+        }
+
+        /// <summary>Boots and taps past the Start screen into the lobby.</summary>
+        public static Game Lobby(string prefsDir = null)
+        {
+            var game = Boot(prefsDir);
+            game.Tap();
+            Assert.True(game.RunUntil(() => Game.State == "LIdle", 5), Game.Screen());
+            return game;
+        }
+    }
+}
