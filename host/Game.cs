@@ -141,20 +141,45 @@ namespace Host
                 Application.Quit();
         }
 
+        /// <summary>
+        /// The active object a touch on this name reaches: "Screen/Child" names it through its screen;
+        /// otherwise a button (or event trigger) wins, on the screen shown last.
+        /// </summary>
         public static GameObject FindActive(string name)
         {
+            string screen = null;
+            int slash = name.IndexOf('/');
+            if (slash > 0)
+            {
+                screen = name.Substring(0, slash);
+                name = name.Substring(slash + 1);
+            }
+            var shown = ShownOrder();
             GameObject found = null;
+            int best = int.MinValue;
             foreach (var go in Player.SceneObjects())
             {
-                if (go && go.activeInHierarchy && go.name == name)
+                if (!go || !go.activeInHierarchy || go.name != name)
+                    continue;
+                var ui = go.GetComponentInParent<UiBase>();
+                if (screen != null && (ui == null || ui.name != screen))
+                    continue;
+                int rank = (go.GetComponent<UIButton>() != null || go.GetComponent<UIEventTrigger>() != null ? 1000 : 0)
+                    + (ui != null ? shown.IndexOf(ui.UiID) + 1 : 0);
+                if (rank > best)
                 {
-                    // Prefer what sits on the NGUI screens, as a touch would.
-                    if (go.transform.root.name == "NGUI")
-                        return go;
-                    found ??= go;
+                    best = rank;
+                    found = go;
                 }
             }
             return found;
+        }
+
+        /// <summary>The screens in the order they were shown (UiManager's activate list).</summary>
+        static List<eUiID> ShownOrder()
+        {
+            var field = typeof(UiManager).GetField("ActivateList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return field?.GetValue(UiManager.Instance) as List<eUiID> ?? new List<eUiID>();
         }
 
         public static string Level => LevelManager.Instance.GetCurLevel()?.GetType().Name ?? "-";

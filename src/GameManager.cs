@@ -167,8 +167,8 @@ public class GameManager : noMonoSingleton<GameManager>
   }
 
   /// <summary>
-  /// Moves the prop 7.5 × deltaTime of the remaining distance toward the hero's center on each
-  /// call. It returns false when there is no hero or no target.
+  /// Moves the prop's position 7.5 × deltaTime of the remaining distance toward the hero's center
+  /// on each call. It returns false when there is no hero or no target.
   /// </summary>
   public bool MagnetProp(cProps Target)
   {
@@ -178,7 +178,7 @@ public class GameManager : noMonoSingleton<GameManager>
     if (Target != null)
     {
       Vector3 Pos = CurHero.GetCenterPosition();
-      Vector3 TargetPos = Target.GetCenterPosition();
+      Vector3 TargetPos = Target.transform.position;
       Target.transform.position = Vector3.Lerp(TargetPos, Pos, Time.deltaTime * 7.5f);
       return true;
     }
@@ -249,16 +249,16 @@ public class GameManager : noMonoSingleton<GameManager>
     SetScore(eGameScore.Running);
 
     KEYGainRatio = TableManager.ConfigTable.Get(eGameConfig.DefGainKeys);
-    KEYGainRatio += GameData.DArtifact.GetAttr((int)eUserArtifactType.GachaKeyRatio);
+    KEYGainRatio += GameData.DArtifact.GetAttr((int)eArtifactType.GainKeys);
 
     BUFFGainRatio = TableManager.ConfigTable.Get(eGameConfig.DefGainBuffRating);
-    BUFFGainRatio += GameData.DArtifact.GetAttr((int)eUserArtifactType.GachaBuffRatio);
+    BUFFGainRatio += GameData.DArtifact.GetAttr((int)eArtifactType.GainBuffs);
 
     Key = 0;
     Key = (short)TableManager.ConfigTable.Get(eGameConfig.DefRunKey);
     HealthPoint = 0;
     HealthPoint = (short)TableManager.ConfigTable.Get(eGameConfig.DefRunHealth);
-    HealthPoint += (short)GameData.DArtifact.GetAttr((int)eUserArtifactType.DefaultHp);
+    HealthPoint += (short)GameData.DArtifact.GetAttr((int)eArtifactType.Health);
 
     Combo = 0;
     IsClear = false;
@@ -283,7 +283,7 @@ public class GameManager : noMonoSingleton<GameManager>
       CurHero.SetOnceComponent<cAIController>();
 
       // Any positive artifact value grants one shield buff at the start.
-      int ExtraChance = (int)GameData.DArtifact.GetAttr((int)eUserArtifactType.HeroShieldExtraChance);
+      int ExtraChance = (int)GameData.DArtifact.GetAttr((int)eArtifactType.Shield);
       if (ExtraChance > 0)
       {
         CurHero.IncreaseBuff(eBuffType.Shield, 0);
@@ -368,10 +368,10 @@ public class GameManager : noMonoSingleton<GameManager>
     SetScore(eGameScore.GameScore, HealthPoint * 50);
     SetScore(eGameScore.RunningTime, DateTime.Now.Ticks - StartRunningTicks);
 
-    // Each gap is read back through DateTime.Second. For example, a 45 s limit and a 30 s run give
-    // Remain 15, which adds 150 points.
-    int Limit = new DateTime(LimitRunningTicks - StartRunningTicks).Second;
-    int CurTime = new DateTime(GetScore(eGameScore.RunningTime)).Second;
+    // Each gap is read back in whole seconds through TimeSpan.TotalSeconds. For example, a 90 s
+    // limit and a 30 s run give Remain 60, which adds 600 points.
+    int Limit = (int)new TimeSpan(LimitRunningTicks - StartRunningTicks).TotalSeconds;
+    int CurTime = (int)new TimeSpan(GetScore(eGameScore.RunningTime)).TotalSeconds;
     int Remain = Mathf.Abs(Limit - CurTime);
 
     SetScore(eGameScore.GameScore, Remain * 10);
@@ -479,7 +479,7 @@ public class GameManager : noMonoSingleton<GameManager>
 
       // Extends the duration by an artifact percentage. For example, 10 s with an attribute of 30
       // gives 13 s.
-      float BonusTime = info.TimeDuration + (info.TimeDuration * (0.01f * GameData.DArtifact.GetAttr((int)eUserArtifactType.BuffExtraTime)));
+      float BonusTime = info.TimeDuration + (info.TimeDuration * (0.01f * GameData.DArtifact.GetAttr((int)eArtifactType.GainBuffTime)));
       CurHero.IncreaseBuff((eBuffType)info.Type, BonusTime);
     }
 
@@ -499,7 +499,7 @@ public class GameManager : noMonoSingleton<GameManager>
     PrevSpeed = ArrivedSpeed;
 
     float RatingPoint = 0.01f;
-    ArrivedSpeed = NewTime + (NewTime * (GameData.DArtifact.GetAttr((int)eUserArtifactType.HeroMoveSpeed) * RatingPoint));
+    ArrivedSpeed = NewTime + (NewTime * (GameData.DArtifact.GetAttr((int)eArtifactType.Shoes) * RatingPoint));
   }
 
   
@@ -582,7 +582,7 @@ public class GameManager : noMonoSingleton<GameManager>
     IncreaseScore = (int)(IncreaseScore * Bonus);
     long Result = SetScore(eGameScore.GameScore, IncreaseScore);
 
-    OnChangedGains(( int )Result, ( int )eGainsType.Score);
+    OnChangedGains(( int )Result, ( int )eGameGainType.Score);
   }
 
   /// <summary>
@@ -596,7 +596,7 @@ public class GameManager : noMonoSingleton<GameManager>
 
     IncreaseGold = (int)(IncreaseGold * Bonus);
     long Result = SetScore(eGameScore.GameGold, IncreaseGold);
-    OnChangedGains(( int )Result, ( int )eGainsType.Gold);
+    OnChangedGains(( int )Result, ( int )eGameGainType.Gold);
 
     float GoldToStar = IncreaseGold * 0.5f;
     AddScore((int)GoldToStar);
@@ -610,13 +610,11 @@ public class GameManager : noMonoSingleton<GameManager>
       int Gold = (int)GameScore[(int)eGameScore.GameGold];
       int Crystal = (int)Key;
       int Hp = (int)HealthPoint;
-      int Mile = (int)GameScore[(int)eGameScore.DistanceMile];
 
-      OnChangedGains( Score, (int)eGainsType.Score );
-      OnChangedGains( Gold, (int)eGainsType.Gold);
-      OnChangedGains( Crystal, (int)eGainsType.Crystal);
-      OnChangedGains( Hp, (int)eGainsType.Hp);
-      OnChangedGains( Mile, (int)eGainsType.Mile);
+      OnChangedGains( Score, (int)eGameGainType.Score );
+      OnChangedGains( Gold, (int)eGameGainType.Gold);
+      OnChangedGains( Crystal, (int)eGameGainType.Key);
+      OnChangedGains( Hp, (int)eGameGainType.Health);
     }
   }
 
@@ -628,7 +626,7 @@ public class GameManager : noMonoSingleton<GameManager>
     if (Key > 0)
     {
       Key--;
-      OnChangedGains(Key, (int)eGainsType.Crystal);
+      OnChangedGains(Key, (int)eGameGainType.Key);
       return true;
     }
     return false;

@@ -55,6 +55,7 @@ public class GameMode : MonoBase
     void Awake()
     {
         gameLanguage = SetOnceComponent<GameGlobalGeneral.GameLanguage>();
+        cloudSaveLoad = SetOnceComponent<GameCloudSave.AndroidCloudData>();
 
         TableManager.Initialize();
         ResourcesHelper.Initialize();

@@ -256,7 +256,7 @@ public static class ObjectManager
 			GameTBL.cProjectileData ProjData = TableManager.ProjectileTable.FindData(Spawner.ActorIndex);
 			if(ProjData != null)
 			{
-				eDirection eDir = Spawner.DirType;
+				eDirection eDir = (eDirection)Spawner.DirType;
                 string ProjKey = string.Empty;
 
                 switch ((eProjectileType)ProjData.Type)

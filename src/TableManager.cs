@@ -48,6 +48,7 @@ public static class TableManager
 		LoadTable(new cTBL_Stage());
         LoadTable(new cTBL_BaseProjectile());
         LoadTable(new cTBL_Collection());
+        LoadTable(new cTBL_BaseShop());
         LoadTable(new cTBL_Mission());
         LoadTable(new cTBL_BaseArtifact());
         LoadTable(new cTBL_GameScore());
@@ -124,6 +125,7 @@ public static class TableManager
 		StageTB = GetTable("Stage") as cTBL_Stage;
         ProjectileTB = GetTable("Projectile") as cTBL_BaseProjectile;
         CollectionTB = GetTable("Collection") as cTBL_Collection;
+        ShopTB = GetTable("Shop") as cTBL_BaseShop;
         MissionTB = GetTable("Mission") as cTBL_Mission;
         ArtifactTB = GetTable("Artifact") as cTBL_BaseArtifact;
         GameScoreTB = GetTable("GameScore") as cTBL_GameScore;

@@ -83,7 +83,7 @@ public class UiSlotCostume : UiSlotBase
                         UiManager.ShowPopup(new FPopupText(127, null));
                         return false;
                     }
-                    GameData.Container.Score.SetScore(eGameScore.GameGold, SavePrice);
+                    GameData.Container.Score.SetScore(eGameScore.GameGold, -SavePrice);
 
                     string costummsg = string.Format(TableManager.GetSystemString(138), TableManager.GetObjectString(table.Name));
                     UiManager.ShowPopup(new FPopupText(costummsg, null));

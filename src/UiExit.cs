@@ -24,7 +24,7 @@ public class UiExit : UiBase
         base.Awake();
 
         SpriteIcon[(int)eExitType.Option] = this.GetCacheComp<UISprite>("IconOption");
-        SpriteIcon[(int)eExitType.GoBack] = this.GetCacheComp<UISprite>("IconBack");
+        SpriteIcon[(int)eExitType.Back] = this.GetCacheComp<UISprite>("IconBack");
         SpriteIcon[(int)eExitType.Pause] = this.GetCacheComp<UISprite>("IconPause");
         SpriteIcon[(int)eExitType.Close] = this.GetCacheComp<UISprite>("IconClose");
 

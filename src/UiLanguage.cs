@@ -30,7 +30,7 @@ public class UiSlotNational : UiSlotBase
 
 	public void SetInfo(eLanguage type)
 	{
-		if (type == eLanguage.Korean)
+		if (type == eLanguage.Korea)
 		{
 			sprIcon.spriteName = "korea_south_icon";
 		}

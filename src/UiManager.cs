@@ -58,6 +58,8 @@ public class UiManager : noMonoSingleton<UiManager>
                     LoadUI<UiCostume>(eUiID.Costume, eUiDestroyer.Destroy);
                     LoadUI<UiQuestion>(eUiID.Question, eUiDestroyer.Destroy);
                     LoadUI<UiCloudData>(eUiID.CloudData, eUiDestroyer.Destroy);
+                    LoadUI<UiBag>(eUiID.Bag, eUiDestroyer.Destroy);
+                    LoadUI<UiInven>(eUiID.Inven, eUiDestroyer.Destroy);
                     LoadUI<UiPropAcquire>(eUiID.PropAcquire, eUiDestroyer.Destroy);
                     
 

@@ -95,7 +95,7 @@ public class UiSlotMission : UiSlotBase {
 
 			GameData.CMissionSaveData mission = GameData.Container.Mission.Get(iItemIndex);
 			mission.Levelup();
-			UpdateInfo( TableManager.MissionTable.FindData(iItemIndex) );
+			SetInfo( TableManager.MissionTable.FindData(iItemIndex) );
 			AudioPlayer.PlaySfx("Gold");
 			return true;
 		}

@@ -1,13 +1,5 @@
 using UnityEngine;
 
-public enum eDirection
-{
-   Top  = 0,
-   Right = 1,
-   Left  = 2,
-   Down  = 3,
-}
-
 public abstract class cActorBase : cObjectBase
 {
     [SerializeField]
@@ -144,15 +136,16 @@ public abstract class cActorBase : cObjectBase
 		IsDead = true;
 	}
 
+    // Back to the scale the actor had at Start (SetScale does not change it).
     public override void ResetScale()
     {
+		transform.localScale = DefaultScale;
 		UpdateDirection((eDirection)DirType);
 	}
 
 	public override void SetScale(float ScaleOne)
 	{
-		DefaultScale = Vector3.one * ScaleOne;
-		transform.localScale = DefaultScale;
+		transform.localScale = Vector3.one * ScaleOne;
 	}
 
     public virtual Vector3 GetCenterPosition()

@@ -4,6 +4,6 @@ public class cBuffGoldBoost : cBuffState
 {
 	public cBuffGoldBoost()
 	{
-		BUFFID = (int)eBuffType.GoldDoubleUP;
+		BUFFID = (int)eBuffType.GoldBoost;
 	}
 }

@@ -9,7 +9,7 @@ public class cBuffIncreaseTime : cBuffState
 	
 	public cBuffIncreaseTime()
 	{
-		BUFFID = (int)eBuffType.TimeAdd;
+		BUFFID = (int)eBuffType.IncreaseTime;
 	}
 
 	public override void BeginState()

@@ -6,7 +6,7 @@ public class cBuffJumper : cBuffState
 	
 	public cBuffJumper()
 	{
-		BUFFID = (int)eBuffType.JumpForceUP;
+		BUFFID = (int)eBuffType.Jumper;
 	}
 
 	public override void BeginState()

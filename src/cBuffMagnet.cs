@@ -6,7 +6,7 @@ public class cBuffMagnet : cBuffState
 	
 	public cBuffMagnet()
 	{
-		BUFFID = (int)eBuffType.MagnetGold;
+		BUFFID = (int)eBuffType.Magnet;
 	}
 
 	public override void BeginState()

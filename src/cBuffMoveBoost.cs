@@ -7,7 +7,7 @@ public class cBuffMoveBoost : cBuffState
 	
 	public cBuffMoveBoost()
 	{
-		BUFFID = (int)eBuffType.SpeedBoost;
+		BUFFID = (int)eBuffType.MoveBoost;
 	
 		GameTBL.cBuffData BuffInfo = TableManager.BuffTable.FindData(BUFFID);
 		BoostSpeed = BuffInfo.Apply;

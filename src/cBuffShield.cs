@@ -4,7 +4,7 @@ public class cBuffShield : cBuffState
 {
 	public cBuffShield()
 	{
-		BUFFID = (int)eBuffType.Free;
+		BUFFID = (int)eBuffType.Shield;
 	}
 
 	public override void BeginState()

@@ -4,6 +4,6 @@ public class cBuffStarBoost : cBuffState
 {
 	public cBuffStarBoost()
 	{
-		BUFFID = (int)eBuffType.ScoreDoubleUP;
+		BUFFID = (int)eBuffType.StarBoost;
 	}
 }

@@ -1,11 +1,4 @@
 using UnityEngine;
-public enum eAngle
-{
-	X,
-	Y,
-	Z
-}
-
 public abstract class cFuncBounds : MonoBehaviour
 {
 	[HideInInspector]

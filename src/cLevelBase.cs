@@ -283,9 +283,9 @@ public class cLevelLobby : cLevelBase
         eMapSector SectorID = (eMapSector)ChapterData.SectorID;
         // A saved sector outside the known range is replaced by a random one. Random.Range with
         // ints excludes the maximum, so the pick is always a real sector.
-        if (SectorID >= eMapSector.Sector_Max)
+        if (SectorID >= eMapSector.MAX)
         {
-            int rn = UnityEngine.Random.Range(0, (int)eMapSector.Sector_Max);
+            int rn = UnityEngine.Random.Range(0, (int)eMapSector.MAX);
             SectorID = (eMapSector)rn;
         }
 

@@ -12,6 +12,8 @@ namespace GameCloudSave
 {
     public class AndroidCloudData : GameCloud
     {
+        // The snapshot that a save writes and a load reads back.
+        const string CloudSaveName = "save";
         public AndroidCloudData()
             : base()
         {
@@ -36,8 +38,7 @@ namespace GameCloudSave
                 SCREENLOG = "Request CloudSave";
                 OnCloudState((int)-1, SCREENLOG);
                 {
-                    string SaveGameName =
-                        "save" + System.DateTime.Now.ToBinary();
+                    string SaveGameName = CloudSaveName;
 
                     ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 
@@ -60,8 +61,7 @@ namespace GameCloudSave
             ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
             SCREENLOG = "Request CloudLoad";
             OnCloudState((int)-1, SCREENLOG);
-            string SaveGameName =
-                    "save" + System.DateTime.Now.ToBinary();
+            string SaveGameName = CloudSaveName;
             savedGameClient.OpenWithAutomaticConflictResolution(
                 SaveGameName,
                 DataSource.ReadCacheOrNetwork,

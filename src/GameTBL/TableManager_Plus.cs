@@ -49,6 +49,8 @@ namespace GameTBL
 		{
 			base.LoadSync(ds);
 			var dator = DataTable.GetEnumerator();
+			// The first chapter row (100, where SaveData.MAP_SECTOR starts) is open on a fresh save.
+			if (DataTable.Count > 0) GameData.Container.Chapter.Add(System.Linq.Enumerable.First(DataTable.Keys));
 			while( dator.MoveNext())
 			{
 				GameData.Container.Stage.Add(dator.Current.Value.StageID[0]);

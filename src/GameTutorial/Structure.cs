@@ -101,7 +101,7 @@ namespace GameTutorial
                 {
                     uiTeach.HighlightActivate(Button.transform, eDirection.Top);
                     
-                    BtnClone = Button.transform.CopyTransform(uiTeach.RootPanel.transform).GetComponent<UIButton>();
+                    BtnClone = MonoBase.CopyTransform(Button.transform, uiTeach.RootPanel.transform).GetComponent<UIButton>();
                     BtnClone.transform.position = Button.transform.position;
                     EventDelegate Event = new EventDelegate(TutorialManager.Instance, "OnClickedButtonCallback");
                     BtnClone.onClick.Add(Event);

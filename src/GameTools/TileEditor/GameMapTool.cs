@@ -73,7 +73,7 @@ namespace GameTools.TileEditor
                 return;
             }
 
-            string RootPath = @"Assets\Resoucres\TextAssets\" + FolderPath;
+            string RootPath = Application.dataPath + "/Resources/TextAsset/" + FolderPath;
             GetSectorPath(ref RootPath);
 
             if (!Directory.Exists(RootPath))
@@ -87,7 +87,7 @@ namespace GameTools.TileEditor
 		public void _SaveTile(string rootPath)
 		{
 			// Tile Save......//
-			string SavePath = string.Format(@"{0}\{1}_tile", rootPath, iMapIndex.ToString());
+			string SavePath = string.Format("{0}/{1}_tile", rootPath, iMapIndex.ToString());
 			SavePath += ".bytes";
 
 			pTilemap.FindComponent<cObjectTile>(pTilemap.TileList);
@@ -258,7 +258,7 @@ namespace GameTools.TileEditor
         {
             if(sectorID != eMapSector.MAX)
             {
-                path += @"\" + sectorID.ToString();
+                path += "/" + sectorID.ToString();
             }
         }
 
@@ -268,7 +268,7 @@ namespace GameTools.TileEditor
             GetSectorPath(ref RootPath);
 
             DsParser Parser = GetComponent<DsParser>();
-            DSFile ds = Parser.LoadBinaryTextAsset(new CParserBinaryLoader(string.Format(@"{0}\{1}_tile", RootPath, iMapIndex.ToString())));
+            DSFile ds = Parser.LoadBinaryTextAsset(new CParserBinaryLoader(string.Format("{0}/{1}_tile", RootPath, iMapIndex.ToString())));
             LoadedLevel(ds);
         }
 

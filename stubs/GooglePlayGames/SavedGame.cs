@@ -1,0 +1,273 @@
+// Stand-in for the Google Play Games plugin's saved games API (GooglePlayGames.BasicApi.SavedGame;
+// Google Play services are not available here). Each saved game is a file in a local folder: env
+// GAME_CLOUD_DIR, else <Application.persistentDataPath>/cloud. Callbacks are answered at once.
+// The plugin's DataSource enum is defined by the game's own copy of the plugin
+// (src/GooglePlayGames/BasicApi/DataSource.cs), which this assembly cannot see, so the client takes
+// it as a System.Enum (one copy only: where it is read from does not matter).
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+namespace GooglePlayGames.BasicApi.SavedGame
+{
+    public enum SavedGameRequestStatus
+    {
+        Success = 1,
+        TimeoutError = -1,
+        InternalError = -2,
+        AuthenticationError = -3,
+        BadInputError = -4,
+    }
+
+    public enum SelectUIStatus
+    {
+        SavedGameSelected = 1,
+        UserClosedUI = 2,
+        InternalError = -1,
+        TimeoutError = -2,
+        AuthenticationError = -3,
+        BadInputError = -4,
+    }
+
+    public enum ConflictResolutionStrategy
+    {
+        UseLongestPlaytime,
+        UseOriginal,
+        UseUnmerged,
+        UseManual,
+        UseLastKnownGood,
+        UseMostRecentlySaved,
+    }
+
+    public interface ISavedGameMetadata
+    {
+        bool IsOpen { get; }
+        string Filename { get; }
+        string Description { get; }
+        TimeSpan TotalTimePlayed { get; }
+        DateTime LastModifiedTimestamp { get; }
+    }
+
+    public interface ISavedGameClient
+    {
+        void OpenWithAutomaticConflictResolution(string filename, Enum source, ConflictResolutionStrategy resolutionStrategy,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback);
+
+        void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback);
+
+        void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback);
+    }
+
+    /// <summary>The metadata changes a commit applies (only the ones set through the Builder).</summary>
+    public struct SavedGameMetadataUpdate
+    {
+        readonly bool mDescriptionUpdated;
+        readonly string mNewDescription;
+        readonly TimeSpan? mNewPlayedTime;
+
+        SavedGameMetadataUpdate(Builder builder)
+        {
+            mDescriptionUpdated = builder.mDescriptionUpdated;
+            mNewDescription = builder.mNewDescription;
+            mNewPlayedTime = builder.mNewPlayedTime;
+        }
+
+        public bool IsDescriptionUpdated { get { return mDescriptionUpdated; } }
+
+        public string UpdatedDescription { get { return mNewDescription; } }
+
+        public bool IsPlayedTimeUpdated { get { return mNewPlayedTime.HasValue; } }
+
+        public TimeSpan? UpdatedPlayedTime { get { return mNewPlayedTime; } }
+
+        public struct Builder
+        {
+            internal bool mDescriptionUpdated;
+            internal string mNewDescription;
+            internal TimeSpan? mNewPlayedTime;
+
+            public Builder WithUpdatedDescription(string description)
+            {
+                mNewDescription = description;
+                mDescriptionUpdated = true;
+                return this;
+            }
+
+            public Builder WithUpdatedPlayedTime(TimeSpan newPlayedTime)
+            {
+                if (newPlayedTime.TotalMilliseconds > ulong.MaxValue)
+                    throw new InvalidOperationException("Timespans longer than ulong.MaxValue milliseconds are not allowed");
+                mNewPlayedTime = newPlayedTime;
+                return this;
+            }
+
+            public SavedGameMetadataUpdate Build()
+            {
+                return new SavedGameMetadataUpdate(this);
+            }
+        }
+    }
+
+    /// <summary>A saved game kept as files: &lt;name&gt;.bytes (the data) and &lt;name&gt;.meta (description and played time).</summary>
+    public class LocalSavedGameMetadata : ISavedGameMetadata
+    {
+        public LocalSavedGameMetadata(string filename, bool isOpen, string description, TimeSpan played, DateTime modified)
+        {
+            Filename = filename;
+            IsOpen = isOpen;
+            Description = description;
+            TotalTimePlayed = played;
+            LastModifiedTimestamp = modified;
+        }
+
+        public bool IsOpen { get; private set; }
+        public string Filename { get; private set; }
+        public string Description { get; private set; }
+        public TimeSpan TotalTimePlayed { get; private set; }
+        public DateTime LastModifiedTimestamp { get; private set; }
+    }
+
+    /// <summary>The saved games client: open, read and commit files in the cloud folder. The user must be signed in.</summary>
+    public class LocalSavedGameClient : ISavedGameClient
+    {
+        static readonly Regex ValidFilenameRegex = new Regex(@"\A[a-zA-Z0-9-._~]{1,100}\Z");
+
+        readonly Func<bool> mAuthenticated;
+
+        public LocalSavedGameClient(Func<bool> authenticated)
+        {
+            mAuthenticated = authenticated;
+        }
+
+        /// <summary>env GAME_CLOUD_DIR, else &lt;Application.persistentDataPath&gt;/cloud.</summary>
+        public static string Folder
+        {
+            get
+            {
+                string dir = Environment.GetEnvironmentVariable("GAME_CLOUD_DIR");
+                if (string.IsNullOrEmpty(dir))
+                    dir = Path.Combine(Application.persistentDataPath, "cloud");
+                return dir;
+            }
+        }
+
+        static string DataPath(string filename) { return Path.Combine(Folder, filename + ".bytes"); }
+
+        static string MetaPath(string filename) { return Path.Combine(Folder, filename + ".meta"); }
+
+        public static bool IsValidFilename(string filename)
+        {
+            return filename != null && ValidFilenameRegex.IsMatch(filename);
+        }
+
+        /// <summary>Opens the named saved game (a new, empty one if it does not exist yet). One copy only, so there is no conflict.</summary>
+        public void OpenWithAutomaticConflictResolution(string filename, Enum source, ConflictResolutionStrategy resolutionStrategy,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
+        {
+            if (callback == null)
+                throw new ArgumentNullException("callback");
+            if (!IsValidFilename(filename))
+            {
+                callback(SavedGameRequestStatus.BadInputError, null);
+                return;
+            }
+            if (!mAuthenticated())
+            {
+                callback(SavedGameRequestStatus.AuthenticationError, null);
+                return;
+            }
+            try
+            {
+                callback(SavedGameRequestStatus.Success, Load(filename, true));
+            }
+            catch (IOException)
+            {
+                callback(SavedGameRequestStatus.InternalError, null);
+            }
+        }
+
+        /// <summary>The saved game's data (empty for a new one). The metadata must come from an open.</summary>
+        public void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback)
+        {
+            if (completedCallback == null)
+                throw new ArgumentNullException("completedCallback");
+            if (metadata == null || !metadata.IsOpen || !IsValidFilename(metadata.Filename))
+            {
+                completedCallback(SavedGameRequestStatus.BadInputError, null);
+                return;
+            }
+            if (!mAuthenticated())
+            {
+                completedCallback(SavedGameRequestStatus.AuthenticationError, null);
+                return;
+            }
+            try
+            {
+                string path = DataPath(metadata.Filename);
+                completedCallback(SavedGameRequestStatus.Success, File.Exists(path) ? File.ReadAllBytes(path) : new byte[0]);
+            }
+            catch (IOException)
+            {
+                completedCallback(SavedGameRequestStatus.InternalError, null);
+            }
+        }
+
+        /// <summary>Writes the data and the updated metadata; answers with the saved game's new, closed metadata.</summary>
+        public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
+        {
+            if (callback == null)
+                throw new ArgumentNullException("callback");
+            if (metadata == null || !metadata.IsOpen || !IsValidFilename(metadata.Filename) || updatedBinaryData == null)
+            {
+                callback(SavedGameRequestStatus.BadInputError, null);
+                return;
+            }
+            if (!mAuthenticated())
+            {
+                callback(SavedGameRequestStatus.AuthenticationError, null);
+                return;
+            }
+            try
+            {
+                string description = updateForMetadata.IsDescriptionUpdated ? updateForMetadata.UpdatedDescription : metadata.Description;
+                TimeSpan played = updateForMetadata.IsPlayedTimeUpdated ? updateForMetadata.UpdatedPlayedTime.Value : metadata.TotalTimePlayed;
+                Directory.CreateDirectory(Folder);
+                File.WriteAllBytes(DataPath(metadata.Filename), updatedBinaryData);
+                File.WriteAllLines(MetaPath(metadata.Filename), new[]
+                {
+                    (description ?? "").Replace('\n', ' '),
+                    played.Ticks.ToString(CultureInfo.InvariantCulture),
+                });
+                callback(SavedGameRequestStatus.Success, Load(metadata.Filename, false));
+            }
+            catch (IOException)
+            {
+                callback(SavedGameRequestStatus.InternalError, null);
+            }
+        }
+
+        static LocalSavedGameMetadata Load(string filename, bool open)
+        {
+            string description = "";
+            TimeSpan played = TimeSpan.Zero;
+            DateTime modified = DateTime.MinValue;
+            string meta = MetaPath(filename);
+            if (File.Exists(meta))
+            {
+                string[] lines = File.ReadAllLines(meta);
+                if (lines.Length > 0) description = lines[0];
+                long ticks;
+                if (lines.Length > 1 && long.TryParse(lines[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out ticks))
+                    played = TimeSpan.FromTicks(ticks);
+            }
+            string data = DataPath(filename);
+            if (File.Exists(data))
+                modified = File.GetLastWriteTime(data);
+            return new LocalSavedGameMetadata(filename, open, description, played, modified);
+        }
+    }
+}
