@@ -11,7 +11,7 @@ using UnityEngine;
 public class cUnitEnemy : cUnitBase
 {
 	// The enemy starts acting when the hero is this close (world units along x).
-	public float WakeRange = 8f;
+	public float WakeRange = 12f;
 
 	private const float GRAVITY = -9.81f;
 

@@ -135,8 +135,15 @@ public class cUnitHero : cUnitBase
 		}
 		StateQueue.PushState(ClassStateName);
 
-		if (bChanged && noMonoSingleton<GameManager>.Instance.OnChangedRunner != null)
-			noMonoSingleton<GameManager>.Instance.OnChangedRunner(Info.Style);
+		if (bChanged)
+		{
+			// The new class runs at its own speed (Flash's state sets its boost itself).
+			GameManager Manager = noMonoSingleton<GameManager>.Instance;
+			if ((eRunnerStyle)Info.Style != eRunnerStyle.Flash)
+				Manager.SetUpdateRunningSpeed(Speed);
+			if (Manager.OnChangedRunner != null)
+				Manager.OnChangedRunner(Info.Style);
+		}
 	}
 
 	public override void ResetScale()

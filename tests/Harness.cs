@@ -25,6 +25,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("GAME_CLOUD_DIR", Path.Combine(prefsDir, "cloud"));
             var game = new Game();
             Assert.True(game.RunUntil(() => Game.State == "LStart", 15), "no lobby: " + Game.Screen());
+            game.Frame();
             return game;
         }
 
