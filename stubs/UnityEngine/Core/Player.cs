@@ -24,10 +24,13 @@ namespace UnityEngine.StandIn
 		{
 			string env = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
 			if (!string.IsNullOrEmpty(env)) return env;
-			for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+			foreach (string start in new[] { AppContext.BaseDirectory, Environment.CurrentDirectory })
 			{
-				string assets = Path.Combine(dir.FullName, "Assets");
-				if (Directory.Exists(assets)) return assets;
+				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				{
+					string assets = Path.Combine(dir.FullName, "Assets");
+					if (Directory.Exists(assets)) return assets;
+				}
 			}
 			return Path.Combine(AppContext.BaseDirectory, "Assets");
 		}
