@@ -64,6 +64,7 @@ public class UiSlotCostume : UiSlotBase
             {
                 lblTitle.gameObject.SetActive(false);
                 TransPrice.gameObject.SetActive(true);
+                TransNow.gameObject.SetActive(false);
             }
         }
     }

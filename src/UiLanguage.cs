@@ -89,6 +89,7 @@ public class UiLanguage : UiBasescroll<UiSlotNational> {
 	public override void Show ()
 	{
 		base.Show ();
+		CurSelectSlotIndex = (int)GameMode.gameLanguage.ID;
 		for(int i = 0 ; i < 3 ; ++i)
 		{
 			UiSlotNational slot = GetSlot(i, 0);

@@ -3,6 +3,7 @@ using UnityEngine;
 public class UiPause : UiBase
 {
     UILabel lblTitle;
+    long PauseTicks;
 
     public UiPause()
     {
@@ -25,6 +26,7 @@ public class UiPause : UiBase
     {
         base.Show();
         GameMode.SetGamePause(true);
+        PauseTicks = System.DateTime.Now.Ticks;
     }
 
     public override void Hide()
@@ -32,6 +34,8 @@ public class UiPause : UiBase
         base.Hide();
         if(GameMode.IsGamePause())
         {
+            // The stage's time limit runs on the wall clock: the paused time is given back.
+            noMonoSingleton<GameManager>.Instance.IncreaseRunningLimit((float)new System.TimeSpan(System.DateTime.Now.Ticks - PauseTicks).TotalSeconds);
             GameMode.SetGamePause(false);
         }
     }

@@ -94,7 +94,7 @@ public class cMisc : cActorBase
         BaseRenderer.flipX = BinaryInfo.bFlipX;
         BaseRenderer.flipY = BinaryInfo.bFlipY;
 
-        SetSpriteRender(ResourcesHelper.FindMultiSprite(GameManager.SectorToName(), BinaryInfo.SpriteName), 0);
+        SetSpriteRender(MapSetHelper.FindSprite(BinaryInfo.SpriteName), 0);
         SetOrderinLayer(BinaryInfo.iOrderinLayer);
 
         GameHelper.Local.SetBoxSizeBySpriteRender(BaseRenderer, BaseCollider);

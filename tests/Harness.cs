@@ -37,5 +37,27 @@ namespace Tests
             Assert.True(game.RunUntil(() => Game.State == "LIdle", 5), Game.Screen());
             return game;
         }
+
+        /// <summary>
+        /// Unlocks the stage in the save as a clear of the one before would have, then starts it
+        /// from the lobby (GameStart, its chapter, its stage slot); returns at the RunBegin countdown.
+        /// </summary>
+        public static Game Stage(int stage, string prefsDir = null)
+        {
+            var game = Lobby(prefsDir);
+            var chapters = new System.Collections.Generic.List<GameTBL.cChapterData>(TableManager.ChapterTable.DataTable.Values);
+            int c = chapters.FindIndex(ch => ch.StageID.Contains(stage));
+            int s = chapters[c].StageID.IndexOf(stage);
+            if (s > 0)
+            {
+                GameData.Container.Stage.Add(chapters[c].StageID[s - 1]);
+                GameData.Container.Stage.Get(chapters[c].StageID[s - 1]).bClear = true;
+            }
+            GameData.Container.Chapter.Add(chapters[c].iIndex);
+            GameData.Container.Stage.Add(stage);
+            Assert.True(game.Click("GameStart") && game.Click("SlotAccept" + c) && game.Click("Slot" + s), Game.Screen());
+            Assert.True(game.RunUntil(() => Game.State == "BStart", 10), Game.Screen());
+            return game;
+        }
     }
 }

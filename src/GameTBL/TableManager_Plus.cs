@@ -134,6 +134,7 @@ namespace GameTBL
 		public override void LoadSync(DSFile ds)
 		{
 			base.LoadSync(ds);
+			for (int i = 0; i < CostumeList.Length; ++i) CostumeList[i].Clear();
 			var dator = DataTable.GetEnumerator();
 			while (dator.MoveNext())
 			{

@@ -43,6 +43,8 @@ namespace GameTutorial
             var uiTeach = UiManager.Instance.GetUI<UiTeach>(eUiID.Teach);
             uiTeach.SetTitle(StringIndex);
         }
+
+        public override bool Update() { return false; }
     }
 
     public class TutoTalk : TutoBaseComponent
