@@ -82,7 +82,7 @@ public class UiMissionClear : UiBasescroll<UiSlotMissionClear> {
 	/// <param name="MissionList">Mission list.</param>
 	public void ViewMission(System.Collections.Generic.List<int> MissionList)
 	{
-		if(GetSlotCount(0) > 0)
+		if(MissionList.Count > 0)
 		{
 			Show();
 

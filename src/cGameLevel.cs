@@ -234,7 +234,6 @@ public class cBEnd : cStateLevel
 	public cBEnd()
 	{
 		Beginui.Add(eUiID.Top);
-		Beginui.Add(eUiID.MissionClear);
 		
 		BlockState.Add("BContinue");
 	}

@@ -61,7 +61,9 @@ namespace Tests
             var game = Harness.Lobby();
             Cheat(game, "chapterclear2");
             Assert.True(Container.Stage.Contains(21) && Container.Stage.Contains(22));
-            Assert.False(Container.Chapter.Contains(101) || Container.Stage.Contains(32));
+            Assert.False(Container.Chapter.Contains(101) || Container.Stage.Contains(32) || Container.Stage.Contains(52));
+            Cheat(game, "chapterclear5");
+            Assert.True(Container.Stage.Contains(52));
             game.Click("GameStart");
             Assert.Contains("SlotTitle=\"2 - Desert Ruins\" StageCount=\"2\" TextOpenGold=\"1,000\"", Game.Screen());
             game.Back();
