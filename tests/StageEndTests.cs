@@ -30,13 +30,6 @@ namespace Tests
             return dir;
         }
 
-        /// <summary>Hits the hero, as enemies and traps do, until its health is gone.</summary>
-        static void HitUntilDead()
-        {
-            while (Manager.HealthPoint > 0)
-                Manager.DoHitHero();
-        }
-
         /// <summary>Runs until the level state is reached, tapping to jump whenever a wall stops the hero.</summary>
         static bool RunJumpingWalls(Game game, string state, float seconds) =>
             game.RunUntil(() => { if (Hero && Hero.bWall) game.Tap(); return Game.State == state; }, seconds);
@@ -53,15 +46,14 @@ namespace Tests
             return int.Parse(m.Groups[1].Value) * 60 + int.Parse(m.Groups[2].Value);
         }
 
+        // Stage 32 ends in a pit that a hero who never jumps falls into.
         [Fact]
         public void DeathEndsTheRunAndRetryShowsTheGhostWhereTheHeroDied()
         {
-            var game = Run(12);
-            game.Run(2);
-            HitUntilDead();
-            Vector3 deadAt = Hero.transform.position;
-            Assert.True(game.RunUntil(() => Game.State == "BEnd", 1), Game.Screen());
-            Assert.Equal(deadAt, cUnitHero.DEAD_POSITION);
+            var game = Run(32);
+            Assert.True(game.RunUntil(() => Game.State == "BEnd", 30), Game.Screen());
+            Vector3 deadAt = cUnitHero.DEAD_POSITION;
+            Assert.True(deadAt.y < GameDefine.Define.UNIT_DEADZONE_POSY, "died in the pit");
             Assert.Equal(1, Manager.GetScore(eGameScore.DeathCount));
             Assert.Contains("buttons: ButtonAdsReward ButtonRetry ButtonReturn", Game.Screen());
 
@@ -75,10 +67,8 @@ namespace Tests
         [Fact]
         public void SaveLifeContinuesTheRunOnceThenDeathEndsIt()
         {
-            var game = Run(12, SaveWithSaveLife());
-            game.Run(2);
-            HitUntilDead();
-            Assert.True(game.RunUntil(() => Game.State == "BContinue", 1), Game.Screen());
+            var game = Run(32, SaveWithSaveLife());
+            Assert.True(game.RunUntil(() => Game.State == "BContinue", 30), Game.Screen());
             Assert.True(game.RunUntil(() => Game.State == "BRunning", 1), Game.Screen());
             Assert.False(Hero.IsDead);
             Assert.Contains("TextHealth=\"x1\"", Game.Screen());
@@ -87,8 +77,7 @@ namespace Tests
             game.Run(1);
             Assert.True(Hero.transform.position.x > x + 2, "the hero runs again");
 
-            HitUntilDead();
-            Assert.True(game.RunUntil(() => Game.State == "BEnd", 1), Game.Screen());
+            Assert.True(game.RunUntil(() => Game.State == "BEnd", 30), Game.Screen());
             Assert.Equal(2, Manager.GetScore(eGameScore.DeathCount));
         }
 
@@ -101,9 +90,10 @@ namespace Tests
                 var game = Run(21);
                 long before = 0;
                 Assert.True(game.RunUntil(() => { if (Game.State == "BRunning") before = Manager.GetScore(eGameScore.GameScore); return Game.State == "BClear"; }, 30), Game.Screen());
-                // The clear adds 50 a health point and 10 a second left of the stage's 75.
+                // The clear adds 50 a health point and 10 a second left of the stage's 75 (a box may
+                // have given the +10 s buff).
                 long bonus = Manager.GetScore(eGameScore.GameScore) - before - 50 * Manager.HealthPoint;
-                Assert.InRange(bonus, 10 * 70, 10 * 75);
+                Assert.InRange(bonus, 10 * 70, 10 * 85);
                 string screen = Game.Screen();
                 Assert.Contains("[GameClearUI] TextTitle=\"Stage Clear!\" TextDesc=\"Desert Ruins Stage 1\" TextGold=\"+100\"", screen);
                 Assert.True(GameData.Container.Stage.Get(21).bClear);
@@ -146,6 +136,7 @@ namespace Tests
             Assert.Contains("TextRunningTime=\"00:00\" TextLimitTime=\"Time's up!\"", Game.Screen());
             Assert.True(game.RunUntil(() => Game.State == "BEnd", 1.5f), Game.Screen());
             Assert.Contains("buttons: ButtonAdsReward ButtonRetry ButtonReturn", Game.Screen());
+            Assert.DoesNotContain("[MissionClearUI]", Game.Screen());
             Assert.False(GameData.Container.Stage.Get(12).bClear);
             Assert.Null(GameData.Container.Stage.Get(13));
 
@@ -218,7 +209,7 @@ namespace Tests
         [Fact]
         public void ScreensOutsideTheFlowOpenAndTheirButtonsAct()
         {
-            var game = Run(12, SaveWithSaveLife());
+            var game = Run(32, SaveWithSaveLife());
             UiManager.Instance.Show(eUiID.GameChange);
             game.Frame();
             Assert.Contains("[GameChangeUI] SlotTitle=\"Flash\" SlotDesc=\"Dash and wall climb\" SlotTitle=\"Ranger\"", Game.Screen());
@@ -238,8 +229,7 @@ namespace Tests
             Assert.Contains("[TutorialUI] SlotTitle=\"Ranger\" SlotAbility=\"Shield and sword\"", Game.Screen());
             UiManager.Instance.Hide(eUiID.Tutorial);
 
-            HitUntilDead();
-            Assert.True(game.RunUntil(() => Game.State == "BContinue", 1), Game.Screen());
+            Assert.True(game.RunUntil(() => Game.State == "BContinue", 30), Game.Screen());
             UiManager.Instance.Show(eUiID.GameContinue);
             game.Frame();
             Assert.Contains("[GameContinueUI] TextTitle=\"Continue?\" TextCancle=\"Cancel\" TextConfirm=\"OK\"", Game.Screen());
