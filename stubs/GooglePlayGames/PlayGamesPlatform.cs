@@ -62,16 +62,9 @@ namespace GooglePlayGames
             return Instance;
         }
 
-        public PlayGamesClientConfiguration Configuration { get { return mConfiguration; } }
-
         public ILocalUser localUser { get { return mService.localUser; } }
 
         public ISavedGameClient SavedGame { get { return mSavedGameClient; } }
-
-        public bool IsAuthenticated()
-        {
-            return mService.localUser.authenticated;
-        }
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
@@ -107,8 +100,6 @@ namespace GooglePlayGames.BasicApi
         {
             mEnableSavedGames = builder.HasEnableSaveGames();
         }
-
-        public bool EnableSavedGames { get { return mEnableSavedGames; } }
 
         public class Builder
         {
@@ -148,11 +139,6 @@ namespace GooglePlayGames.OurUtils
         public static void w(string msg)
         {
             Debug.LogWarning("!!! [Play Games Plugin] WARNING: " + msg);
-        }
-
-        public static void e(string msg)
-        {
-            Debug.LogWarning("*** [Play Games Plugin] ERROR: " + msg);
         }
     }
 }

@@ -47,7 +47,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         string Filename { get; }
         string Description { get; }
         TimeSpan TotalTimePlayed { get; }
-        DateTime LastModifiedTimestamp { get; }
     }
 
     public interface ISavedGameClient
@@ -114,20 +113,18 @@ namespace GooglePlayGames.BasicApi.SavedGame
     /// <summary>A saved game kept as files: &lt;name&gt;.bytes (the data) and &lt;name&gt;.meta (description and played time).</summary>
     public class LocalSavedGameMetadata : ISavedGameMetadata
     {
-        public LocalSavedGameMetadata(string filename, bool isOpen, string description, TimeSpan played, DateTime modified)
+        public LocalSavedGameMetadata(string filename, bool isOpen, string description, TimeSpan played)
         {
             Filename = filename;
             IsOpen = isOpen;
             Description = description;
             TotalTimePlayed = played;
-            LastModifiedTimestamp = modified;
         }
 
         public bool IsOpen { get; private set; }
         public string Filename { get; private set; }
         public string Description { get; private set; }
         public TimeSpan TotalTimePlayed { get; private set; }
-        public DateTime LastModifiedTimestamp { get; private set; }
     }
 
     /// <summary>The saved games client: open, read and commit files in the cloud folder. The user must be signed in.</summary>
@@ -254,7 +251,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         {
             string description = "";
             TimeSpan played = TimeSpan.Zero;
-            DateTime modified = DateTime.MinValue;
             string meta = MetaPath(filename);
             if (File.Exists(meta))
             {
@@ -264,10 +260,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 if (lines.Length > 1 && long.TryParse(lines[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out ticks))
                     played = TimeSpan.FromTicks(ticks);
             }
-            string data = DataPath(filename);
-            if (File.Exists(data))
-                modified = File.GetLastWriteTime(data);
-            return new LocalSavedGameMetadata(filename, open, description, played, modified);
+            return new LocalSavedGameMetadata(filename, open, description, played);
         }
     }
 }

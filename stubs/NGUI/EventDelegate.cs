@@ -19,20 +19,8 @@ public class EventDelegate
         public string field;
 
         [NonSerialized] object mValue;
-        [NonSerialized] public Type expectedType = typeof(void);
 
         public Parameter() { }
-
-        public Parameter(UnityEngine.Object obj, string field)
-        {
-            this.obj = obj;
-            this.field = field;
-        }
-
-        public Parameter(object val)
-        {
-            value = val;
-        }
 
         /// <summary>
         /// The value passed to the method. A Unity object given here is kept in <see cref="obj"/>
@@ -54,28 +42,6 @@ public class EventDelegate
                 }
                 return obj != null ? obj : null;
             }
-            set
-            {
-                if (value is UnityEngine.Object uo)
-                {
-                    obj = uo;
-                    mValue = null;
-                }
-                else
-                {
-                    mValue = value;
-                }
-            }
-        }
-
-        public Type type
-        {
-            get
-            {
-                if (mValue != null) return mValue.GetType();
-                if (obj == null) return typeof(void);
-                return obj.GetType();
-            }
         }
     }
 
@@ -96,11 +62,6 @@ public class EventDelegate
 
     public EventDelegate() { }
 
-    public EventDelegate(Callback call)
-    {
-        Set(call);
-    }
-
     public EventDelegate(MonoBehaviour target, string methodName)
     {
         Set(target, methodName);
@@ -109,31 +70,11 @@ public class EventDelegate
     public MonoBehaviour target
     {
         get { return mTarget; }
-        set
-        {
-            mTarget = value;
-            mCachedCallback = null;
-            mRawDelegate = false;
-            mCached = false;
-            mMethod = null;
-            mParameterInfos = null;
-            mParameters = null;
-        }
     }
 
     public string methodName
     {
         get { return mMethodName; }
-        set
-        {
-            mMethodName = value;
-            mCachedCallback = null;
-            mRawDelegate = false;
-            mCached = false;
-            mMethod = null;
-            mParameterInfos = null;
-            mParameters = null;
-        }
     }
 
     /// <summary>One Parameter per parameter of the method, found when the delegate is set.</summary>
@@ -152,39 +93,6 @@ public class EventDelegate
         {
             if (!mCached) Cache();
             return (mRawDelegate && mCachedCallback != null) || (mTarget != null && !string.IsNullOrEmpty(mMethodName));
-        }
-    }
-
-    /// <summary>Valid, and the target behaviour is enabled.</summary>
-    public bool isEnabled
-    {
-        get
-        {
-            if (!mCached) Cache();
-            if (mRawDelegate && mCachedCallback != null) return true;
-            if (mTarget == null) return false;
-            return mTarget.enabled;
-        }
-    }
-
-    void Set(Callback call)
-    {
-        Clear();
-        if (call == null)
-            return;
-        var mb = call.Target as MonoBehaviour;
-        if (mb == null)
-        {
-            // Not a method of a behaviour: kept as a plain delegate (not serialized).
-            mRawDelegate = true;
-            mCachedCallback = call;
-            mMethodName = null;
-        }
-        else
-        {
-            mTarget = mb;
-            mMethodName = call.Method.Name;
-            mRawDelegate = false;
         }
     }
 
@@ -237,7 +145,6 @@ public class EventDelegate
         for (int i = 0; i < mParameters.Length; i++)
         {
             if (mParameters[i] == null) mParameters[i] = new Parameter();
-            mParameters[i].expectedType = mParameterInfos[i].ParameterType;
         }
     }
 
@@ -352,104 +259,5 @@ public class EventDelegate
             }
             ++i;
         }
-    }
-
-    public static bool IsValid(List<EventDelegate> list)
-    {
-        if (list == null) return false;
-        foreach (EventDelegate del in list)
-            if (del != null && del.isValid) return true;
-        return false;
-    }
-
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        var del = new EventDelegate(callback);
-        list.Clear();
-        list.Add(del);
-        return del;
-    }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-    {
-        return Add(list, callback, false);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
-    {
-        if (list == null) return null;
-        foreach (EventDelegate d in list)
-            if (d != null && d.Equals(callback)) return d;
-        var del = new EventDelegate(callback) { oneShot = oneShot };
-        list.Add(del);
-        return del;
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev)
-    {
-        Add(list, ev, ev.oneShot);
-    }
-
-    /// <summary>
-    /// Adds a copy of the delegate (sharing its Parameter objects) unless the list already holds one
-    /// for the same target and method.
-    /// </summary>
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-    {
-        if (list == null || ev == null) return;
-        if (ev.mRawDelegate || ev.mTarget == null || string.IsNullOrEmpty(ev.mMethodName))
-        {
-            Add(list, ev.mCachedCallback, oneShot);
-            return;
-        }
-        foreach (EventDelegate d in list)
-            if (d != null && d.Equals(ev)) return;
-
-        var copy = new EventDelegate(ev.mTarget, ev.mMethodName) { oneShot = oneShot };
-        Parameter[] ps = ev.parameters;
-        if (ps != null && ps.Length > 0)
-        {
-            copy.mParameters = new Parameter[ps.Length];
-            for (int i = 0; i < ps.Length; i++)
-                copy.mParameters[i] = ps[i];
-            copy.mCached = false;
-        }
-        list.Add(copy);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; i++)
-        {
-            if (list[i] != null && list[i].Equals(callback))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; i++)
-        {
-            if (list[i] != null && list[i].Equals(ev))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
     }
 }

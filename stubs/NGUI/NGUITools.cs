@@ -28,43 +28,9 @@ public static class NGUITools
         else Object.Destroy(obj);
     }
 
-    public static void Destroy(Object obj)
-    {
-        if (obj == null) return;
-        if (obj is Transform t) obj = t.gameObject;
-        Object.Destroy(obj);
-    }
-
-    public static void SetActive(GameObject go, bool state)
-    {
-        if (go != null) go.SetActive(state);
-    }
-
-    public static bool GetActive(GameObject go)
-    {
-        return go != null && go.activeInHierarchy;
-    }
-
     public static bool GetActive(Behaviour mb)
     {
         return mb != null && mb.enabled && mb.gameObject.activeInHierarchy;
-    }
-
-    /// <summary>A copy of the prefab (or a new empty object) as a child of parent, with its local transform reset.</summary>
-    public static GameObject AddChild(GameObject parent, GameObject prefab = null)
-    {
-        GameObject go = prefab != null ? Object.Instantiate(prefab) : new GameObject("GameObject");
-        if (prefab != null) go.name = prefab.name;
-        if (parent != null)
-        {
-            Transform t = go.transform;
-            t.SetParent(parent.transform, false);
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = parent.layer;
-        }
-        return go;
     }
 
     public static void AddWidgetCollider(GameObject go)
@@ -115,16 +81,6 @@ public static class NGUIMath
     public static Bounds CalculateRelativeWidgetBounds(Transform trans)
     {
         return CalculateRelativeWidgetBounds(trans, trans, false);
-    }
-
-    public static Bounds CalculateRelativeWidgetBounds(Transform trans, bool considerInactive)
-    {
-        return CalculateRelativeWidgetBounds(trans, trans, considerInactive);
-    }
-
-    public static Bounds CalculateRelativeWidgetBounds(Transform relativeTo, Transform content)
-    {
-        return CalculateRelativeWidgetBounds(relativeTo, content, false);
     }
 
     /// <summary>The bounds of the widgets on content and below, in relativeTo's space; empty (zero) when there are none.</summary>

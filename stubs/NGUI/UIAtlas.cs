@@ -8,8 +8,6 @@ using UnityEngine;
 public class UISpriteData
 {
     public string name = "Sprite";
-    public int x = 0;
-    public int y = 0;
     public int width = 0;
     public int height = 0;
 
@@ -52,13 +50,5 @@ public class UIAtlas : MonoBehaviour
             if (sp.name == name)
                 return sp;
         return null;
-    }
-
-    public List<string> GetListOfSprites()
-    {
-        var names = new List<string>();
-        foreach (UISpriteData sp in spriteList)
-            names.Add(sp.name);
-        return names;
     }
 }

@@ -9,7 +9,6 @@ public class UIButton : UIButtonColor
     /// <summary>The button whose onClick list is running.</summary>
     public static UIButton current;
 
-    public bool dragHighlight = false;
     public string hoverSprite;
     public string pressedSprite;
     public string disabledSprite;
@@ -42,23 +41,6 @@ public class UIButton : UIButtonColor
                 enabled = value;
             foreach (UIButton btn in GetComponents<UIButton>())
                 btn.SetState(value ? State.Normal : State.Disabled, false);
-        }
-    }
-
-    /// <summary>The sprite shown in the Normal state (the target sprite's name when the button starts).</summary>
-    public string normalSprite
-    {
-        get
-        {
-            if (!mInitDone) OnInit();
-            return mNormalSprite;
-        }
-        set
-        {
-            if (!mInitDone) OnInit();
-            mNormalSprite = value;
-            if (mState == State.Normal)
-                SetSprite(value);
         }
     }
 

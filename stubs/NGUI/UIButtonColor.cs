@@ -17,9 +17,7 @@ public class UIButtonColor : UIWidgetContainer
     public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
     public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
     public Color disabledColor = Color.grey;
-    public float duration = 0.2f;
 
-    [NonSerialized] protected Color mStartingColor;
     [NonSerialized] protected Color mDefaultColor;
     [NonSerialized] protected bool mInitDone;
     [NonSerialized] protected UIWidget mWidget;
@@ -28,36 +26,12 @@ public class UIButtonColor : UIWidgetContainer
     public State state
     {
         get { return mState; }
-        set { SetState(value, false); }
-    }
-
-    /// <summary>The target widget's colour in the Normal state.</summary>
-    public Color defaultColor
-    {
-        get
-        {
-            if (!mInitDone) OnInit();
-            return mDefaultColor;
-        }
-        set
-        {
-            if (!mInitDone) OnInit();
-            mDefaultColor = value;
-            State st = mState;
-            mState = State.Disabled;
-            SetState(st, false);
-        }
     }
 
     public virtual bool isEnabled
     {
         get { return enabled; }
         set { enabled = value; }
-    }
-
-    public void ResetDefaultColor()
-    {
-        defaultColor = mStartingColor;
     }
 
     protected virtual void Awake()
@@ -74,7 +48,6 @@ public class UIButtonColor : UIWidgetContainer
             mDefaultColor = mWidget.color;
         else
             mDefaultColor = Color.white;
-        mStartingColor = mDefaultColor;
     }
 
     protected virtual void OnEnable()

@@ -6,8 +6,6 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-    public static List<UICamera> list = new List<UICamera>();
-
     static GameObject sSelected;
     static GameObject sHovered;
     static GameObject sPressed;
@@ -25,18 +23,6 @@ public class UICamera : MonoBehaviour
             CheckPressOnNothing();
             return sSelected;
         }
-        set { sSelected = value; }
-    }
-
-    /// <summary>The object under the touch.</summary>
-    public static GameObject hoveredObject
-    {
-        get
-        {
-            CheckPressOnNothing();
-            return sHovered;
-        }
-        set { sHovered = value; }
     }
 
     /// <summary>
@@ -91,16 +77,6 @@ public class UICamera : MonoBehaviour
             return;
         }
         sSelected = sHovered = sPressed = null;
-    }
-
-    void OnEnable()
-    {
-        list.Add(this);
-    }
-
-    void OnDisable()
-    {
-        list.Remove(this);
     }
 
     void Update()

@@ -8,8 +8,6 @@ public class UIEventTrigger : MonoBehaviour
     /// <summary>The trigger whose list is running.</summary>
     public static UIEventTrigger current;
 
-    public List<EventDelegate> onPress = new List<EventDelegate>();
-    public List<EventDelegate> onRelease = new List<EventDelegate>();
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     /// <summary>False when the object's collider is disabled (a trigger without a collider counts as enabled).</summary>
@@ -20,11 +18,6 @@ public class UIEventTrigger : MonoBehaviour
             Collider2D c2d = GetComponent<Collider2D>();
             return c2d == null || c2d.enabled;
         }
-    }
-
-    void OnPress(bool pressed)
-    {
-        Run(pressed ? onPress : onRelease);
     }
 
     void OnClick()

@@ -4,18 +4,8 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    public enum Overflow
-    {
-        ShrinkContent,
-        ClampContent,
-        ResizeFreely,
-        ResizeHeight,
-    }
-
     [SerializeField] Font mTrueTypeFont;
     [SerializeField] string mText = "";
-    [SerializeField] int mFontSize = 16;
-    [SerializeField] Overflow mOverflow = Overflow.ShrinkContent;
 
     /// <summary>Never null: null is kept as "".</summary>
     public string text
@@ -28,17 +18,5 @@ public class UILabel : UIWidget
     {
         get { return mTrueTypeFont; }
         set { mTrueTypeFont = value; }
-    }
-
-    public int fontSize
-    {
-        get { return mFontSize; }
-        set { mFontSize = Mathf.Clamp(value, 0, 256); }
-    }
-
-    public Overflow overflowMethod
-    {
-        get { return mOverflow; }
-        set { mOverflow = value; }
     }
 }

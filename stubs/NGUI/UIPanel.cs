@@ -5,18 +5,11 @@ using UnityEngine;
 public class UIPanel : UIRect
 {
     [SerializeField] float mAlpha = 1f;
-    [SerializeField] int mDepth = 0;
 
     public override float alpha
     {
         get { return mAlpha; }
         set { mAlpha = Mathf.Clamp01(value); }
-    }
-
-    public int depth
-    {
-        get { return mDepth; }
-        set { mDepth = value; }
     }
 
     /// <summary>NGUI rebuilds the panel's draw calls here; with nothing drawn there is nothing to redo.</summary>

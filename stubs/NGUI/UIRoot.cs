@@ -5,28 +5,13 @@ using UnityEngine;
 
 public class UIRoot : MonoBehaviour
 {
-    public static List<UIRoot> list = new List<UIRoot>();
-
-    public int manualWidth = 720;
     public int manualHeight = 1280;
 
     public int activeHeight { get { return Mathf.Max(2, manualHeight); } }
 
-    public float pixelSizeAdjustment { get { return 1f; } }
-
     void Awake()
     {
         UpdateScale();
-    }
-
-    void OnEnable()
-    {
-        list.Add(this);
-    }
-
-    void OnDisable()
-    {
-        list.Remove(this);
     }
 
     void Start()

@@ -13,19 +13,8 @@ public abstract class UIBasicSprite : UIWidget
         Advanced,
     }
 
-    public enum FillDirection
-    {
-        Horizontal,
-        Vertical,
-        Radial90,
-        Radial180,
-        Radial360,
-    }
-
     [SerializeField] protected Type mType = Type.Simple;
-    [SerializeField] protected FillDirection mFillDirection = FillDirection.Radial360;
     [SerializeField] protected float mFillAmount = 1f;
-    [SerializeField] protected bool mInvert = false;
 
     public virtual Type type
     {
@@ -33,23 +22,11 @@ public abstract class UIBasicSprite : UIWidget
         set { mType = value; }
     }
 
-    public FillDirection fillDirection
-    {
-        get { return mFillDirection; }
-        set { mFillDirection = value; }
-    }
-
     /// <summary>How much of a Filled sprite shows, 0 to 1.</summary>
     public float fillAmount
     {
         get { return mFillAmount; }
         set { mFillAmount = Mathf.Clamp01(value); }
-    }
-
-    public bool invert
-    {
-        get { return mInvert; }
-        set { mInvert = value; }
     }
 }
 
@@ -84,8 +61,6 @@ public class UISprite : UIBasicSprite
         return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
     }
 
-    public bool isValid { get { return GetAtlasSprite() != null; } }
-
     /// <summary>Also takes the sprite's size from the atlas for simple and filled sprites, when the atlas gives one.</summary>
     public override void MakePixelPerfect()
     {
@@ -105,11 +80,4 @@ public class UISprite : UIBasicSprite
 
 public class UITexture : UIBasicSprite
 {
-    [SerializeField] Texture mTexture;
-
-    public Texture mainTexture
-    {
-        get { return mTexture; }
-        set { mTexture = value; }
-    }
 }

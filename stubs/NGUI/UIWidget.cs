@@ -21,7 +21,6 @@ public class UIWidget : UIRect
     [SerializeField] protected Pivot mPivot = Pivot.Center;
     [SerializeField] protected int mWidth = 100;
     [SerializeField] protected int mHeight = 100;
-    [SerializeField] protected int mDepth = 0;
 
     public Color color
     {
@@ -33,12 +32,6 @@ public class UIWidget : UIRect
     {
         get { return mColor.a; }
         set { mColor.a = value; }
-    }
-
-    public Pivot pivot
-    {
-        get { return mPivot; }
-        set { mPivot = value; }
     }
 
     public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
@@ -58,14 +51,6 @@ public class UIWidget : UIRect
         get { return mHeight; }
         set { mHeight = Mathf.Max(value, minHeight); }
     }
-
-    public int depth
-    {
-        get { return mDepth; }
-        set { mDepth = value; }
-    }
-
-    public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 
     /// <summary>Corners in the widget's own space: bottom-left, top-left, top-right, bottom-right.</summary>
     public virtual Vector3[] localCorners

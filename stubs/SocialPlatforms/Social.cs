@@ -50,13 +50,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IUserProfile
-    {
-        string userName { get; }
-        string id { get; }
-    }
-
-    public interface ILocalUser : IUserProfile
+    public interface ILocalUser
     {
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
@@ -134,10 +128,6 @@ namespace UnityEngine.SocialPlatforms.Impl
 {
     public class LocalUser : ILocalUser
     {
-        public string userName { get { return StandIn.SocialRecord.UserName; } }
-
-        public string id { get { return "0"; } }
-
         public bool authenticated { get { return StandIn.SocialRecord.Authenticated; } }
 
         /// <summary>Signs in (or not, as StandIn.SocialRecord.SignInSucceeds says) and calls back at once.</summary>
@@ -163,8 +153,6 @@ namespace UnityEngine.StandIn
 
         public static int SignInCount;
 
-        public static string UserName = "Player";
-
         /// <summary>Achievement id → highest progress reported, in percent (100 = unlocked).</summary>
         public static readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
 
@@ -181,7 +169,6 @@ namespace UnityEngine.StandIn
             SignInSucceeds = true;
             Authenticated = false;
             SignInCount = 0;
-            UserName = "Player";
             Achievements.Clear();
             Leaderboards.Clear();
             AchievementsShown = 0;

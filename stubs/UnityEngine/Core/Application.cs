@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Application (Unity engine is not available here): a Linux desktop player
 // whose data folder is the repo's Assets folder; Quit, OpenURL and LoadLevel go to the host (Player).
 using System;
-using System.IO;
 using UnityEngine.StandIn;
 
 namespace UnityEngine
@@ -86,36 +85,19 @@ namespace UnityEngine
 		/// <summary>Every Debug message (and exception caught in a message) as it is logged.</summary>
 		public static event LogCallback logMessageReceived;
 
-		/// <summary>The scenes in the build; the host's scene is "Main".</summary>
-		static readonly string[] s_Levels = { "Main" };
-
 		public static string dataPath
 		{
 			get { return (Player.DataPath ?? string.Empty).Replace('\\', '/').TrimEnd('/'); }
 		}
 
-		public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
-
 		/// <summary>The PlayerPrefs folder (env GAME_PREFS_DIR), so each test keeps its own files.</summary>
 		public static string persistentDataPath { get { return PlayerPrefs.Folder.Replace('\\', '/'); } }
 
-		public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), "RunnerGame").Replace('\\', '/'); } }
-
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return false; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static string version { get { return "1.0"; } }
-		public static string productName { get { return "RunnerGame"; } }
-		public static string unityVersion { get { return "5.6.0f3"; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-
-		public static string loadedLevelName { get; private set; } = "Main";
-		public static int loadedLevel { get; private set; }
-		public static int levelCount { get { return s_Levels.Length; } }
-		public static bool isLoadingLevel { get { return Engine.s_PendingLevel != null; } }
 
 		/// <summary>Sends OnApplicationQuit to the scene's behaviours and asks the host to stop (Player.QuitRequested).</summary>
 		public static void Quit()
@@ -135,22 +117,6 @@ namespace UnityEngine
 			Engine.s_PendingLevel = name;
 		}
 
-		public static void LoadLevel(int index)
-		{
-			if (index < 0 || index >= s_Levels.Length)
-			{
-				Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings.");
-				return;
-			}
-			LoadLevel(s_Levels[index]);
-		}
-
-		internal static void LevelLoaded(string name)
-		{
-			loadedLevelName = name;
-			loadedLevel = Array.IndexOf(s_Levels, name);
-		}
-
 		internal static void Log(string condition, string stackTrace, LogType type)
 		{
 			LogCallback callback = logMessageReceived;
@@ -160,9 +126,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			targetFrameRate = -1;
-			runInBackground = false;
-			loadedLevelName = s_Levels[0];
-			loadedLevel = 0;
 		}
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's coroutine types (Unity engine is not available here): Coroutine and the
 // yield instructions a coroutine can wait on.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -38,54 +37,9 @@ namespace UnityEngine
 		public virtual void Reset() { }
 	}
 
-	/// <summary>Waits the given seconds of real (unscaled) time.</summary>
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		float m_WaitUntil = -1f;
-
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
-
-		public float waitTime { get; set; }
-
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (m_WaitUntil < 0f) m_WaitUntil = Time.realtimeSinceStartup + waitTime;
-				if (Time.realtimeSinceStartup < m_WaitUntil) return true;
-				m_WaitUntil = -1f;
-				return false;
-			}
-		}
-
-		public override void Reset() { m_WaitUntil = -1f; }
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-
-		public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-
-		public override bool keepWaiting { get { return !m_Predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-
-		public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-
-		public override bool keepWaiting { get { return m_Predicate(); } }
-	}
-
 	/// <summary>An operation that is already complete (nothing loads in the background here).</summary>
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	/// <summary>A running coroutine (what StartCoroutine returns; yield it to wait for its end).</summary>
@@ -95,7 +49,6 @@ namespace UnityEngine
 
 		internal readonly MonoBehaviour m_Owner;
 		internal readonly IEnumerator m_Routine;
-		internal readonly string m_MethodName;
 		internal readonly List<IEnumerator> m_Stack = new List<IEnumerator>();
 		internal readonly List<Coroutine> m_Waiting = new List<Coroutine>();
 		internal bool m_Done;
@@ -109,7 +62,6 @@ namespace UnityEngine
 		{
 			m_Owner = owner;
 			m_Routine = routine;
-			m_MethodName = methodName;
 			m_Stack.Add(routine);
 		}
 	}

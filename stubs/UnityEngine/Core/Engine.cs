@@ -23,9 +23,6 @@ namespace UnityEngine
 		static readonly HashSet<GameObject> s_DontDestroy = new HashSet<GameObject>(ReferenceEqualityComparer.Instance);
 		static bool s_QuitSent;
 
-		/// <summary>Called at the end of Player.Reset, for stand-ins that keep static state.</summary>
-		internal static event Action Resetting;
-
 		// ------------------------------------------------------------------ messages
 
 		sealed class Receiver
@@ -418,17 +415,6 @@ namespace UnityEngine
 			s_Components.RemoveAll(c => c.m_Destroyed);
 		}
 
-		internal static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject;
-			if (go == null)
-			{
-				Component c = target as Component;
-				if (c != null) go = c.m_GameObject;
-			}
-			if (go != null && go) s_DontDestroy.Add(go.m_Transform.root.m_GameObject);
-		}
-
 		// ------------------------------------------------------------------ find
 
 		/// <summary>The scene's objects depth first (active ones only when asked).</summary>
@@ -508,11 +494,6 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(i => i.cancelled);
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string methodName)
-		{
-			return s_Invokes.Exists(i => !i.cancelled && ReferenceEquals(i.target, mb) && (methodName == null || i.name == methodName));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (Invocation inv in s_Invokes.ToArray())
@@ -547,20 +528,6 @@ namespace UnityEngine
 			s_Coroutines.Add(co);
 			Step(co);
 			return co;
-		}
-
-		internal static IEnumerator CallCoroutineMethod(MonoBehaviour mb, string methodName, object value)
-		{
-			Receiver r = methodName == null ? null : FindReceiver(mb.GetType(), methodName);
-			object result = null;
-			if (r != null)
-			{
-				if (value != null && r.m1 != null && Accepts(r.m1, value)) result = Call(mb, r.m1, new object[] { value });
-				else if (r.m0 != null) result = Call(mb, r.m0, null);
-			}
-			IEnumerator routine = result as IEnumerator;
-			if (routine == null) Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-			return routine;
 		}
 
 		internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
@@ -824,8 +791,6 @@ namespace UnityEngine
 				if (!s_DontDestroy.Contains(root)) DestroyNow(root);
 			}
 			s_Components.RemoveAll(c => c.m_Destroyed);
-			Application.LevelLoaded(level);
-			Time.LevelLoaded();
 			Action<string> handler = StandIn.Player.LoadLevelHandler;
 			if (handler == null) return;
 			try
@@ -869,8 +834,6 @@ namespace UnityEngine
 			PlayerPrefs.Reload();
 			Physics2D.ResetState();
 			Camera.current = null;
-			Action resetting = Resetting;
-			if (resetting != null) resetting();
 		}
 	}
 }

@@ -51,7 +51,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_Transform; } }
-		public GameObject gameObject { get { return this; } }
 
 		public Scene scene { get { return new Scene(m_InScene && !m_Destroyed ? 1 : 0); } }
 
@@ -130,36 +129,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		/// <summary>The first component whose class is named so (simple or full name).</summary>
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-			{
-				if (c.m_Destroyed) continue;
-				for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
-				{
-					if (t.Name == type || t.FullName == type) return c;
-				}
-			}
-			return null;
-		}
-
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = GetComponent<T>();
-			return component != null;
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in m_Components)
-			{
-				if (!c.m_Destroyed && type.IsInstanceOfType(c)) list.Add(c);
-			}
-			return list.ToArray();
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
@@ -176,15 +145,11 @@ namespace UnityEngine
 			}
 		}
 
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			Component c = GetComponentInChildren(typeof(T), includeInactive);
 			return c == null ? default(T) : (T)(object)c;
 		}
-
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
@@ -210,8 +175,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
-
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
 			results.Clear();
@@ -233,15 +196,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> all = new List<Component>();
-			GetComponentsInChildren(includeInactive, all);
-			return all.FindAll(c => type.IsInstanceOfType(c)).ToArray();
-		}
-
 		public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
 
 		public T GetComponentInParent<T>(bool includeInactive)
@@ -249,8 +203,6 @@ namespace UnityEngine
 			Component c = GetComponentInParent(typeof(T), includeInactive);
 			return c == null ? default(T) : (T)(object)c;
 		}
-
-		public Component GetComponentInParent(Type type) { return GetComponentInParent(type, false); }
 
 		public Component GetComponentInParent(Type type, bool includeInactive)
 		{
@@ -264,27 +216,8 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-			{
-				GameObject go = t.m_GameObject;
-				if (!includeInactive && !go.activeInHierarchy) continue;
-				foreach (Component c in go.m_Components)
-				{
-					if (!c.m_Destroyed && c is T) list.Add((T)(object)c);
-				}
-			}
-			return list.ToArray();
-		}
-
 		// ------------------------------------------------------------------ messages
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		/// <summary>Calls the method on every component of this object that has it.</summary>
@@ -293,44 +226,6 @@ namespace UnityEngine
 			bool received = Engine.SendMessageToObject(this, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-		/// <summary>Calls the method on every component of this object and its active children.</summary>
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool received = Broadcast(methodName, parameter);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		bool Broadcast(string methodName, object parameter)
-		{
-			if (!activeInHierarchy) return false;
-			bool received = Engine.SendMessageToObject(this, methodName, parameter);
-			foreach (Transform child in m_Transform.m_Children.ToArray())
-			{
-				if (child.m_GameObject.Broadcast(methodName, parameter)) received = true;
-			}
-			return received;
-		}
-
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-			{
-				if (t.m_GameObject.activeInHierarchy && Engine.SendMessageToObject(t.m_GameObject, methodName, value)) received = true;
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		// ------------------------------------------------------------------ find
@@ -377,8 +272,6 @@ namespace UnityEngine
 			return t != null && t.m_GameObject.activeInHierarchy ? t.m_GameObject : null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in Engine.SceneObjects(true))
@@ -386,16 +279,6 @@ namespace UnityEngine
 				if (go.m_Tag == tag) return go;
 			}
 			return null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Engine.SceneObjects(true))
-			{
-				if (go.m_Tag == tag) list.Add(go);
-			}
-			return list.ToArray();
 		}
 	}
 }
@@ -410,15 +293,6 @@ namespace UnityEngine.SceneManagement
 		internal Scene(int handle) { m_Handle = handle; }
 
 		public bool IsValid() { return m_Handle != 0; }
-		public bool isLoaded { get { return m_Handle != 0; } }
-		public string name { get { return m_Handle != 0 ? Application.loadedLevelName : null; } }
-		public int buildIndex { get { return m_Handle != 0 ? Application.loadedLevel : -1; } }
-		public int handle { get { return m_Handle; } }
-
-		public GameObject[] GetRootGameObjects()
-		{
-			return m_Handle != 0 ? Engine.s_Roots.ToArray() : new GameObject[0];
-		}
 
 		public static bool operator ==(Scene lhs, Scene rhs) { return lhs.m_Handle == rhs.m_Handle; }
 		public static bool operator !=(Scene lhs, Scene rhs) { return lhs.m_Handle != rhs.m_Handle; }

@@ -16,12 +16,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -39,20 +33,10 @@ namespace UnityEngine
 		public static string inputString { get { return s_InputString; } }
 
 		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
-		public static bool touchSupported { get { return false; } }
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool mousePresent { get { return true; } }
 
 		public static Touch GetTouch(int index)
 		{
 			throw new ArgumentException("Index out of bounds.");
-		}
-
-		public static bool GetKey(KeyCode key)
-		{
-			int button = MouseButtonOf(key);
-			return button >= 0 ? s_MouseHeld[button] : s_Held.Contains(key);
 		}
 
 		public static bool GetKeyDown(KeyCode key)
@@ -61,18 +45,11 @@ namespace UnityEngine
 			return button >= 0 ? s_MouseDown[button] : s_Down.Contains(key);
 		}
 
-		public static bool GetKeyUp(KeyCode key)
-		{
-			int button = MouseButtonOf(key);
-			return button >= 0 ? s_MouseUp[button] : s_Up.Contains(key);
-		}
-
 		static int MouseButtonOf(KeyCode key)
 		{
 			return key >= KeyCode.Mouse0 && key <= KeyCode.Mouse6 ? key - KeyCode.Mouse0 : -1;
 		}
 
-		public static bool GetMouseButton(int button) { return Valid(button) && s_MouseHeld[button]; }
 		public static bool GetMouseButtonDown(int button) { return Valid(button) && s_MouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return Valid(button) && s_MouseUp[button]; }
 
@@ -80,16 +57,6 @@ namespace UnityEngine
 		{
 			if (button < 0 || button >= s_MouseHeld.Length) throw new ArgumentException("Invalid mouse button index.");
 			return true;
-		}
-
-		public static bool anyKey
-		{
-			get { return s_Held.Count > 0 || Array.IndexOf(s_MouseHeld, true) >= 0; }
-		}
-
-		public static bool anyKeyDown
-		{
-			get { return s_Down.Count > 0 || Array.IndexOf(s_MouseDown, true) >= 0; }
 		}
 
 		// ------------------------------------------------------------------ fed by the host (Player)

@@ -29,12 +29,6 @@ namespace UnityEngine
 
 		int m_Mask;
 
-		public int value
-		{
-			get { return m_Mask; }
-			set { m_Mask = value; }
-		}
-
 		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
 		public static implicit operator LayerMask(int intVal)
@@ -48,12 +42,6 @@ namespace UnityEngine
 		public static int NameToLayer(string layerName)
 		{
 			return System.Array.IndexOf(s_Names, layerName);
-		}
-
-		public static string LayerToName(int layer)
-		{
-			if (layer < 0 || layer > 31) return string.Empty;
-			return s_Names[layer] ?? string.Empty;
 		}
 
 		public static int GetMask(params string[] layerNames)

@@ -21,7 +21,6 @@ namespace UnityEngine
 
 	public class UnityException : Exception
 	{
-		public UnityException() { }
 		public UnityException(string message) : base(message) { }
 	}
 
@@ -43,8 +42,6 @@ namespace UnityEngine
 
 		internal virtual string GetName() { return m_Name; }
 		internal virtual void SetName(string value) { m_Name = value ?? string.Empty; }
-
-		public int GetInstanceID() { return m_InstanceID; }
 
 		public override int GetHashCode() { return m_InstanceID; }
 
@@ -91,49 +88,9 @@ namespace UnityEngine
 			return Cloner.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
 		}
 
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Cloner.Instantiate(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Instantiate(original, null, false, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Cloner.Instantiate(original, parent, false, true, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Instantiate((Object)original);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 
 		// ------------------------------------------------------------------ Destroy
@@ -149,30 +106,14 @@ namespace UnityEngine
 			Engine.Destroy(obj, 0f);
 		}
 
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			Engine.DestroyImmediate(obj, allowDestroyingAssets);
-		}
-
 		public static void DestroyImmediate(Object obj)
 		{
 			Engine.DestroyImmediate(obj, false);
 		}
 
-		public static void DestroyObject(Object obj, float t)
-		{
-			Engine.Destroy(obj, t);
-		}
-
 		public static void DestroyObject(Object obj)
 		{
 			Engine.Destroy(obj, 0f);
-		}
-
-		/// <summary>Keeps the object's root when Application.LoadLevel clears the scene.</summary>
-		public static void DontDestroyOnLoad(Object target)
-		{
-			Engine.DontDestroyOnLoad(target);
 		}
 
 		// ------------------------------------------------------------------ Find
@@ -186,11 +127,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return Engine.FindObjectsOfType(type, false).ToArray();
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object

@@ -10,11 +10,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public class PlayerPrefsException : Exception
-	{
-		public PlayerPrefsException(string error) : base(error) { }
-	}
-
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> s_Values;
@@ -117,7 +112,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
 		public static int GetInt(string key, int defaultValue)
@@ -127,14 +121,6 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return key != null && Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-		}
-
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 
 		public static string GetString(string key, string defaultValue)
 		{

@@ -141,11 +141,6 @@ namespace UnityEngine
 			return result;
 		}
 
-		public static Object[] LoadAll(string path)
-		{
-			return LoadAll(path, typeof(Object));
-		}
-
 		/// <summary>Everything of the type in the folder at path (and its subfolders), or in the file at path.</summary>
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
@@ -194,10 +189,6 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			return new AsyncOperation();
-		}
-
-		public static void UnloadAsset(Object assetToUnload)
-		{
 		}
 
 		internal static void Reset()

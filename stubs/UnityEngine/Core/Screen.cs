@@ -5,21 +5,11 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 720;
 		public static int height { get; private set; } = 1280;
-		public static float dpi { get { return 320f; } }
-		public static bool fullScreen { get; set; } = true;
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			Screen.width = width;
-			Screen.height = height;
-			fullScreen = fullscreen;
-		}
 
 		internal static void Reset()
 		{
 			width = 720;
 			height = 1280;
-			fullScreen = true;
 		}
 	}
 }

@@ -22,26 +22,24 @@ namespace UnityEngine
 
 		protected internal Transform() { }
 
-		public bool hasChanged { get; set; }
-
 		// ------------------------------------------------------------------ local values
 
 		public Vector3 localPosition
 		{
 			get { return m_LocalPosition; }
-			set { m_LocalPosition = value; hasChanged = true; }
+			set { m_LocalPosition = value; }
 		}
 
 		public Quaternion localRotation
 		{
 			get { return m_LocalRotation; }
-			set { m_LocalRotation = Quaternion.Normalize(value); hasChanged = true; }
+			set { m_LocalRotation = Quaternion.Normalize(value); }
 		}
 
 		public Vector3 localScale
 		{
 			get { return m_LocalScale; }
-			set { m_LocalScale = value; hasChanged = true; }
+			set { m_LocalScale = value; }
 		}
 
 		public Vector3 localEulerAngles
@@ -88,29 +86,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
 		}
 
-		public Vector3 forward
-		{
-			get { return rotation * Vector3.forward; }
-			set { rotation = Quaternion.LookRotation(value); }
-		}
-
-		public Matrix4x4 localToWorldMatrix
-		{
-			get
-			{
-				Matrix4x4 local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
-				return m_Parent != null ? m_Parent.localToWorldMatrix * local : local;
-			}
-		}
-
-		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
-
-		public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-		{
-			this.position = position;
-			this.rotation = rotation;
-		}
-
 		// ------------------------------------------------------------------ conversions
 
 		public Vector3 TransformPoint(Vector3 position)
@@ -119,31 +94,10 @@ namespace UnityEngine
 			return m_Parent != null ? m_Parent.TransformPoint(p) : p;
 		}
 
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-
 		public Vector3 InverseTransformPoint(Vector3 position)
 		{
 			Vector3 p = m_Parent != null ? m_Parent.InverseTransformPoint(position) : position;
 			return DivideScale(Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition), m_LocalScale);
-		}
-
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-		public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
-
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			Vector3 v = m_LocalRotation * Vector3.Scale(m_LocalScale, vector);
-			return m_Parent != null ? m_Parent.TransformVector(v) : v;
-		}
-
-		public Vector3 InverseTransformVector(Vector3 vector)
-		{
-			Vector3 v = m_Parent != null ? m_Parent.InverseTransformVector(vector) : vector;
-			return DivideScale(Quaternion.Inverse(m_LocalRotation) * v, m_LocalScale);
 		}
 
 		static Vector3 DivideScale(Vector3 v, Vector3 scale)
@@ -152,23 +106,6 @@ namespace UnityEngine
 		}
 
 		// ------------------------------------------------------------------ movement
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			if (relativeTo == Space.World) position += translation;
-			else position += TransformDirection(translation);
-		}
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void Translate(Vector3 translation, Transform relativeTo)
-		{
-			if (relativeTo != null) position += relativeTo.TransformDirection(translation);
-			else position += translation;
-		}
 
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 
@@ -180,31 +117,6 @@ namespace UnityEngine
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) localRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-		{
-			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
-		}
 
 		// ------------------------------------------------------------------ hierarchy
 
@@ -243,22 +155,11 @@ namespace UnityEngine
 				rotation = worldRot;
 				m_LocalScale = parent != null ? DivideScale(worldScale, parent.lossyScale) : worldScale;
 			}
-			hasChanged = true;
 			if (go.m_InScene && !go.m_Destroyed)
 			{
 				bool nowActive = go.activeInHierarchy;
 				if (nowActive && !wasActive) Engine.Activate(go);
 				else if (!nowActive && wasActive) Engine.Deactivate(go);
-			}
-		}
-
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_Parent != null) t = t.m_Parent;
-				return t;
 			}
 		}
 
@@ -299,8 +200,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public Transform FindChild(string n) { return Find(n); }
-
 		public bool IsChildOf(Transform parent)
 		{
 			for (Transform t = this; t != null; t = t.m_Parent)
@@ -308,36 +207,6 @@ namespace UnityEngine
 				if (t == parent) return true;
 			}
 			return false;
-		}
-
-		public int GetSiblingIndex()
-		{
-			if (m_Parent != null) return m_Parent.m_Children.IndexOf(this);
-			return Engine.s_Roots.IndexOf(m_GameObject);
-		}
-
-		public void SetSiblingIndex(int index)
-		{
-			if (m_Parent != null)
-			{
-				List<Transform> list = m_Parent.m_Children;
-				list.Remove(this);
-				list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-			}
-			else if (m_GameObject.m_InScene)
-			{
-				List<GameObject> list = Engine.s_Roots;
-				list.Remove(m_GameObject);
-				list.Insert(Mathf.Clamp(index, 0, list.Count), m_GameObject);
-			}
-		}
-
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in m_Children.ToArray()) child.SetParent(null, true);
 		}
 
 		public IEnumerator GetEnumerator()

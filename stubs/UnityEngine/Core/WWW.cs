@@ -2,14 +2,12 @@
 // and plain paths) when constructed; there is no network, so other URLs fail with an error.
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		readonly byte[] m_Bytes = new byte[0];
-		string m_Text;
 
 		public WWW(string url)
 		{
@@ -48,28 +46,9 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public float uploadProgress { get { return 1f; } }
-		public int bytesDownloaded { get { return m_Bytes.Length; } }
 		public byte[] bytes { get { return m_Bytes; } }
 
-		public string text
-		{
-			get
-			{
-				if (m_Text == null)
-				{
-					using (StreamReader reader = new StreamReader(new MemoryStream(m_Bytes), Encoding.UTF8, true))
-						m_Text = reader.ReadToEnd();
-				}
-				return m_Text;
-			}
-		}
-
 		public override bool keepWaiting { get { return !isDone; } }
-
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
 		public void Dispose() { }
 	}

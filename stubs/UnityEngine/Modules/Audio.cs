@@ -16,9 +16,7 @@ namespace UnityEngine
 	{
 		[SerializeField] AudioClip m_Clip;
 		[SerializeField] float m_Volume = 1f;
-		[SerializeField] float m_Pitch = 1f;
 		[SerializeField] bool m_Loop;
-		[SerializeField] bool m_Mute;
 
 		bool m_Playing;
 		bool m_Paused;
@@ -27,15 +25,10 @@ namespace UnityEngine
 
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
 		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-		public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-		public bool mute { get { return m_Mute; } set { m_Mute = value; } }
 
 		/// <summary>Stand-in only: the clip last given to PlayOneShot (nothing sounds here).</summary>
 		public AudioClip lastOneShotClip { get; private set; }
-
-		/// <summary>Stand-in only: the clip last given to PlayClipAtPoint.</summary>
-		public static AudioClip lastClipAtPoint { get; private set; }
 
 		static float Now { get { return Time.realtimeSinceStartup; } }
 
@@ -53,24 +46,6 @@ namespace UnityEngine
 				if (m_Loop || m_Clip == null) return true;
 				if (Elapsed > m_Clip.length) m_Playing = false;
 				return m_Playing;
-			}
-		}
-
-		/// <summary>Playback position in seconds.</summary>
-		public float time
-		{
-			get
-			{
-				if (!m_Playing) return 0f;
-				float t = Elapsed;
-				float len = m_Clip != null ? m_Clip.length : 0f;
-				if (len <= 0f) return 0f;
-				return m_Loop ? t % len : Mathf.Min(t, len);
-			}
-			set
-			{
-				if (m_Paused) m_PausedAt = value;
-				else m_StartTime = Now - value;
 			}
 		}
 
@@ -111,20 +86,8 @@ namespace UnityEngine
 			lastOneShotClip = clip;
 		}
 
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-		{
-			PlayClipAtPoint(clip, position, 1f);
-		}
-
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
 		{
-			lastClipAtPoint = clip;
 		}
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
 	}
 }

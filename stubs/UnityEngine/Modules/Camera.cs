@@ -13,7 +13,6 @@ namespace UnityEngine
 		[SerializeField] float m_OrthographicSize = 5f;
 		[SerializeField] float m_FieldOfView = 60f;
 		[SerializeField] float m_Depth;
-		[SerializeField] Color m_BackgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		[SerializeField] int m_CullingMask = -1;
 		[SerializeField] int m_EventMask = -1;
 
@@ -39,7 +38,6 @@ namespace UnityEngine
 		}
 
 		public static Camera[] allCameras { get { return Live().ToArray(); } }
-		public static int allCamerasCount { get { return Live().Count; } }
 
 		static List<Camera> Live()
 		{
@@ -54,9 +52,7 @@ namespace UnityEngine
 
 		public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
 		public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-		public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
 		public float depth { get { return m_Depth; } set { m_Depth = value; } }
-		public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
 		public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
 		public int eventMask { get { return m_EventMask; } set { m_EventMask = value; } }
 
@@ -90,12 +86,6 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
 			return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 v = WorldToViewportPoint(position);
-			return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
 		}
 	}
 }

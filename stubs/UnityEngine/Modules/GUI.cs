@@ -7,27 +7,10 @@ namespace UnityEngine
 		public int fontSize;
 
 		public GUIStyle() { }
-
-		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; }
 	}
 
 	public static class GUI
 	{
-		public static string TextField(Rect position, string text)
-		{
-			return TextField(position, text, -1);
-		}
-
-		public static string TextField(Rect position, string text, GUIStyle style)
-		{
-			return TextField(position, text, -1);
-		}
-
-		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
-		{
-			return TextField(position, text, maxLength);
-		}
-
 		/// <summary>
 		/// The text with this frame's typed characters applied: backspace removes one, return and
 		/// newline are not text, and the result is cut to maxLength (when positive).
@@ -51,13 +34,5 @@ namespace UnityEngine
 			if (maxLength > 0 && sb.Length > maxLength) sb.Length = maxLength;
 			return sb.ToString();
 		}
-
-		public static void Label(Rect position, string text) { }
-
-		public static void Label(Rect position, string text, GUIStyle style) { }
-
-		public static bool Button(Rect position, string text) { return false; }
-
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
 	}
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		[SerializeField] bool m_IsTrigger;
 		[SerializeField] Vector2 m_Offset;
-		[SerializeField] PhysicsMaterial2D m_SharedMaterial;
 
 		protected Collider2D()
 		{
@@ -34,25 +33,9 @@ namespace UnityEngine
 
 		public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
 		public Vector2 offset { get { return m_Offset; } set { m_Offset = value; } }
-		public PhysicsMaterial2D sharedMaterial { get { return m_SharedMaterial; } set { m_SharedMaterial = value; } }
 
 		/// <summary>The nearest Rigidbody2D on this object or its parents.</summary>
 		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-
-		/// <summary>World-space axis-aligned bounds.</summary>
-		public Bounds bounds
-		{
-			get
-			{
-				Shape2D s = GetShape();
-				return new Bounds(new Vector3(s.center.x, s.center.y, transform.position.z), new Vector3(s.half.x * 2f, s.half.y * 2f, 0f));
-			}
-		}
-
-		public bool OverlapPoint(Vector2 point)
-		{
-			return Physics2D.ContainsPoint(GetShape(), point);
-		}
 
 		/// <summary>The world shape now, from the transform's position, rotation and lossyScale.</summary>
 		internal abstract Shape2D GetShape();
@@ -69,18 +52,6 @@ namespace UnityEngine
 			s.center = new Vector2(c.x, c.y);
 			s.half = new Vector2(Mathf.Abs(right.x) * hx + Mathf.Abs(up.x) * hy, Mathf.Abs(right.y) * hx + Mathf.Abs(up.y) * hy);
 			return s;
-		}
-
-		internal static Rect PointsRect(Vector2[] points)
-		{
-			if (points == null || points.Length == 0) return new Rect(0f, 0f, 0f, 0f);
-			float minX = points[0].x, maxX = minX, minY = points[0].y, maxY = minY;
-			for (int i = 1; i < points.Length; ++i)
-			{
-				minX = Mathf.Min(minX, points[i].x); maxX = Mathf.Max(maxX, points[i].x);
-				minY = Mathf.Min(minY, points[i].y); maxY = Mathf.Max(maxY, points[i].y);
-			}
-			return new Rect(minX, minY, maxX - minX, maxY - minY);
 		}
 	}
 
@@ -111,32 +82,6 @@ namespace UnityEngine
 			s.radius = r;
 			s.half = new Vector2(r, r);
 			return s;
-		}
-	}
-
-	public class PolygonCollider2D : Collider2D
-	{
-		[SerializeField] Vector2[] m_Points = new Vector2[] { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) };
-
-		public Vector2[] points { get { return m_Points; } set { m_Points = value; } }
-
-		internal override Shape2D GetShape()
-		{
-			Rect r = PointsRect(m_Points);
-			return BoxShape(offset + r.center, r.size);
-		}
-	}
-
-	public class EdgeCollider2D : Collider2D
-	{
-		[SerializeField] Vector2[] m_Points = new Vector2[] { new Vector2(-0.5f, 0f), new Vector2(0.5f, 0f) };
-
-		public Vector2[] points { get { return m_Points; } set { m_Points = value; } }
-
-		internal override Shape2D GetShape()
-		{
-			Rect r = PointsRect(m_Points);
-			return BoxShape(offset + r.center, r.size);
 		}
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 
 		/// <summary>Two solid colliders closer than this touch (collision messages).</summary>
 		const float Skin = 0.01f;
@@ -122,11 +121,6 @@ namespace UnityEngine
 				m[layer1] &= ~(1 << layer2);
 				m[layer2] &= ~(1 << layer1);
 			}
-		}
-
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
-		{
-			return (IgnoreMatrix[layer1] & (1 << layer2)) != 0;
 		}
 
 		static bool Ignored(Entry a, Entry b)
@@ -417,22 +411,8 @@ namespace UnityEngine
 
 		static Collision2D MakeCollision(Contact c, Collider2D self, Collider2D other, Vector2 normalToSelf)
 		{
-			Rigidbody2D selfBody = self != null ? self.attachedRigidbody : null;
-			Rigidbody2D otherBody = other != null ? other.attachedRigidbody : null;
-			Vector2 rel = (otherBody != null ? otherBody.stepVelocity : Vector2.zero) - (selfBody != null ? selfBody.stepVelocity : Vector2.zero);
 			Collision2D col = new Collision2D();
 			col.collider = other;
-			col.otherCollider = self;
-			col.relativeVelocity = rel;
-			col.enabled = true;
-			ContactPoint2D p = new ContactPoint2D();
-			p.point = c.point;
-			p.normal = normalToSelf;
-			p.separation = c.separation;
-			p.relativeVelocity = rel;
-			p.collider = other;
-			p.otherCollider = self;
-			col.m_Contacts = new ContactPoint2D[] { p };
 			return col;
 		}
 
@@ -528,10 +508,6 @@ namespace UnityEngine
 				RaycastHit2D hit = new RaycastHit2D();
 				hit.collider = e.collider;
 				hit.distance = t;
-				hit.point = origin + dir * t;
-				hit.normal = normal;
-				hit.fraction = float.IsInfinity(distance) || distance == 0f ? t : t / distance;
-				hit.centroid = hit.point;
 				hits.Add(hit);
 			}
 			hits.Sort((x, y) => x.distance.CompareTo(y.distance));

@@ -28,9 +28,7 @@ namespace UnityEngine
 			set { m_BodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
 		}
 		public bool simulated { get { return m_Simulated; } set { m_Simulated = value; } }
-		public float mass { get { return m_Mass; } set { m_Mass = value; } }
 		public float gravityScale { get { return m_GravityScale; } set { m_GravityScale = value; } }
-		public RigidbodyConstraints2D constraints { get { return m_Constraints; } set { m_Constraints = value; } }
 		public bool freezeRotation
 		{
 			get { return (m_Constraints & RigidbodyConstraints2D.FreezeRotation) != 0; }
@@ -45,12 +43,6 @@ namespace UnityEngine
 		{
 			get { return m_Velocity; }
 			set { if (m_BodyType != RigidbodyType2D.Static) m_Velocity = value; }
-		}
-		/// <summary>Degrees per second about z.</summary>
-		public float angularVelocity
-		{
-			get { return m_AngularVelocity; }
-			set { if (m_BodyType != RigidbodyType2D.Static) m_AngularVelocity = value; }
 		}
 
 		public Vector2 position
@@ -68,22 +60,12 @@ namespace UnityEngine
 				m_Force += force;
 		}
 
-		/// <summary>Moves the body to the position during the next physics step.</summary>
-		public void MovePosition(Vector2 position)
-		{
-			m_HasMoveTarget = true;
-			m_MoveTarget = position;
-		}
-
 		float Mass { get { return m_Mass > 0f ? m_Mass : 1f; } }
 
 		internal bool IsLive
 		{
 			get { return this != null && m_Simulated && gameObject.activeInHierarchy && Physics2D.InScene(gameObject); }
 		}
-
-		/// <summary>Velocity at the start of the last step, before contacts stopped it.</summary>
-		internal Vector2 stepVelocity;
 
 		/// <summary>
 		/// One step: returns how far the body wants to move (blocking is done by Physics2D), or false
@@ -96,7 +78,6 @@ namespace UnityEngine
 			if (m_BodyType == RigidbodyType2D.Static)
 			{
 				m_HasMoveTarget = false;
-				stepVelocity = Vector2.zero;
 				return false;
 			}
 			if (m_BodyType == RigidbodyType2D.Dynamic)
@@ -106,7 +87,6 @@ namespace UnityEngine
 			}
 			if ((m_Constraints & RigidbodyConstraints2D.FreezePositionX) != 0) m_Velocity.x = 0f;
 			if ((m_Constraints & RigidbodyConstraints2D.FreezePositionY) != 0) m_Velocity.y = 0f;
-			stepVelocity = m_Velocity;
 
 			if (m_AngularVelocity != 0f && (m_Constraints & RigidbodyConstraints2D.FreezeRotation) == 0)
 				transform.Rotate(0f, 0f, m_AngularVelocity * dt);
