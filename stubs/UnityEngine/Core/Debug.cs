@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Debug (Unity engine is not available here): the log goes to stderr and to
-// Application.logMessageReceived; drawing helpers do nothing.
+// Application.logMessageReceived.
 using System;
 
 namespace UnityEngine

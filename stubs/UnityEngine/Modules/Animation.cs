@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine's Animator, Animation, AnimationClip and RuntimeAnimatorController (Unity
-// engine is not available here). Nothing animates: they keep the state last asked for.
+// Stand-in for UnityEngine's Animator and Animation (Unity engine is not available here). Nothing
+// animates: they keep the state last asked for.
 
 namespace UnityEngine
 {
