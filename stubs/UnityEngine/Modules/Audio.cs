@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine's AudioSource, AudioClip and AudioListener (Unity engine is not available
-// here). Nothing sounds: a source keeps its state (clip, volume, isPlaying, the last one-shot).
+// Stand-in for UnityEngine's AudioSource and AudioClip (Unity engine is not available here). Nothing sounds: a source keeps its state (clip, volume, isPlaying, the last one-shot).
 namespace UnityEngine
 {
 	public class AudioClip : Object

@@ -1,6 +1,5 @@
-// Stand-in for UnityEngine's Collider2D, BoxCollider2D, CircleCollider2D, PolygonCollider2D and
-// EdgeCollider2D (Unity engine is not available here). Shapes are axis-aligned boxes and circles in
-// world space; polygons and edges count as their bounding box.
+// Stand-in for UnityEngine's Collider2D, BoxCollider2D and CircleCollider2D (Unity engine is not
+// available here). Shapes are axis-aligned boxes and circles in world space.
 namespace UnityEngine
 {
 	/// <summary>A collider's world shape for one physics query: a box (half extents) or a circle.</summary>

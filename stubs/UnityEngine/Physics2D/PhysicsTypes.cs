@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's 2D physics value types: RaycastHit2D, Ray2D, Collision2D, ContactPoint2D,
+// Stand-in for UnityEngine's 2D physics value types: RaycastHit2D, Ray2D, Collision2D,
 // ForceMode2D, RigidbodyType2D, RigidbodyConstraints2D, PhysicsMaterial2D and PhysicMaterial
 // (Unity engine is not available here).
 using System;
