@@ -97,8 +97,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
             public Builder WithUpdatedPlayedTime(TimeSpan newPlayedTime)
             {
-                if (newPlayedTime.TotalMilliseconds > ulong.MaxValue)
-                    throw new InvalidOperationException("Timespans longer than ulong.MaxValue milliseconds are not allowed");
                 mNewPlayedTime = newPlayedTime;
                 return this;
             }
@@ -164,8 +162,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         public void OpenWithAutomaticConflictResolution(string filename, Enum source, ConflictResolutionStrategy resolutionStrategy,
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
-            if (callback == null)
-                throw new ArgumentNullException("callback");
             if (!IsValidFilename(filename))
             {
                 callback(SavedGameRequestStatus.BadInputError, null);
@@ -189,8 +185,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         /// <summary>The saved game's data (empty for a new one). The metadata must come from an open.</summary>
         public void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback)
         {
-            if (completedCallback == null)
-                throw new ArgumentNullException("completedCallback");
             if (metadata == null || !metadata.IsOpen || !IsValidFilename(metadata.Filename))
             {
                 completedCallback(SavedGameRequestStatus.BadInputError, null);
@@ -216,8 +210,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
-            if (callback == null)
-                throw new ArgumentNullException("callback");
             if (metadata == null || !metadata.IsOpen || !IsValidFilename(metadata.Filename) || updatedBinaryData == null)
             {
                 callback(SavedGameRequestStatus.BadInputError, null);
