@@ -9,7 +9,7 @@ namespace Host
 {
     public static class Program
     {
-        const string Help = "commands: tap | press | release | click <Name> | back | key <KeyCode> | type <text> | wait <seconds> | screen | quit";
+        const string Help = "commands: tap | press | release | click <Name> | back | key <KeyCode> | type <text> | background | foreground | wait <seconds> | screen | quit";
 
         public static int Main(string[] args)
         {
@@ -80,6 +80,8 @@ namespace Host
                         Console.WriteLine("unknown key " + arg);
                     break;
                 case "type": game.Type(arg); break;
+                case "background": UnityEngine.StandIn.Player.SendApplicationPause(true); break;
+                case "foreground": UnityEngine.StandIn.Player.SendApplicationPause(false); break;
                 case "wait":
                     float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds);
                     double end = clock.Elapsed.TotalSeconds + seconds;

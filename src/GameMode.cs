@@ -146,6 +146,8 @@ public class GameMode : MonoBase
         {
             OnApplicationQuit();
         }
+        else
+            StartConnectTicks = System.DateTime.Now.Ticks;
 
         bDevicePause = bPause;
         GameConsole.Trace.Log("GamePause:" + bDevicePause.ToString());
@@ -156,6 +158,7 @@ public class GameMode : MonoBase
         if (IsGameInit)
         {
             gScore.SetScore(eGameScore.Connecting, (System.DateTime.Now.Ticks - StartConnectTicks));
+            StartConnectTicks = System.DateTime.Now.Ticks;
             GameData.GameDataGlobal._SAVE(false);
         }
     }

@@ -115,6 +115,8 @@ public abstract class UiBasescroll<TSlot> : UiBase where TSlot : UiSlotBase, new
                 addslot.goRoot = copy;
                 container.Add(addslot);
             }
+            for (int i = 0; i < cachecount; ++i)
+                container[i].goRoot.SetActive(true);
             for (int i = cachecount; i < SlotCount; ++i)
             {
                 container[i].goRoot.SetActive(true);

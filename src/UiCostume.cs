@@ -58,6 +58,8 @@ public class UiSlotCostume : UiSlotBase
                 TransPrice.gameObject.SetActive(false);
 
                 int PlayerCostume = GameData.Container.Costume.GetEquiped(table.Target);
+                if (PlayerCostume == 0)
+                    PlayerCostume = TableManager.CosTumeTable.GetDefaultIndex(table.Target);
                 TransNow.gameObject.SetActive(PlayerCostume == this.iItemIndex);
             }
             else

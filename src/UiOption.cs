@@ -171,11 +171,11 @@ public class UiOption : UiBase
 
     public void RequestCloudSave()
     {
-        UiManager.ShowPopup(new FPopupConfirm(125, null));
+        UiManager.ShowPopup(new FPopupConfirm(125, bConfirm => { if (bConfirm) GameData.GameDataGlobal._SAVE(true); }));
     }
 
     public void ReqestCloudLoad()
     {
-        UiManager.ShowPopup(new FPopupConfirm(125, null));
+        UiManager.ShowPopup(new FPopupConfirm(125, bConfirm => { if (bConfirm) GameData.GameDataGlobal._LOAD(true); }));
     }
 }

@@ -3,7 +3,6 @@ using UnityEngine;
 public class UiPause : UiBase
 {
     UILabel lblTitle;
-    long PauseTicks;
 
     public UiPause()
     {
@@ -26,7 +25,6 @@ public class UiPause : UiBase
     {
         base.Show();
         GameMode.SetGamePause(true);
-        PauseTicks = System.DateTime.Now.Ticks;
     }
 
     public override void Hide()
@@ -34,8 +32,6 @@ public class UiPause : UiBase
         base.Hide();
         if(GameMode.IsGamePause())
         {
-            // The stage's time limit runs on the wall clock: the paused time is given back.
-            noMonoSingleton<GameManager>.Instance.IncreaseRunningLimit((float)new System.TimeSpan(System.DateTime.Now.Ticks - PauseTicks).TotalSeconds);
             GameMode.SetGamePause(false);
         }
     }

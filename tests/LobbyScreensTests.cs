@@ -60,13 +60,14 @@ namespace Tests
             var game = Harness.Lobby(dir);
             gScore.SetScore(eGameScore.GameGold, 500);
             game.Click("GameCostume");
+            Assert.True(Worn("Slot0") && !Worn("Slot1"));    // the default costume, on a fresh save
             game.Click("Slot1");
             game.Click("PopupBlind");
             game.Click("Slot1");
             Assert.Equal(0, gScore.GetGold());
             Assert.True(Worn("Slot1") && !Worn("Slot0"));
             game.Click("HeroCostume2");
-            Assert.False(Worn("Slot0") || Worn("Slot1"));
+            Assert.True(Worn("Slot0") && !Worn("Slot1"));
             game.Exit();
 
             game = Harness.Lobby(dir);

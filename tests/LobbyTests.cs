@@ -63,7 +63,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AClearedChapterShowsClearAndItsStagesAllClearAfterAShorterChapter()
+        public void AClearedChapterShowsClearAndItsStagesAllClearAfterShorterChapters()
         {
             var game = Harness.Lobby();
             foreach (int stage in new[] { 11, 12, 13 })
@@ -72,6 +72,7 @@ namespace Tests
                 Container.Stage.Get(stage).bClear = true;
             }
             Container.Chapter.Add(101);
+            Container.Chapter.Add(103);
             Container.Stage.Add(21);
             game.Click("GameStart");
             Assert.True(Mark("ChapterUI/Slot0", "Clear") && !Mark("ChapterUI/Slot1", "Lock") && !Mark("ChapterUI/Slot1", "Clear"));
@@ -79,6 +80,9 @@ namespace Tests
             game.Click("SlotAccept1");
             Sees("[StageUI] TextTitle=\"Desert Ruins\" TextTotalCount=\"2\" SlotTitle=\"1\" buttons: Slot0 Slot1 ButtonBack");
             Assert.False(Game.FindActive("AllClear"));
+            game.Click("ButtonBack");
+            game.Click("SlotAccept3");
+            Sees("TextTotalCount=\"1\" SlotTitle=\"1\" buttons: Slot0 ButtonBack");
             game.Click("ButtonBack");
             game.Click("SlotAccept0");
             Sees("buttons: Slot0 Slot1 Slot2 ButtonBack");

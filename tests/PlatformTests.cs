@@ -202,24 +202,45 @@ namespace Tests
         }
 
         [Fact]
-        public void CloudSaveAndLoadBringBackTheProgress()
+        public void GoingToTheBackgroundSavesAndEachStretchOfPlayCountsOnce()
+        {
+            string dir = Harness.NewPrefsDir();
+            var game = Lobby(dir);
+            GameMode.StartConnectTicks = DateTime.Now.Ticks;    // as a new process starts its clock
+            Cheat(game, "gold");
+            System.Threading.Thread.Sleep(300);
+            Player.SendApplicationPause(true);
+            System.Threading.Thread.Sleep(300);    // in the background
+            Player.SendApplicationPause(false);
+            System.Threading.Thread.Sleep(300);
+            game.Exit();
+
+            Lobby(dir);
+            Assert.Contains("TextGold=\"10000\"", Game.Screen());
+            Assert.InRange(TimeSpan.FromTicks(gScore.GetTotalScore(eGameScore.Connecting)).TotalSeconds, 0.6, 0.85);
+        }
+
+        [Fact]
+        public void OptionCloudButtonsAskThenSaveAndLoadTheProgress()
         {
             var game = Lobby();
             Cheat(game, "gold");
-            GameData.GameDataGlobal._SAVE(true);
-            game.Frame();
-            Assert.Contains("[CloudDataUI] TextClouding=\"Saving to the cloud...\" TextState=\"Request CloudSave\" TextState=\"Save Success\"", Game.Screen());
+            Assert.True(game.Click("ButtonRight") && game.Click("BtnCloudSave"));
+            Assert.Contains("TextContent=\"Connect to the cloud?\"", Game.Screen());
+            Assert.True(game.Click("ButtonConfirm"));
+            game.Run(0.1f);
+            Assert.Contains("[CloudDataUI] TextClouding=\"Saving to the cloud...\" TextState=\"Request CloudSave\" TextState=\"CommitUpdate...\" TextState=\"Save Success\" buttons", Game.Screen());
+            Assert.True(File.Exists(Path.Combine(Environment.GetEnvironmentVariable("GAME_CLOUD_DIR"), "save.bytes")));
             Assert.True(game.Click("TouchScreen"));
-            Assert.DoesNotContain("[CloudDataUI]", Game.Screen());
 
             Cheat(game, "reset");    // wipes the save and starts again
             Assert.True(game.RunUntil(() => Game.State == "LStart", 15), Game.Screen());
             game.Tap();
+            Assert.True(game.Click("ButtonRight") && game.Click("BtnCloudLoad") && game.Click("ButtonConfirm"));
             Assert.Contains("TextGold=\"0\"", Game.Screen());
-            GameMode.cloudSaveLoad.RequestLoad();
-            game.Frame();
-            Assert.Contains("[CloudDataUI] TextClouding=\"Loading from the cloud...\" TextState=\"Request CloudLoad\" TextState=\"Load Success\"", Game.Screen());
-            Assert.Contains("TextGold=\"10000\"", Game.Screen());
+            game.Run(0.1f);
+            Assert.Contains("[CloudDataUI] TextClouding=\"Loading from the cloud...\" TextState=\"Request CloudLoad\" TextState=\"ReadBinaryData...\" TextState=\"Load Success\" buttons", Game.Screen());
+            Assert.Equal(10000, gScore.GetGold());    // the cloud's data, read after the local save
         }
 
         // The rules and error paths these rest on.
@@ -301,12 +322,12 @@ namespace Tests
 
             Cheat(game, "gold");
             GameData.GameDataGlobal._SAVE(true);
-            game.Frame();
+            game.Run(0.1f);
             Assert.Contains("TextState=\"Error game:AuthenticationError\"", Game.Screen());
             Assert.False(Directory.Exists(Environment.GetEnvironmentVariable("GAME_CLOUD_DIR")));
             Assert.True(game.Click("TouchScreen"));
             GameMode.cloudSaveLoad.RequestLoad();
-            game.Frame();
+            game.Run(0.1f);
             Assert.Contains("TextState=\"Error game:AuthenticationError\"", Game.Screen());
             Assert.Contains("TextGold=\"10000\"", Game.Screen());
         }

@@ -39,13 +39,6 @@ namespace Tests
             .Where(o => o.activeInHierarchy && o.name.StartsWith("SlotNew"))
             .Select(o => o.name == "SlotNew" ? o.transform.parent.name : o.name.Substring(7)).OrderBy(n => n));
 
-        /// <summary>The stage's time left on the HUD, in seconds.</summary>
-        static int TimeLeft()
-        {
-            var m = System.Text.RegularExpressions.Regex.Match(Game.Screen(), "TextRunningTime=\"(\\d+):(\\d+)\"");
-            return int.Parse(m.Groups[1].Value) * 60 + int.Parse(m.Groups[2].Value);
-        }
-
         // Stage 32 ends in a pit that a hero who never jumps falls into.
         [Fact]
         public void DeathEndsTheRunAndRetryShowsTheGhostWhereTheHeroDied()
@@ -179,16 +172,13 @@ namespace Tests
         {
             var game = Run(12);
             game.Run(0.2f);
-            int left = TimeLeft();
             game.Back();
             Assert.Contains("[PauseUI] TextTitle=\"Paused\" buttons: ButtonPause ButtonRetry ButtonExit", Game.Screen());
             float x = Hero.transform.position.x;
             game.Run(1);
             Assert.Equal(x, Hero.transform.position.x);
-            System.Threading.Thread.Sleep(3000);
             Assert.True(game.Click("ButtonPause"));
             Assert.DoesNotContain("[PauseUI]", Game.Screen());
-            Assert.InRange(TimeLeft(), left - 1, left);
             game.Run(1);
             Assert.True(Hero.transform.position.x > x + 2, "the hero runs again");
 

@@ -1,13 +1,13 @@
 // Stand-in for the Google Play Games plugin's saved games API (GooglePlayGames.BasicApi.SavedGame;
 // Google Play services are not available here). Each saved game is a file in a local folder: env
-// GAME_CLOUD_DIR, else <Application.persistentDataPath>/cloud. Callbacks are answered at once.
+// GAME_CLOUD_DIR, else <Application.persistentDataPath>/cloud. Answers come on a later frame, as the
+// service's do.
 // The plugin's DataSource enum is defined by the game's own copy of the plugin
 // (src/GooglePlayGames/BasicApi/DataSource.cs), which this assembly cannot see, so the client takes
 // it as a System.Enum (one copy only: where it is read from does not matter).
 using System;
 using System.Globalization;
 using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace GooglePlayGames.BasicApi.SavedGame
@@ -18,7 +18,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         TimeoutError = -1,
         InternalError = -2,
         AuthenticationError = -3,
-        BadInputError = -4,
     }
 
     public enum SelectUIStatus
@@ -43,7 +42,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public interface ISavedGameMetadata
     {
-        bool IsOpen { get; }
         string Filename { get; }
         string Description { get; }
         TimeSpan TotalTimePlayed { get; }
@@ -111,15 +109,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
     /// <summary>A saved game kept as files: &lt;name&gt;.bytes (the data) and &lt;name&gt;.meta (description and played time).</summary>
     public class LocalSavedGameMetadata : ISavedGameMetadata
     {
-        public LocalSavedGameMetadata(string filename, bool isOpen, string description, TimeSpan played)
+        public LocalSavedGameMetadata(string filename, string description, TimeSpan played)
         {
             Filename = filename;
-            IsOpen = isOpen;
             Description = description;
             TotalTimePlayed = played;
         }
 
-        public bool IsOpen { get; private set; }
         public string Filename { get; private set; }
         public string Description { get; private set; }
         public TimeSpan TotalTimePlayed { get; private set; }
@@ -128,8 +124,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     /// <summary>The saved games client: open, read and commit files in the cloud folder. The user must be signed in.</summary>
     public class LocalSavedGameClient : ISavedGameClient
     {
-        static readonly Regex ValidFilenameRegex = new Regex(@"\A[a-zA-Z0-9-._~]{1,100}\Z");
-
         readonly Func<bool> mAuthenticated;
 
         public LocalSavedGameClient(Func<bool> authenticated)
@@ -153,74 +147,44 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
         static string MetaPath(string filename) { return Path.Combine(Folder, filename + ".meta"); }
 
-        public static bool IsValidFilename(string filename)
+        /// <summary>Does the request and hands its answer over on the next frame: AuthenticationError when not signed in, InternalError when the files fail.</summary>
+        void Answer<T>(Func<T> request, Action<SavedGameRequestStatus, T> callback)
         {
-            return filename != null && ValidFilenameRegex.IsMatch(filename);
+            SavedGameRequestStatus status = SavedGameRequestStatus.AuthenticationError;
+            T result = default(T);
+            if (mAuthenticated())
+            {
+                try
+                {
+                    result = request();
+                    status = SavedGameRequestStatus.Success;
+                }
+                catch (IOException)
+                {
+                    status = SavedGameRequestStatus.InternalError;
+                }
+            }
+            Engine.Post(() => callback(status, result));
         }
 
         /// <summary>Opens the named saved game (a new, empty one if it does not exist yet). One copy only, so there is no conflict.</summary>
         public void OpenWithAutomaticConflictResolution(string filename, Enum source, ConflictResolutionStrategy resolutionStrategy,
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
-            if (!IsValidFilename(filename))
-            {
-                callback(SavedGameRequestStatus.BadInputError, null);
-                return;
-            }
-            if (!mAuthenticated())
-            {
-                callback(SavedGameRequestStatus.AuthenticationError, null);
-                return;
-            }
-            try
-            {
-                callback(SavedGameRequestStatus.Success, Load(filename, true));
-            }
-            catch (IOException)
-            {
-                callback(SavedGameRequestStatus.InternalError, null);
-            }
+            Answer(() => Load(filename), callback);
         }
 
-        /// <summary>The saved game's data (empty for a new one). The metadata must come from an open.</summary>
+        /// <summary>The saved game's data (empty for a new one).</summary>
         public void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback)
         {
-            if (metadata == null || !metadata.IsOpen || !IsValidFilename(metadata.Filename))
-            {
-                completedCallback(SavedGameRequestStatus.BadInputError, null);
-                return;
-            }
-            if (!mAuthenticated())
-            {
-                completedCallback(SavedGameRequestStatus.AuthenticationError, null);
-                return;
-            }
-            try
-            {
-                string path = DataPath(metadata.Filename);
-                completedCallback(SavedGameRequestStatus.Success, File.Exists(path) ? File.ReadAllBytes(path) : new byte[0]);
-            }
-            catch (IOException)
-            {
-                completedCallback(SavedGameRequestStatus.InternalError, null);
-            }
+            Answer(() => File.Exists(DataPath(metadata.Filename)) ? File.ReadAllBytes(DataPath(metadata.Filename)) : new byte[0], completedCallback);
         }
 
-        /// <summary>Writes the data and the updated metadata; answers with the saved game's new, closed metadata.</summary>
+        /// <summary>Writes the data and the updated metadata; answers with the saved game's new metadata.</summary>
         public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
-            if (metadata == null || !metadata.IsOpen || !IsValidFilename(metadata.Filename) || updatedBinaryData == null)
-            {
-                callback(SavedGameRequestStatus.BadInputError, null);
-                return;
-            }
-            if (!mAuthenticated())
-            {
-                callback(SavedGameRequestStatus.AuthenticationError, null);
-                return;
-            }
-            try
+            Answer(() =>
             {
                 string description = updateForMetadata.IsDescriptionUpdated ? updateForMetadata.UpdatedDescription : metadata.Description;
                 TimeSpan played = updateForMetadata.IsPlayedTimeUpdated ? updateForMetadata.UpdatedPlayedTime.Value : metadata.TotalTimePlayed;
@@ -231,15 +195,11 @@ namespace GooglePlayGames.BasicApi.SavedGame
                     (description ?? "").Replace('\n', ' '),
                     played.Ticks.ToString(CultureInfo.InvariantCulture),
                 });
-                callback(SavedGameRequestStatus.Success, Load(metadata.Filename, false));
-            }
-            catch (IOException)
-            {
-                callback(SavedGameRequestStatus.InternalError, null);
-            }
+                return (ISavedGameMetadata)Load(metadata.Filename);
+            }, callback);
         }
 
-        static LocalSavedGameMetadata Load(string filename, bool open)
+        static LocalSavedGameMetadata Load(string filename)
         {
             string description = "";
             TimeSpan played = TimeSpan.Zero;
@@ -252,7 +212,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 if (lines.Length > 1 && long.TryParse(lines[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out ticks))
                     played = TimeSpan.FromTicks(ticks);
             }
-            return new LocalSavedGameMetadata(filename, open, description, played);
+            return new LocalSavedGameMetadata(filename, description, played);
         }
     }
 }

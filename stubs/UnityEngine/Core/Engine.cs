@@ -22,6 +22,7 @@ namespace UnityEngine
 		static readonly HashSet<Object> s_Destroying = new HashSet<Object>(ReferenceEqualityComparer.Instance);
 		static readonly HashSet<GameObject> s_DontDestroy = new HashSet<GameObject>(ReferenceEqualityComparer.Instance);
 		static bool s_QuitSent;
+		static readonly List<Action> s_Posted = new List<Action>();
 
 		// ------------------------------------------------------------------ messages
 
@@ -754,6 +755,29 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Runs the action in the next frame's player loop, as a plugin hands a service's answer to the main thread.</summary>
+		internal static void Post(Action action)
+		{
+			s_Posted.Add(action);
+		}
+
+		static void RunPosted()
+		{
+			Action[] due = s_Posted.ToArray();
+			s_Posted.Clear();
+			foreach (Action action in due)
+			{
+				try
+				{
+					action();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
+			}
+		}
+
 		internal static void Frame(float deltaTime)
 		{
 			Time.BeginFrame(deltaTime);
@@ -770,6 +794,7 @@ namespace UnityEngine
 			RunCoroutines(Coroutine.Wait.FixedUpdate);
 			RunStart();
 			SendToStarted("Update");
+			RunPosted();
 			RunInvokes();
 			RunCoroutines(Coroutine.Wait.Frame);
 			SendToStarted("LateUpdate");
@@ -823,6 +848,7 @@ namespace UnityEngine
 			foreach (Coroutine co in s_Coroutines) co.m_Done = true;
 			s_Coroutines.Clear();
 			s_PendingLevel = null;
+			s_Posted.Clear();
 			s_QuitSent = false;
 			StandIn.Player.QuitRequested = false;
 			Time.Reset();

@@ -42,7 +42,7 @@ namespace UnityEngine.StandIn
 		}
 
 		/// <summary>
-		/// One frame: time, physics step, Start, Update, Invoke and coroutines, LateUpdate, the render
+		/// One frame: time, physics step, Start, Update, answers posted by plugins, Invoke and coroutines, LateUpdate, the render
 		/// pass, OnGUI, end-of-frame coroutines, pending destroys, a pending level load, then this
 		/// frame's input edges are cleared.
 		/// </summary>
