@@ -121,7 +121,6 @@ public class cUnitHero : cUnitBase
 		JumpForce = Info.Jumping;
 
 		SetScale(Info.Scale);
-		DefaultScale = transform.localScale;
 
 		SkinIndex = GameData.Container.Costume.GetEquiped(Info.Style);
 		InitializeAnimation();

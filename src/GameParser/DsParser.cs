@@ -218,7 +218,7 @@ namespace GameParser
 
         private DSFile LoadDS_ResourcesTextAsset(CParserBinaryLoader info)
         {
-            string LoadPath = "TextAsset/" + info.LoadPath;
+            string LoadPath = "TextAsset\\" + info.LoadPath;
             TextAsset Text = Resources.Load(LoadPath) as TextAsset;
             if(Text != null)
             {

@@ -94,31 +94,16 @@ namespace GooglePlayGames.BasicApi
     {
         public static readonly PlayGamesClientConfiguration DefaultConfiguration = new Builder().Build();
 
-        readonly bool mEnableSavedGames;
-
-        PlayGamesClientConfiguration(Builder builder)
-        {
-            mEnableSavedGames = builder.HasEnableSaveGames();
-        }
-
         public class Builder
         {
-            bool mEnableSaveGames = false;
-
             public Builder EnableSavedGames()
             {
-                mEnableSaveGames = true;
                 return this;
             }
 
             public PlayGamesClientConfiguration Build()
             {
-                return new PlayGamesClientConfiguration(this);
-            }
-
-            internal bool HasEnableSaveGames()
-            {
-                return mEnableSaveGames;
+                return new PlayGamesClientConfiguration();
             }
         }
     }

@@ -6,16 +6,9 @@ using System;
 
 namespace GooglePlayGames.BasicApi
 {
-    /// <summary>Status codes of the Play services calls.</summary>
+    /// <summary>Status codes of the Play services calls (IClient.cs names only the type).</summary>
     public enum CommonStatusCodes
     {
-        SuccessCached = -1,
-        Success = 0,
-        SignInRequired = 4,
-        NetworkError = 7,
-        InternalError = 8,
-        Timeout = 15,
-        Canceled = 16,
     }
 
     /// <summary>Player statistics (none are available here).</summary>

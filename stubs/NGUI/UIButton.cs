@@ -1,6 +1,5 @@
 // Stand-in for NGUI's UIButton (NGUI is not available here): a clickable button. UICamera's OnClick
-// runs its onClick delegates while it is enabled; its state also swaps the target sprite.
-using System;
+// runs its onClick delegates while it is enabled.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,14 +8,7 @@ public class UIButton : UIButtonColor
     /// <summary>The button whose onClick list is running.</summary>
     public static UIButton current;
 
-    public string hoverSprite;
-    public string pressedSprite;
-    public string disabledSprite;
-    public bool pixelSnap = false;
     public List<EventDelegate> onClick = new List<EventDelegate>();
-
-    [NonSerialized] UISprite mSprite;
-    [NonSerialized] string mNormalSprite;
 
     /// <summary>
     /// Enabled while the component is enabled and its collider (if any) is. Setting it toggles the
@@ -44,14 +36,6 @@ public class UIButton : UIButtonColor
         }
     }
 
-    protected override void OnInit()
-    {
-        base.OnInit();
-        mSprite = mWidget as UISprite;
-        if (mSprite != null)
-            mNormalSprite = mSprite.spriteName;
-    }
-
     protected override void OnEnable()
     {
         if (!isEnabled)
@@ -70,29 +54,6 @@ public class UIButton : UIButtonColor
         finally
         {
             current = null;
-        }
-    }
-
-    public override void SetState(State state, bool immediate)
-    {
-        base.SetState(state, immediate);
-        if (mSprite == null)
-            return;
-        switch (state)
-        {
-            case State.Normal: SetSprite(mNormalSprite); break;
-            case State.Hover: SetSprite(string.IsNullOrEmpty(hoverSprite) ? mNormalSprite : hoverSprite); break;
-            case State.Pressed: SetSprite(pressedSprite); break;
-            case State.Disabled: SetSprite(disabledSprite); break;
-        }
-    }
-
-    protected void SetSprite(string sp)
-    {
-        if (mSprite != null && !string.IsNullOrEmpty(sp) && mSprite.spriteName != sp)
-        {
-            mSprite.spriteName = sp;
-            if (pixelSnap) mSprite.MakePixelPerfect();
         }
     }
 }

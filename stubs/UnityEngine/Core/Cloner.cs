@@ -71,7 +71,6 @@ namespace UnityEngine
 			copy.m_ActiveSelf = source.m_ActiveSelf;
 			copy.tag = source.tag;
 			copy.layer = source.layer;
-			copy.hideFlags = source.hideFlags;
 			map[source] = copy;
 
 			Transform st = source.m_Transform, ct = copy.m_Transform;
@@ -86,7 +85,6 @@ namespace UnityEngine
 				Component cc = Engine.Create(copy, c.GetType());
 				Behaviour b = c as Behaviour;
 				if (b != null) ((Behaviour)cc).m_Enabled = b.m_Enabled;
-				cc.hideFlags = c.hideFlags;
 				map[c] = cc;
 				pairs.Add(new KeyValuePair<Component, Component>(c, cc));
 			}

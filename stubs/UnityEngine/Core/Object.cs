@@ -5,20 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61,
-	}
-
 	public class UnityException : Exception
 	{
 		public UnityException(string message) : base(message) { }
@@ -31,8 +17,6 @@ namespace UnityEngine
 		int m_InstanceID = ++s_NextInstanceID;
 		string m_Name = string.Empty;
 		internal bool m_Destroyed;
-
-		public HideFlags hideFlags { get; set; }
 
 		public string name
 		{

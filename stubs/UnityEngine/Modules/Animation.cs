@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Animator and Animation (Unity engine is not available here). Nothing
-// animates: they keep the state last asked for.
+// animates: Animator.Play does nothing.
 
 namespace UnityEngine
 {

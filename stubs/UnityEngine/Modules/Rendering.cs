@@ -5,13 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2,
-	}
-
 	public class Renderer : Component
 	{
 		[SerializeField] bool m_Enabled = true;

@@ -144,66 +144,31 @@ namespace UnityEngine
 			return p.x >= s.MinX && p.x <= s.MaxX && p.y >= s.MinY && p.y <= s.MaxY;
 		}
 
-		/// <summary>
-		/// Signed distance between two shapes (negative = overlap depth) and the normal pointing from b
-		/// to a.
-		/// </summary>
-		static float Separation(Shape2D a, Shape2D b, out Vector2 normal)
+		/// <summary>Signed distance between two shapes (negative = overlap depth).</summary>
+		static float Separation(Shape2D a, Shape2D b)
 		{
 			if (a.circle && b.circle)
-			{
-				Vector2 d = a.center - b.center;
-				float len = d.magnitude;
-				normal = len > 0f ? d / len : Vector2.up;
-				return len - a.radius - b.radius;
-			}
+				return (a.center - b.center).magnitude - a.radius - b.radius;
 			if (a.circle || b.circle)
-			{
-				bool flip = b.circle;
-				Shape2D c = flip ? b : a, box = flip ? a : b;
-				float sep = CircleBox(c, box, out normal);   // normal from box to circle
-				if (flip) normal = -normal;
-				return sep;
-			}
+				return b.circle ? CircleBox(b, a) : CircleBox(a, b);
 			float gapX = Mathf.Abs(a.center.x - b.center.x) - (a.half.x + b.half.x);
 			float gapY = Mathf.Abs(a.center.y - b.center.y) - (a.half.y + b.half.y);
-			float sx = a.center.x >= b.center.x ? 1f : -1f, sy = a.center.y >= b.center.y ? 1f : -1f;
-			if (gapX < 0f && gapY < 0f)
-			{
-				normal = gapX > gapY ? new Vector2(sx, 0f) : new Vector2(0f, sy);
-				return Mathf.Max(gapX, gapY);
-			}
+			if (gapX < 0f && gapY < 0f) return Mathf.Max(gapX, gapY);
 			Vector2 gap = new Vector2(Mathf.Max(gapX, 0f), Mathf.Max(gapY, 0f));
-			normal = gapX > gapY ? new Vector2(sx, 0f) : new Vector2(0f, sy);
 			return gap.magnitude;
 		}
 
-		static float CircleBox(Shape2D c, Shape2D box, out Vector2 normal)
+		static float CircleBox(Shape2D c, Shape2D box)
 		{
 			Vector2 p = c.center;
 			Vector2 q = new Vector2(Mathf.Clamp(p.x, box.MinX, box.MaxX), Mathf.Clamp(p.y, box.MinY, box.MaxY));
 			Vector2 d = p - q;
 			float len = d.magnitude;
-			if (len > 0f)
-			{
-				normal = d / len;
-				return len - c.radius;
-			}
-			// centre inside the box: leave through the nearest side
+			if (len > 0f) return len - c.radius;
+			// centre inside the box: depth to the nearest side
 			float left = p.x - box.MinX, right = box.MaxX - p.x, down = p.y - box.MinY, up = box.MaxY - p.y;
 			float min = Mathf.Min(Mathf.Min(left, right), Mathf.Min(down, up));
-			if (min == right) normal = Vector2.right;
-			else if (min == left) normal = Vector2.left;
-			else if (min == up) normal = Vector2.up;
-			else normal = Vector2.down;
 			return -(min + c.radius);
-		}
-
-		static Vector2 ContactPoint(Shape2D a, Shape2D b)
-		{
-			float x0 = Mathf.Max(a.MinX, b.MinX), x1 = Mathf.Min(a.MaxX, b.MaxX);
-			float y0 = Mathf.Max(a.MinY, b.MinY), y1 = Mathf.Min(a.MaxY, b.MaxY);
-			return new Vector2((x0 + x1) * 0.5f, (y0 + y1) * 0.5f);
 		}
 
 		// ---------------------------------------------------------------- simulation
@@ -213,8 +178,6 @@ namespace UnityEngine
 		{
 			public Collider2D a, b;
 			public bool trigger;
-			public Vector2 point, normal;    // normal from b to a
-			public float separation;
 		}
 
 		static readonly Dictionary<long, Contact> s_Contacts = new Dictionary<long, Contact>();
@@ -359,19 +322,15 @@ namespace UnityEngine
 					if (Ignored(a, b)) continue;
 					bool trigger = a.collider.isTrigger || b.collider.isTrigger;
 					if (!trigger && !IsDynamic(a.body) && !IsDynamic(b.body)) continue;
-					Vector2 normal;
-					float sep = Separation(a.shape, b.shape, out normal);
+					float sep = Separation(a.shape, b.shape);
 					if (trigger ? sep >= 0f : sep > Skin) continue;
 
 					Entry lo = a, hi = b;
-					if (a.collider.m_Id > b.collider.m_Id) { lo = b; hi = a; normal = -normal; }
+					if (a.collider.m_Id > b.collider.m_Id) { lo = b; hi = a; }
 					Contact c = new Contact();
 					c.a = lo.collider;
 					c.b = hi.collider;
 					c.trigger = trigger;
-					c.normal = normal;
-					c.separation = sep;
-					c.point = ContactPoint(lo.shape, hi.shape);
 					now[Key(c.a, c.b)] = c;
 				}
 			}
@@ -403,13 +362,13 @@ namespace UnityEngine
 				else
 				{
 					string msg = "OnCollision" + ev.Key + "2D";
-					Send(c.a, msg, MakeCollision(c, c.a, c.b, c.normal));
-					Send(c.b, msg, MakeCollision(c, c.b, c.a, -c.normal));
+					Send(c.a, msg, MakeCollision(c.b));
+					Send(c.b, msg, MakeCollision(c.a));
 				}
 			}
 		}
 
-		static Collision2D MakeCollision(Contact c, Collider2D self, Collider2D other, Vector2 normalToSelf)
+		static Collision2D MakeCollision(Collider2D other)
 		{
 			Collision2D col = new Collision2D();
 			col.collider = other;

@@ -53,7 +53,7 @@ namespace UnityEngine
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
-	/// <summary>Sent with OnCollision*2D: collider/rigidbody/gameObject are the other side, otherCollider this side.</summary>
+	/// <summary>Sent with OnCollision*2D: collider is the other side's collider.</summary>
 	public class Collision2D
 	{
 		public Collider2D collider { get; internal set; }

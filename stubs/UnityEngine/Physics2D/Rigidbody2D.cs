@@ -11,10 +11,7 @@ namespace UnityEngine
 		[SerializeField] RigidbodyConstraints2D m_Constraints;
 
 		Vector2 m_Velocity;
-		float m_AngularVelocity;
 		Vector2 m_Force;            // Force-mode forces waiting for the next step
-		bool m_HasMoveTarget;
-		Vector2 m_MoveTarget;
 
 		public Rigidbody2D()
 		{
@@ -75,11 +72,7 @@ namespace UnityEngine
 		{
 			delta = Vector2.zero;
 			collide = m_BodyType == RigidbodyType2D.Dynamic;
-			if (m_BodyType == RigidbodyType2D.Static)
-			{
-				m_HasMoveTarget = false;
-				return false;
-			}
+			if (m_BodyType == RigidbodyType2D.Static) return false;
 			if (m_BodyType == RigidbodyType2D.Dynamic)
 			{
 				m_Velocity += (Physics2D.gravity * m_GravityScale + m_Force / Mass) * dt;
@@ -88,18 +81,7 @@ namespace UnityEngine
 			if ((m_Constraints & RigidbodyConstraints2D.FreezePositionX) != 0) m_Velocity.x = 0f;
 			if ((m_Constraints & RigidbodyConstraints2D.FreezePositionY) != 0) m_Velocity.y = 0f;
 
-			if (m_AngularVelocity != 0f && (m_Constraints & RigidbodyConstraints2D.FreezeRotation) == 0)
-				transform.Rotate(0f, 0f, m_AngularVelocity * dt);
-
-			if (m_HasMoveTarget)
-			{
-				m_HasMoveTarget = false;
-				delta = m_MoveTarget - position;
-			}
-			else
-			{
-				delta = m_Velocity * dt;
-			}
+			delta = m_Velocity * dt;
 			return delta.x != 0f || delta.y != 0f;
 		}
 	}
