@@ -220,6 +220,7 @@ namespace Host
                     sb.Append(" buttons: ").Append(string.Join(" ", buttons));
                 sb.Append('\n');
             }
+            sb.Append(Tools.Screen());
             return sb.ToString();
         }
     }

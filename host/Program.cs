@@ -9,7 +9,7 @@ namespace Host
 {
     public static class Program
     {
-        const string Help = "commands: tap | press | release | click <Name> | back | key <KeyCode> | type <text> | background | foreground | wait <seconds> | screen | quit";
+        const string Help = "commands: tap | press | release | click <Name> | back | key <KeyCode> | type <text> | background | foreground | wait <seconds> | screen | quit | " + Tools.Help;
 
         public static int Main(string[] args)
         {
@@ -87,6 +87,9 @@ namespace Host
                     double end = clock.Elapsed.TotalSeconds + seconds;
                     while (clock.Elapsed.TotalSeconds < end && !game.Quit)
                         Tick(game, clock, ref last);
+                    break;
+                case "maptool": case "tile": case "prop": case "enemy": case "misc": case "mapsave": case "mapload": case "mapclear": case "simulate":
+                    Tools.Execute(game, cmd, arg);
                     break;
                 case "quit": return false;
                 default: Console.WriteLine(Help); break;

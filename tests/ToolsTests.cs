@@ -1,11 +1,10 @@
 // Issue 7: cheats typed in the game, the map tool's save and load, and the road simulation.
 // The tool and the simulation are put into the booted game's scene, as a developer drops them into
 // a playing scene: their pieces read the tables, GameMode and GameManager the game has set up.
+// They are set up by host/Tools.cs, the editor's part the start's maptool/tile/.../simulate commands use.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using TilemapGroup = CreativeSpore.SuperTilemapEditor.TilemapGroup;
 using GameData;
 using GameTools.TileEditor;
 using Host;
@@ -100,32 +99,6 @@ namespace Tests
             Assert.Contains("TextGold=\"0\"", Game.Screen());
         }
 
-        /// <summary>The tool with its tilemap for a Sector2 map, once its tables have loaded.</summary>
-        static GameMapTool MapTool(Game game)
-        {
-            var go = new GameObject("MapTool");
-            go.SetActive(false);
-            go.AddComponent<GameParser.DsParser>();
-            var tool = go.AddComponent<GameMapTool>();
-            tool.pTilemap = new GameObject("Tilemap").AddComponent<Tilemap>();
-            tool.sectorID = eMapSector.Sector2;
-            tool.iMapIndex = 7;
-            go.SetActive(true);
-            game.Frame();
-            Assert.True(game.RunUntil(TableManager.IsTableLoaded, 5));
-            return tool;
-        }
-
-        static T Piece<T>(Tilemap map, float x, float y, string sprite = null) where T : Component
-        {
-            var go = new GameObject("Placed", typeof(SpriteRenderer), typeof(BoxCollider2D));
-            go.transform.SetParent(map.transform, false);
-            go.transform.localPosition = new Vector3(x, y, 0f);
-            if (sprite != null)
-                go.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprite/Tile/" + sprite);
-            return go.AddComponent<T>();
-        }
-
         /// <summary>Runs the test on the map file the tool writes, removing the file and the folders it made after.</summary>
         static void WithMapFile(System.Action<string> test)
         {
@@ -146,14 +119,14 @@ namespace Tests
         public void MapToolSavesTilesEnemiesPropsAndMiscAndLoadsThemBack()
         {
             var game = Harness.Lobby();
-            var tool = MapTool(game);
+            var tool = Tools.MapTool(game, eMapSector.Sector2, 7);
             var map = tool.pTilemap;
-            var tile = Piece<cObjectTile>(map, 1f, -2f, "GroundTop");
+            var tile = Tools.Place<cObjectTile>(map, 1f, -2f, "GroundTop");
             tile.TileID = eTileType.Upper;
             tile.GetComponent<SpriteRenderer>().flipX = true;
-            Piece<cProps>(map, 2f, -1f).Index = 10102;
-            Piece<cUnitEnemy>(map, 3f, -1.25f).Index = 101;
-            var misc = Piece<cMisc>(map, 4f, -1.5f, "Spring");
+            Tools.Place<cProps>(map, 2f, -1f).Index = 10102;
+            Tools.Place<cUnitEnemy>(map, 3f, -1.25f).Index = 101;
+            var misc = Tools.Place<cMisc>(map, 4f, -1.5f, "Spring");
             misc.MiscType = eMiscType.Force;
             misc.bRevolve = true;
             misc.MovementSpeed = 7f;
@@ -191,8 +164,8 @@ namespace Tests
         public void MapToolSavingNoTilesDeletesTheFileAndLoadingAMissingMapLeavesItEmpty()
         {
             var game = Harness.Lobby();
-            var tool = MapTool(game);
-            Piece<cObjectTile>(tool.pTilemap, 0f, 0f, "Ground");
+            var tool = Tools.MapTool(game, eMapSector.Sector2, 7);
+            Tools.Place<cObjectTile>(tool.pTilemap, 0f, 0f, "Ground");
             game.Frame();
 
             WithMapFile(file =>
@@ -204,7 +177,7 @@ namespace Tests
                 tool.RequestMapSave();
                 Assert.False(File.Exists(file));
 
-                Piece<cProps>(tool.pTilemap, 1f, 0f).Index = 10101;
+                Tools.Place<cProps>(tool.pTilemap, 1f, 0f).Index = 10101;
                 var logs = Logged(() => tool.RequestMapLoad());
                 game.Frame();
                 Assert.Contains(logs, l => l.Contains("Tile/Sector2/7_tile"));
@@ -216,31 +189,21 @@ namespace Tests
         public void SimulationSpawnsTheListedRoadsAndRespawnsOnlyWhenTheListChanges()
         {
             var game = Harness.Lobby();
-            var go = new GameObject("Simulation");
-            go.SetActive(false);
-            var sim = go.AddComponent<GameSimulation>();
-            const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
-            typeof(GameSimulation).GetField("MapSector", Field).SetValue(sim, eMapSector.Sector1);
-            var roads = (List<int>)typeof(GameSimulation).GetField("RoadList", Field).GetValue(sim);
-            roads.AddRange(new[] { 1, 2 });
-            go.SetActive(true);
-
-            List<TilemapGroup> Roads() => Object.FindObjectsOfType<TilemapGroup>()
-                .Where(r => r.name.StartsWith("Road_")).OrderBy(r => r.transform.position.x).ToList();
-            Assert.Empty(Roads());
+            Tools.Simulate(eMapSector.Sector1, new[] { 1, 2 });
+            Assert.Empty(Tools.Roads());
             game.Run(1.1f);
-            Assert.Equal(new[] { "Road_1", "Road_2", "Road_0" }, Roads().Select(r => r.name));
+            Assert.Equal(new[] { "Road_1", "Road_2", "Road_0" }, Tools.Roads().Select(r => r.name));
             var goal = Object.FindObjectOfType<cGoal>();
-            Assert.InRange(goal.transform.position.x, Roads()[1].transform.position.x, Roads()[2].transform.position.x);
+            Assert.InRange(goal.transform.position.x, Tools.Roads()[1].transform.position.x, Tools.Roads()[2].transform.position.x);
 
-            var first = Roads()[0];
+            var first = Tools.Roads()[0];
             game.Run(1f);
             Assert.True(first);
 
-            roads[0] = 3;
+            Tools.Simulate(eMapSector.Sector1, new[] { 3, 2 });
             game.Run(1f);
             Assert.False(first);
-            Assert.Equal(new[] { "Road_3", "Road_2", "Road_0" }, Roads().Select(r => r.name));
+            Assert.Equal(new[] { "Road_3", "Road_2", "Road_0" }, Tools.Roads().Select(r => r.name));
             Assert.Single(Object.FindObjectsOfType<cGoal>());
         }
     }
