@@ -409,10 +409,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>Ray against one shape; false when missed. A zero direction tests the origin point.</summary>
-		static bool CastShape(Shape2D s, Vector2 origin, Vector2 dir, float distance, out float t, out Vector2 normal)
+		static bool CastShape(Shape2D s, Vector2 origin, Vector2 dir, float distance, out float t)
 		{
 			t = 0f;
-			normal = -dir;
 			if (ContainsPoint(s, origin)) return queriesStartInColliders;
 			if (dir == Vector2.zero) return false;
 			if (s.circle)
@@ -423,12 +422,9 @@ namespace UnityEngine
 				float disc = b * b - c;
 				if (b > 0f || disc < 0f) return false;
 				t = -b - Mathf.Sqrt(disc);
-				if (t > distance) return false;
-				normal = (origin + dir * t - s.center).normalized;
-				return true;
+				return t <= distance;
 			}
 			float tMin = 0f, tMax = distance;
-			Vector2 n = Vector2.zero;
 			for (int axis = 0; axis < 2; ++axis)
 			{
 				float o = axis == 0 ? origin.x : origin.y, d = axis == 0 ? dir.x : dir.y;
@@ -439,18 +435,12 @@ namespace UnityEngine
 					continue;
 				}
 				float t1 = (lo - o) / d, t2 = (hi - o) / d;
-				float sign = -1f;
-				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; sign = 1f; }
-				if (t1 > tMin)
-				{
-					tMin = t1;
-					n = axis == 0 ? new Vector2(sign, 0f) : new Vector2(0f, sign);
-				}
+				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; }
+				tMin = Mathf.Max(tMin, t1);
 				tMax = Mathf.Min(tMax, t2);
 				if (tMin > tMax) return false;
 			}
 			t = tMin;
-			normal = n;
 			return true;
 		}
 
@@ -462,8 +452,7 @@ namespace UnityEngine
 			foreach (Entry e in QueryColliders(layerMask, minDepth, maxDepth))
 			{
 				float t;
-				Vector2 normal;
-				if (!CastShape(e.shape, origin, dir, distance, out t, out normal)) continue;
+				if (!CastShape(e.shape, origin, dir, distance, out t)) continue;
 				RaycastHit2D hit = new RaycastHit2D();
 				hit.collider = e.collider;
 				hit.distance = t;
