@@ -13,13 +13,11 @@ namespace GooglePlayGames
     {
         static PlayGamesPlatform sInstance;
 
-        readonly PlayGamesClientConfiguration mConfiguration;
         readonly Local mService = new Local();
         readonly ISavedGameClient mSavedGameClient;
 
-        PlayGamesPlatform(PlayGamesClientConfiguration configuration)
+        PlayGamesPlatform()
         {
-            mConfiguration = configuration;
             mSavedGameClient = new LocalSavedGameClient(() => mService.localUser.authenticated);
         }
 
@@ -37,18 +35,18 @@ namespace GooglePlayGames
                 if (sInstance == null)
                 {
                     OurUtils.Logger.d("Instance was not initialized, using default configuration.");
-                    InitializeInstance(PlayGamesClientConfiguration.DefaultConfiguration);
+                    InitializeInstance(new PlayGamesClientConfiguration());
                 }
                 return sInstance;
             }
         }
 
-        /// <summary>Makes the platform with this configuration (again when the configuration differs).</summary>
+        /// <summary>Makes the platform once (the configuration holds no settings here).</summary>
         public static void InitializeInstance(PlayGamesClientConfiguration configuration)
         {
-            if (sInstance == null || !sInstance.mConfiguration.Equals(configuration))
+            if (sInstance == null)
             {
-                sInstance = new PlayGamesPlatform(configuration);
+                sInstance = new PlayGamesPlatform();
                 return;
             }
             OurUtils.Logger.w("PlayGamesPlatform already initialized. Ignoring this call.");
@@ -92,8 +90,6 @@ namespace GooglePlayGames.BasicApi
 {
     public struct PlayGamesClientConfiguration
     {
-        public static readonly PlayGamesClientConfiguration DefaultConfiguration = new Builder().Build();
-
         public class Builder
         {
             public Builder EnableSavedGames()
