@@ -149,7 +149,8 @@ namespace Tests
             Assert.DoesNotContain("SlotTitle=\"Score\" SlotDesc=\"" + score + "\"", Game.Screen());
             game.Run(4);
             string screen = Game.Screen();
-            Assert.Contains("TextTotalScroe=\"" + score + "\" SlotTitle=\"Score\" SlotDesc=\"" + score + "\" SlotTitle=\"Gold\" SlotDesc=\"" + gold + "\"", screen);
+            // The total counts up to the score, shown with thousands separators.
+            Assert.Contains("TextTotalScroe=\"" + GameHelper.Local.LongToAsNumber(score) + "\" SlotTitle=\"Score\" SlotDesc=\"" + score + "\" SlotTitle=\"Gold\" SlotDesc=\"" + gold + "\"", screen);
             Assert.Contains("buttons: ButtonAdsReward ButtonNext ButtonReturn", screen);
             // Score, gold, items and the total are new bests; no kills is none.
             Assert.Equal("ByTotal Slot0 Slot1 Slot5", NewBests());

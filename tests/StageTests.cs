@@ -134,7 +134,7 @@ namespace Tests
             long score = Manager.GetScore(eGameScore.GameScore);
             Assert.True(game.RunUntil(() => X > 18f, 2));
             Assert.Equal(score + (Hero.InState("BuffStarBoost") ? 20 : 10), Manager.GetScore(eGameScore.GameScore));
-            Assert.Contains("TextStar=\"" + Manager.GetScore(eGameScore.GameScore) + "\"", Game.Screen());
+            Assert.Contains("TextStar=\"" + GameHelper.Local.NumberBreak(Manager.GetScore(eGameScore.GameScore)) + "\"", Game.Screen());
             Assert.Equal(4, Manager.GetScore(eGameScore.GameGold));
         }
 
