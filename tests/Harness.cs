@@ -23,6 +23,8 @@ namespace Tests
             prefsDir ??= NewPrefsDir();
             Environment.SetEnvironmentVariable("GAME_PREFS_DIR", prefsDir);
             Environment.SetEnvironmentVariable("GAME_CLOUD_DIR", Path.Combine(prefsDir, "cloud"));
+            // As in a new process, no run state (speed, hero) is left in GameManager by the test before.
+            typeof(noMonoSingleton<GameManager>).GetField("m_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var game = new Game();
             Assert.True(game.RunUntil(() => Game.State == "LStart", 15), "no lobby: " + Game.Screen());
             game.Frame();

@@ -159,6 +159,9 @@ namespace Tests
             Assert.Equal(1, Active("Magnet"));
             Assert.True(game.RunUntil(() => !gold.gameObject.activeSelf, 1), "the magnet pulled no gold");
             long coins = Manager.GetScore(eGameScore.GameGold), score = Manager.GetScore(eGameScore.GameScore);
+            // Only the two placed props are in the magnet's reach: the road's own are taken away.
+            foreach (var prop in Object.FindObjectsOfType<cProps>())
+                prop.gameObject.SetActive(false);
             Place<cProps>("Prop", 10111, 0.5f);
             Place<cProps>("Prop", 10102, 0.6f);
             game.Run(0.3f);
