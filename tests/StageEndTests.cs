@@ -147,10 +147,11 @@ namespace Tests
             string missions = Game.Screen().Split('\n').Single(l => l.StartsWith("[MissionClearUI]"));
             Assert.Contains("SlotTitle=\"Lv.1\" SlotDesc=\"Gold Digger\"", missions);
             Assert.DoesNotContain("SlotTitle=\"Score\" SlotDesc=\"" + score + "\"", Game.Screen());
-            game.Run(4);
-            string screen = Game.Screen();
             // The total counts up to the score, shown with thousands separators.
-            Assert.Contains("TextTotalScroe=\"" + GameHelper.Local.LongToAsNumber(score) + "\" SlotTitle=\"Score\" SlotDesc=\"" + score + "\" SlotTitle=\"Gold\" SlotDesc=\"" + gold + "\"", screen);
+            string total = "TextTotalScroe=\"" + GameHelper.Local.LongToAsNumber(score) + "\"";
+            game.RunUntil(() => Game.Screen().Contains(total), 8);
+            string screen = Game.Screen();
+            Assert.Contains(total + " SlotTitle=\"Score\" SlotDesc=\"" + score + "\" SlotTitle=\"Gold\" SlotDesc=\"" + gold + "\"", screen);
             Assert.Contains("buttons: ButtonAdsReward ButtonNext ButtonReturn", screen);
             // Score, gold, items and the total are new bests; no kills is none.
             Assert.Equal("ByTotal Slot0 Slot1 Slot5", NewBests());
