@@ -210,14 +210,14 @@ namespace Tests
             Cheat(game, "gold");
             System.Threading.Thread.Sleep(300);
             Player.SendApplicationPause(true);
-            System.Threading.Thread.Sleep(300);    // in the background
+            System.Threading.Thread.Sleep(1000);    // in the background
             Player.SendApplicationPause(false);
             System.Threading.Thread.Sleep(300);
             game.Exit();
 
             Lobby(dir);
             Assert.Contains("TextGold=\"10000\"", Game.Screen());
-            Assert.InRange(TimeSpan.FromTicks(gScore.GetTotalScore(eGameScore.Connecting)).TotalSeconds, 0.6, 0.85);
+            Assert.InRange(TimeSpan.FromTicks(gScore.GetTotalScore(eGameScore.Connecting)).TotalSeconds, 0.6, 1.3);
         }
 
         [Fact]

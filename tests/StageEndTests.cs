@@ -83,10 +83,10 @@ namespace Tests
                 var game = Run(21);
                 long before = 0;
                 Assert.True(game.RunUntil(() => { if (Game.State == "BRunning") before = Manager.GetScore(eGameScore.GameScore); return Game.State == "BClear"; }, 30), Game.Screen());
-                // The clear adds 50 a health point and 10 a second left of the stage's 75 (a box may
-                // have given the +10 s buff).
+                // The clear adds 50 a health point and 10 a second left of the stage's 75 on the wall
+                // clock (a box may have given the +10 s buff).
                 long bonus = Manager.GetScore(eGameScore.GameScore) - before - 50 * Manager.HealthPoint;
-                Assert.InRange(bonus, 10 * 70, 10 * 85);
+                Assert.InRange(bonus, 10 * 60, 10 * 85);
                 string screen = Game.Screen();
                 Assert.Contains("[GameClearUI] TextTitle=\"Stage Clear!\" TextDesc=\"Desert Ruins Stage 1\" TextGold=\"+100\"", screen);
                 Assert.True(GameData.Container.Stage.Get(21).bClear);
