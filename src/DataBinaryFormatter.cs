@@ -16,7 +16,7 @@ public class DataBinaryFormatter
 
         bf.Serialize(Stream, info);
 
-        bytes = Stream.GetBuffer();
+        bytes = Stream.ToArray();
     }
     
     

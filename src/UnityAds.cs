@@ -72,7 +72,7 @@ public static class UnityAds
 
         string StrKey = "UnityAds_" + _id.ToString();
 
-        if (_lTime > 0)
+        if (_lTime >= 0)
         {
             PlayerPrefs.SetString(StrKey, _lTime.ToString());
         }

@@ -2,7 +2,8 @@ public static class gScore
 {
     public static long GetGold()
     {
-        return GameData.Container.Score.lGold;
+        GameData.DGameScore CScore = GameData.Container.Score;
+        return (CScore != null) ? CScore.lGold : 0;
     }
 
     public static long GetTotalScore(eGameScore ScoreID)

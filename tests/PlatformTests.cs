@@ -17,8 +17,8 @@ namespace Tests
             AdsRecord.Reset();
             SocialRecord.Reset();
             SocialRecord.SignInSucceeds = signIn;
-            UnityAds.ResetAds();
-            UnityAds.Update();
+            foreach (string field in new[] { "AdsTime", "AdsTimeGap" })    // as in a new process
+                Array.Clear((long[])typeof(UnityAds).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
             GameClient.SaveTimer._SETTICKS(0);
             return Harness.Lobby(dir);
         }
@@ -225,12 +225,19 @@ namespace Tests
         {
             var game = Lobby();
             Cheat(game, "gold");
+            GameData.Container.Artifact.Add(203);    // Health +1
             Assert.True(game.Click("ButtonRight") && game.Click("BtnCloudSave"));
             Assert.Contains("TextContent=\"Connect to the cloud?\"", Game.Screen());
             Assert.True(game.Click("ButtonConfirm"));
+            Assert.False(GameMode.cloudSaveLoad.IsDone());    // the request is under way
             game.Run(0.1f);
             Assert.Contains("[CloudDataUI] TextClouding=\"Saving to the cloud...\" TextState=\"Request CloudSave\" TextState=\"CommitUpdate...\" TextState=\"Save Success\" buttons", Game.Screen());
             Assert.True(File.Exists(Path.Combine(Environment.GetEnvironmentVariable("GAME_CLOUD_DIR"), "save.bytes")));
+            Assert.True(game.Click("TouchScreen"));
+            // Loading over the data in play counts each artifact's bonus once.
+            Assert.True(game.Click("BtnCloudLoad") && game.Click("ButtonConfirm"));
+            game.Run(0.1f);
+            Assert.Equal(1f, GameData.DArtifact.GetAttr(eArtifactType.Health));
             Assert.True(game.Click("TouchScreen"));
 
             Cheat(game, "reset");    // wipes the save and starts again

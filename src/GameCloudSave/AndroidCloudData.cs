@@ -36,7 +36,7 @@ namespace GameCloudSave
                 // set boolean
                 bSaving = true;
                 SCREENLOG = "Request CloudSave";
-                OnCloudState((int)-1, SCREENLOG);
+                base.OnCloudState((int)-1, SCREENLOG);
                 {
                     string SaveGameName = CloudSaveName;
 
@@ -60,7 +60,7 @@ namespace GameCloudSave
             bSaving = false;
             ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
             SCREENLOG = "Request CloudLoad";
-            OnCloudState((int)-1, SCREENLOG);
+            base.OnCloudState((int)-1, SCREENLOG);
             string SaveGameName = CloudSaveName;
             savedGameClient.OpenWithAutomaticConflictResolution(
                 SaveGameName,

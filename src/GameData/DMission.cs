@@ -78,9 +78,9 @@ namespace GameData
 					// 클리어 한 횟수만큼 추가(이미 클리어 한 퀘스트도 횟수로 추가)
 					GameManager.Instance.SetScore(eGameScore.Mission, 1);
 				}
-
-				UiManager.ShowMissionClear(SuccessList);
 			}
+
+			UiManager.ShowMissionClear(SuccessList);
 		}
     }
 }

@@ -173,10 +173,15 @@ namespace GameData
 
         public override void Add(int Index)
         {
+            bool bOwned = Contains(Index);
             base.Add(Index);
 
             CArtifactSaveData ArtifactData = Get(Index);
             ArtifactData.bContentNew = true;
+
+            // An artifact that is already owned (a save loaded again) keeps its bonus counted once.
+            if (bOwned)
+                return;
 
             GameTBL.cArtifactData CData = TableManager.ArtifactTable.FindData(Index);
             eArtifactType AttrID = (eArtifactType)CData.Type;
@@ -188,6 +193,12 @@ namespace GameData
             {
                 Attrs.Add(AttrID, CData.Apply);
             }
+        }
+
+        public override void DataReset()
+        {
+            base.DataReset();
+            Attrs.Clear();
         }
 
         public float GetAttribute(int Type)

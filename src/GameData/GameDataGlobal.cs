@@ -40,7 +40,7 @@ namespace GameData
 
             bf.Serialize(ms, SaveListObject);
 
-            byte[] SendByteArray = ms.GetBuffer();
+            byte[] SendByteArray = ms.ToArray();
 
             if (PlayerPrefs.HasKey("GameDataContainer"))
             {

@@ -155,7 +155,6 @@ namespace GameParser
                     file.dsName = Tbl.DSName;
                     Tbl.LoadSync(file);
 
-                    www.Dispose();
                     // Only successful downloads are counted. A failed file is logged and leaves
                     // iLoadedcount below MaxCount, so IsLoaded stays false and CallReceive is not
                     // invoked.
@@ -165,6 +164,7 @@ namespace GameParser
                 {
                     CLog.LogError("WWW Failed : " + Tbl.DSName);
                 }
+                www.Dispose();
             }
 
             if (iLoadedcount >= MaxCount)
@@ -203,13 +203,12 @@ namespace GameParser
             {
                 info.DSLoaded = new DSFile(www.bytes);
 
-                www.Dispose();
-
                 if (info.Receive != null)
                 {
                     info.Receive(info.DSLoaded);
                 }
             }
+            www.Dispose();
             // Counted on failure too, unlike in the table loader, so IsLoaded becomes true once
             // every request has returned.
             ++iLoadedcount;

@@ -67,7 +67,7 @@ namespace GameSocialListener
                     double score = ((float)TotalScore / (float)info.Need);
                     score *= 100.0f;
                     strID = info.strAndroid;
-                    strID = strID.Trim();
+                    strID = strID?.Trim();
                     if (strID != null && (strID != string.Empty || "" != strID))
                     {
                         Social.ReportProgress(strID, score, (success) =>

@@ -342,7 +342,7 @@ namespace GameTBL
 			iIndex	= info.iIndex;
 			Name = info.Name;
 			SectorID = info.SectorID;
-			StageID = info.StageID;
+			StageID = new List<int>(info.StageID);
 			StageCount	= info.StageCount;
 			OpenCost = info.OpenCost;
 			Bonus	= info.Bonus;

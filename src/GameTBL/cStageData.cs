@@ -24,7 +24,7 @@ namespace GameTBL
 		public void Cover(cStageData info)
 		{
 			iIndex					= info.iIndex;
-			Road					= info.Road;
+			Road					= new List<int>(info.Road);
 			Count					= info.Count;
 			LimitSec				= info.LimitSec;
 			ClearGold				= info.ClearGold;

@@ -107,8 +107,8 @@ namespace GameXMLSerialize
                 {
                     info.Doc = Load_StreamingAssetsXMLData(www.bytes);
                     LoadXML(info);
-                    www.Dispose();
                 }
+                www.Dispose();
             }
         }
 
