@@ -369,10 +369,10 @@ public class GameManager : noMonoSingleton<GameManager>
     SetScore(eGameScore.RunningTime, DateTime.Now.Ticks - StartRunningTicks);
 
     // Each gap is read back in whole seconds through TimeSpan.TotalSeconds. For example, a 90 s
-    // limit and a 30 s run give Remain 60, which adds 600 points.
+    // limit and a 30 s run give Remain 60, which adds 600 points; a run past its limit adds none.
     int Limit = (int)new TimeSpan(LimitRunningTicks - StartRunningTicks).TotalSeconds;
     int CurTime = (int)new TimeSpan(GetScore(eGameScore.RunningTime)).TotalSeconds;
-    int Remain = Mathf.Abs(Limit - CurTime);
+    int Remain = Mathf.Max(Limit - CurTime, 0);
 
     SetScore(eGameScore.GameScore, Remain * 10);
     GameConsole.CLog.Log("RemainSec " + Remain.ToString());

@@ -138,6 +138,19 @@ namespace Tests
         }
 
         [Fact]
+        public void GoalReachedJustAfterTheTimeRanOutGivesNoTimeBonus()
+        {
+            var game = Run(21);
+            float goalX = Object.FindObjectOfType<cGoal>().transform.position.x;
+            Assert.True(game.RunUntil(() => Hero.transform.position.x > goalX - 2, 30), Game.Screen());
+            // The time ran out 30 s ago; the hero crosses the line within the second before the end.
+            Manager.IncreaseRunningLimit(-TableManager.StageTable.FindData(21).LimitSec - 30);
+            long before = 0;
+            Assert.True(game.RunUntil(() => { if (Game.State == "BRunning") before = Manager.GetScore(eGameScore.GameScore); return Game.State == "BClear"; }, 1), Game.Screen());
+            Assert.Equal(50 * Manager.HealthPoint, Manager.GetScore(eGameScore.GameScore) - before);
+        }
+
+        [Fact]
         public void ResultCountsUpMarksNewBestsShowsMissionsAndNextStartsTheNextStage()
         {
             var game = Run(21);
