@@ -59,17 +59,17 @@ public class MonoBase : MonoBehaviour
 /// </summary>
 	public static void PreLoadComponent<T>(List<T> OuterList, T Template) where T : cObjectBase
 	{
+		// 처음 생성시 null일 수도 있으니 다시 초기화
+		if (OuterList == null)
+			OuterList = new List<T>();
+
 		if (OuterList.Capacity > 0)
 		{
 			if (Template)
 			{
 				GameObject gObject = new GameObject(Template.name);
 
-				// 처음 생성시 null일 수도 있으니 다시 초기화
-				if (OuterList == null)
-					OuterList = new List<T>();
-
-				for (int i = 0; i < OuterList.Capacity; ++i)
+				for (int i = OuterList.Count; i < OuterList.Capacity; ++i)
 				{
 					
 					T ResourceObj = (T)Instantiate(Template);			// Inst
