@@ -160,9 +160,9 @@ public class cStateMachine : MonoBase {
         // stored as "BStart".
         ClassName = ClassName.Substring(1, ClassName.Length - 1);
 
+        NewState.StateName = ClassName;
         if (StateDic.ContainsKey(ClassName) == false)
         {
-            NewState.StateName = ClassName;
             StateDic.Add(ClassName, NewState);
         }
         else
@@ -227,6 +227,13 @@ public class cStateMachine : MonoBase {
             }
         }
 
+        // A name that is not registered leaves the current state as it is.
+        cStateBase NewState = GetState(ChangeName);
+        if (NewState == null)
+        {
+            return;
+        }
+
         // PrevState records the state being left, and is set before EndState runs.
         PrevState = CurState;
         if (CurState != null)
@@ -234,7 +241,7 @@ public class cStateMachine : MonoBase {
             CurState.EndState();
         }
 
-        CurState = GetState(ChangeName);
+        CurState = NewState;
         CurState.BeginState();
     }
 
