@@ -152,7 +152,8 @@ public abstract class cUnitAnimation : cActorBase
 
                 DataInfo = AnimAsset.GetAnimationInfo(SkinIndex);
 
-                SetDirection(DataInfo.Dir); // 2016-07-08 게임오브젝트로부터 방향가져옴.
+                if (DataInfo != null)
+                    SetDirection(DataInfo.Dir); // 2016-07-08 게임오브젝트로부터 방향가져옴.
 			}
             
 			if (DataInfo != null)
