@@ -47,6 +47,13 @@ public static class ResourcesHelper
         LoadFont("editundo");
         #endregion
 
+        #region Texture
+        //! Textures, in eResourceTextureID order
+        LoadTexture("Critical");
+        LoadTexture("Emergency");
+        LoadTexture("Point");
+        #endregion
+
         return true;
     }
 
