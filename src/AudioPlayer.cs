@@ -179,7 +179,7 @@ public class AudioPlayer
     {
         if (Clip && GameClient.SaveData.BGM_ONOFF)
         {
-            if (!BgmSrc.isPlaying)
+            if (!BgmSrc.isPlaying || BgmSrc.clip != Clip)
             {
                 BgmSrc.clip = Clip;
                 BgmSrc.Play();
