@@ -22,7 +22,7 @@ public class GameMode : MonoBase
 
     #region Property
     static bool IsGameInit { get { return bGameInit; } }
-    static bool IsDevicePause { get { return bGameInit; } }
+    static bool IsDevicePause { get { return bDevicePause; } }
     #endregion Property
 
     static GameMode instance = null;
