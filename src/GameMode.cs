@@ -172,6 +172,7 @@ public class GameMode : MonoBase
     #region SetSpeed
     public static void SetGameSpeed(float NewSpeed)
     {
+        SetDefaultGameSpeed();
         Time.timeScale *= NewSpeed;
     }
 
