@@ -49,9 +49,9 @@ public class cBuffIncreaseTime : cBuffState
 	{
 		base.Update(DeltaTime);
 		
-		float ResultTime = 0f;
+		float ResultTime = IncreaseTime;
 		
-		if(SaveDelta < IncreaseTime)
+		if(SaveDelta < TimeDuration)
 		{
 			SaveDelta += DeltaTime;
 			
