@@ -193,7 +193,7 @@ public abstract class cObjectBase : MonoBase
 				Destroy(Container[i].gameObject);
 		}
 
-		Container.Clear();
+		Container.RemoveRange(0, Mathf.Max(Container.Count - Offset, 0));
 	}
 	#endregion
 
