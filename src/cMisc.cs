@@ -29,7 +29,7 @@ public class cMisc : cActorBase
     {
         base.Awake();
 
-        SavePosition = transform.position;
+        SavePosition = transform.localPosition;
     }
 
     protected override void Start()
