@@ -259,7 +259,7 @@ public abstract class cActorBase : cObjectBase
 		if (BaseRenderer != null)
 		{
 			// 개별 설정
-			Color NewColor = new Color(InColor.r, InColor.g, InColor.b);
+			Color NewColor = new Color(InColor.r, InColor.g, InColor.b, BaseRenderer.color.a);
 			BaseRenderer.color = NewColor;
 		}
 	}
