@@ -80,7 +80,7 @@ public abstract class cObjectBase : MonoBase
         if(OuterList.Capacity > Finders.Length)
         {
             if(Finders.Length > 0)
-            for(int i = Finders.Length; i< OuterList.Capacity; ++i)
+            for(int i = Finders.Length + OuterList.Count; i< OuterList.Capacity; ++i)
             {
                 T NewComponent = Instantiate<T>(Finders[0]);
                 NewComponent.name = Finders[0].name;
@@ -99,7 +99,7 @@ public abstract class cObjectBase : MonoBase
 		if (OuterList.Capacity > Finders.Length)
 		{
 			if (Finders.Length > 0)
-				for (int i = Finders.Length; i < OuterList.Capacity; ++i)
+				for (int i = Finders.Length + OuterList.Count; i < OuterList.Capacity; ++i)
 				{
 					T NewComponent = ObjectManager.CopyObject(Finders[0]) as T;				
                     OuterList.Add(NewComponent);
