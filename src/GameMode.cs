@@ -22,7 +22,7 @@ public class GameMode : MonoBase
 
     #region Property
     static bool IsGameInit { get { return bGameInit; } }
-    static bool IsDevicePause { get { return bGameInit; } }
+    static bool IsDevicePause { get { return bDevicePause; } }
     #endregion Property
 
     static GameMode instance = null;
@@ -172,6 +172,7 @@ public class GameMode : MonoBase
     #region SetSpeed
     public static void SetGameSpeed(float NewSpeed)
     {
+        SetDefaultGameSpeed();
         Time.timeScale *= NewSpeed;
     }
 
