@@ -29,13 +29,13 @@ namespace Tests
             Assert.True(game.Click("TalkTouchPlease"));
         }
 
-        /// <summary>Runs while the step is the current one; returns how long it lasted.</summary>
-        static float Lasts(Game game, string step, float max = 5)
+        /// <summary>Runs while the step is the current one (frames of the given time); returns how long it lasted.</summary>
+        static float Lasts(Game game, string step, float max = 5, float frame = Game.FrameTime)
         {
             Assert.Equal(step, Step);
             float t = 0;
-            for (; Step == step && t < max; t += Game.FrameTime)
-                game.Frame();
+            for (; Step == step && t < max; t += frame)
+                game.Frame(frame);
             Assert.NotEqual(step, Step);
             return t;
         }
@@ -88,7 +88,8 @@ namespace Tests
             Assert.True(Lasts(game, "TutoArrive", 10) > 1f);
             Assert.True(HeroX >= 14f);
             Assert.InRange(Lasts(game, "TutoActive"), 0f, 0.05f);
-            Assert.InRange(Lasts(game, "TutoDelay"), 0.45f, 0.6f);
+            // frames of 1/64 s game time count it down to exactly 0
+            Assert.InRange(Lasts(game, "TutoDelay", 5, 1f / 64 / Time.timeScale), 0.45f, 0.6f);
 
             TapTalk(game, 8);
             Assert.True(game.RunUntil(() => Game.State == "BRunning", 0.1f), Game.Screen());

@@ -193,7 +193,7 @@ namespace GameTutorial
                 }
             }
 
-            return true;
+            return CurFrame > 0.0f;
         }
     }
 
