@@ -1,7 +1,9 @@
 // Issue 5: the tutorial of a tutorial stage (stage 11 in Tutorial.xml) on the Teach screen.
+using System.IO;
 using GameTutorial;
 using Host;
 using UnityEngine;
+using UnityEngine.StandIn;
 using Xunit;
 
 namespace Tests
@@ -94,6 +96,34 @@ namespace Tests
             TapTalk(game, 8);
             Assert.True(game.RunUntil(() => Game.State == "BRunning", 0.1f), Game.Screen());
             Assert.DoesNotContain("[TeachUI]", Game.Screen());
+        }
+
+        [Fact]
+        public void CameraAndDelayStepsWithoutSpeedOrSecondsTakeTheirDefaults()
+        {
+            // The game's data with a tutorial of its own for stage 11.
+            string real = Player.DataPath, assets = Path.Combine(Harness.NewPrefsDir(), "Assets");
+            Directory.CreateDirectory(Path.Combine(assets, "StreamingAssets", "XML"));
+            Directory.CreateSymbolicLink(Path.Combine(assets, "Resources"), Path.Combine(real, "Resources"));
+            foreach (string file in Directory.GetFiles(Path.Combine(real, "StreamingAssets")))
+                File.CreateSymbolicLink(Path.Combine(assets, "StreamingAssets", Path.GetFileName(file)), file);
+            File.WriteAllText(Path.Combine(assets, "StreamingAssets", "XML", "Tutorial.xml"),
+                "<TUTORIAL><DATA Index=\"11\" Title=\"1\"><PAUSE Activate=\"true\"/><CAMERA Id=\"0\" Pos=\"18,0,0\"/><DELAY/><TALK Id=\"8\"/></DATA></TUTORIAL>");
+            Player.DataPath = assets;
+            try
+            {
+                var game = Tutorial();
+                Assert.True(game.RunUntil(() => Step == "TutoCamera", 0.5f), Game.Screen());
+                Lasts(game, "TutoCamera", 10);                  // moves at speed 1
+                Assert.InRange(Camera.main.transform.position.x, 17f, 18.5f);
+                Assert.InRange(Lasts(game, "TutoDelay"), 0f, 0.05f);
+                TapTalk(game, 8);
+                Assert.True(game.RunUntil(() => Game.State == "BRunning", 0.1f), Game.Screen());
+            }
+            finally
+            {
+                Player.DataPath = real;
+            }
         }
 
         [Fact]

@@ -210,7 +210,7 @@ namespace GameTutorial
         {
             CameraID = Convert.StringToUInt(element.GetAttribute("Id"), 0);
             Pos = Convert.StringToVec3(element.GetAttribute("Pos"));
-            Speed = Convert.StringToFloat(element.GetAttribute("Speed"), 0.0f);
+            Speed = Convert.StringToFloat(element.GetAttribute("Speed"), 1.0f);
         }
 
         public override void Begin()
