@@ -43,8 +43,7 @@ namespace GameTutorial
 		{
 			base.ForceUpdate();
 
-			// With no current step, each call sets IS_END to false, so the true set by ForceEnd
-			// lasts only until the next update.
+			// With no current step (after ForceEnd) the tutorial counts as ended.
 			if( CurStep != null )
 			{
 				if( CurStep.Comps.Count > CurCompIndex )
@@ -91,7 +90,7 @@ namespace GameTutorial
 			}
 			else
 			{
-				IS_END = false;
+				IS_END = true;
 			}
 		}
 
