@@ -43,7 +43,8 @@ namespace GameTutorial
 		{
 			base.ForceUpdate();
 
-			// With no current step (after ForceEnd) the tutorial counts as ended.
+			// With no current step (after ForceEnd, or an index left without a step) the tutorial
+			// counts as ended.
 			if( CurStep != null )
 			{
 				if( CurStep.Comps.Count > CurCompIndex )
@@ -116,7 +117,8 @@ namespace GameTutorial
 
 				UiTeach teach		= noMonoSingleton< UiManager >.Instance.GetUI<UiTeach>( eUiID.Teach );
 				teach.Show();
-				teach.SetTitle( TutorialContainer[ TutorialIndex ].Title );
+				if( CurStep != null )
+					teach.SetTitle( CurStep.Title );
 				IS_END				= false;
 			}
 		}
