@@ -12,6 +12,7 @@ public class UiTeach : UiBase
     int TextIndex;
     string StrDesc = string.Empty;
     float ReadDelay;
+    IEnumerator TextFrame;
     public cFuncBoundsActivate FuncTouchIcon { get; private set; }
     public cFuncBoundsActivate FuncTextDesc { get; private set; }
 
@@ -120,7 +121,8 @@ public class UiTeach : UiBase
     public override void Hide()
     {
         base.Hide();
-        StopCoroutine(_EnumerTextFrame());
+        if (TextFrame != null)
+            StopCoroutine(TextFrame);
     }
 
     System.Collections.IEnumerator _EnumerTextFrame()
@@ -168,7 +170,10 @@ public class UiTeach : UiBase
         TextReadingSpeed = (InDelay == 0.0f) ? DEFAULT_READ_DELAY : 0.15f;
         lblTalk.text = string.Empty;
         StrDesc = TableManager.GetTeachString(TalkIndex);
-        this.StartCoroutine(_EnumerTextFrame());
+        if (TextFrame != null)
+            StopCoroutine(TextFrame);
+        TextFrame = _EnumerTextFrame();
+        this.StartCoroutine(TextFrame);
     }
 
     public void HighlightActivate(Transform TransTarget, eDirection Dir = eDirection.Top)
