@@ -167,7 +167,7 @@ public class UiTeach : UiBase
     {
         TransTalkArea.gameObject.SetActive(true);
         TextIndex = 0;
-        TextReadingSpeed = (InDelay == 0.0f) ? DEFAULT_READ_DELAY : 0.15f;
+        TextReadingSpeed = (InDelay == 0.0f) ? DEFAULT_READ_DELAY : InDelay;
         lblTalk.text = string.Empty;
         StrDesc = TableManager.GetTeachString(TalkIndex);
         if (TextFrame != null)
