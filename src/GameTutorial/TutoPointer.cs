@@ -93,14 +93,13 @@ namespace GameTutorial
 				CurFrame -= Time.deltaTime;
 				if( CurFrame < 0 )
 				{
-					// The value is clamped to zero, so false is returned only once and later calls
-					// return true.
+					// The value is clamped to zero, and later calls return false as well.
 					CurFrame = 0;
 					return false;
 				}
 			}
 
-			return true;
+			return CurFrame > 0;
 		}
 
 		public override void End()
