@@ -43,8 +43,8 @@ namespace GameTutorial
 		{
 			base.ForceUpdate();
 
-			// With no current step, each call sets IS_END to false, so the true set by ForceEnd
-			// lasts only until the next update.
+			// With no current step (after ForceEnd, or an index left without a step) the tutorial
+			// counts as ended.
 			if( CurStep != null )
 			{
 				if( CurStep.Comps.Count > CurCompIndex )
@@ -91,7 +91,7 @@ namespace GameTutorial
 			}
 			else
 			{
-				IS_END = false;
+				IS_END = true;
 			}
 		}
 
@@ -117,7 +117,8 @@ namespace GameTutorial
 
 				UiTeach teach		= noMonoSingleton< UiManager >.Instance.GetUI<UiTeach>( eUiID.Teach );
 				teach.Show();
-				teach.SetTitle( TutorialContainer[ TutorialIndex ].Title );
+				if( CurStep != null )
+					teach.SetTitle( CurStep.Title );
 				IS_END				= false;
 			}
 		}
