@@ -144,38 +144,38 @@ class UIFade : MonoBehaviour
         m_iType = iType;
         m_fSpeedRatio = fSpeed;
 
-        m_fEndX = gameObject.transform.localPosition.x;
-        m_fEndY = gameObject.transform.localPosition.y;
+        m_fStartX = gameObject.transform.localPosition.x;
+        m_fStartY = gameObject.transform.localPosition.y;
 
         switch (m_iType)
         {
             case LEFTOUT:
-                m_fStartX = gameObject.transform.localPosition.x - fOffset;
-                m_fStartY = gameObject.transform.localPosition.y;
+                m_fEndX = gameObject.transform.localPosition.x - fOffset;
+                m_fEndY = gameObject.transform.localPosition.y;
 
                 m_fPosX = m_fStartX;
                 m_fPosY = m_fStartY;
                 gameObject.transform.localPosition = new Vector3(m_fPosX, m_fPosY);
                 break;
             case TOPOUT:
-                m_fStartX = gameObject.transform.localPosition.x;
-                m_fStartY = gameObject.transform.localPosition.y + fOffset;
+                m_fEndX = gameObject.transform.localPosition.x;
+                m_fEndY = gameObject.transform.localPosition.y + fOffset;
 
                 m_fPosX = m_fStartX;
                 m_fPosY = m_fStartY;
                 gameObject.transform.localPosition = new Vector3(m_fPosX, m_fPosY);
                 break;
             case RIGHTOUT:
-                m_fStartX = gameObject.transform.localPosition.x + fOffset;
-                m_fStartY = gameObject.transform.localPosition.y;
+                m_fEndX = gameObject.transform.localPosition.x + fOffset;
+                m_fEndY = gameObject.transform.localPosition.y;
 
                 m_fPosX = m_fStartX;
                 m_fPosY = m_fStartY;
                 gameObject.transform.localPosition = new Vector3(m_fPosX, m_fPosY);
                 break;
             case BOTTOMOUT:
-                m_fStartX = gameObject.transform.localPosition.x;
-                m_fStartY = gameObject.transform.localPosition.y - fOffset;
+                m_fEndX = gameObject.transform.localPosition.x;
+                m_fEndY = gameObject.transform.localPosition.y - fOffset;
 
                 m_fPosX = m_fStartX;
                 m_fPosY = m_fStartY;
