@@ -76,6 +76,7 @@ public class UiToken : UiBasetoken
     //====================================================
 	void ActiveLayer ( eToeknStyle eID )
 	{
+		TokenStyle = eID;
 		for ( int i = 0; i < Layers.Length; ++i )
 		{
 			// Exactly one layer stays active; passing MAX (3) matches no index and hides all
