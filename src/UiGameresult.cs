@@ -62,6 +62,7 @@ public class UiSlotGameResult : UiSlotBase
                     //소모 시간
                     long TimeLong = DestScore / GameTBL.cNumberBase.DEF_DIV_10_7;
                     lblDesc.text = GameHelper.TimeDisplay.GetTimeText(TimeLong);
+                    CheckNew(bNew);
 					bUpdateDone = true;
                 }
                 break;
@@ -102,6 +103,7 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
 	private UILabel lblAdsTime;
 	private UILabel lblAdsAutoCnt;
 	private UIButton BtnRetry;
+	private UIButton BtnAdsReward;
     private UIButton BtnNext;
 	private GameObject goNewByTotal;
 	private float NowTotalGameScoreUpdateFrame;
@@ -122,6 +124,7 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
 		lblAdsTime = GetCacheComp<UILabel>("TextAdsTime");
 		lblAdsAutoCnt = GetCacheComp<UILabel>("AutoAdsCount");
 		BtnRetry = GetCacheComp<UIButton>("ButtonRetry");
+		BtnAdsReward = GetCacheComp<UIButton>("ButtonAdsReward");
         BtnNext = GetCacheComp<UIButton>("ButtonNext");
 		goNewByTotal = GetCachedGameObject("SlotNewByTotal");
     }
@@ -134,6 +137,7 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
 		AddCacheComp("TextAdsTime");
 		AddCacheComp("AutoAdsCount");
 		AddCacheComp("ButtonRetry");
+		AddCacheComp("ButtonAdsReward");
         AddCacheComp("ButtonNext");
     }
     protected override void Start()
@@ -288,7 +292,10 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
 	public void OnResultUnityAds(eUNITYADS_ID ID, bool bResult)
 	{
 		if (!bResult) //광고 보고 추가되야함.
+		{
+			BtnAdsReward.isEnabled = true;
 			return;
+		}
 
         if (ID == eUNITYADS_ID.ResultSelect)
 		{
