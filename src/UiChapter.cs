@@ -91,6 +91,7 @@ public class UiSlotChapter : UiSlotBase
                 GameManager.IN_CHAPTER = this.iItemIndex;
                 var ui = noMonoSingleton<UiManager>.Instance.GetUI<UiStage>(eUiID.Stage);
                 ui.Show();
+                return true;
             }
             else if(bLock)
             {

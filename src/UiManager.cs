@@ -159,6 +159,7 @@ public class UiManager : noMonoSingleton<UiManager>
             var script = lobby.GetComponent<T>();
             if (script == null)
             {
+                UnityEngine.Object.Destroy(lobby);
                 return null;
             }
 

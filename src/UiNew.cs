@@ -26,7 +26,7 @@ public class UiNew : UiComponent {
 	{
 		if(Count >= MaximumCount)
 		{
-			return;
+			Count = MaximumCount;
 		}
 
 		if(lblCount != null)

@@ -5,7 +5,7 @@ public struct FPopupText : IPopupInfo
 {
     public FPopupText(string Desc, NotifyWidget.OnConfirm InCallback = null)
     {
-        PopupDesc = string.Format(Desc);
+        PopupDesc = Desc;
         Callback = InCallback;
     }
 
@@ -28,7 +28,7 @@ public struct FPopupInfo : IPopupInfo
 {
     public FPopupInfo( string Desc, NotifyWidget.OnConfirm InCallback = null)
     {
-        PopupDesc = string.Format(Desc);
+        PopupDesc = Desc;
         Callback = InCallback;
     }
 
@@ -51,7 +51,7 @@ public struct FPopupConfirm : IPopupInfo
 {
     public FPopupConfirm(string InMessage, NotifyWidget.OnConfirm InCallback = null)
     {
-        PopupDesc = string.Format(InMessage);
+        PopupDesc = InMessage;
         Callback = InCallback;
     }
 
@@ -170,7 +170,7 @@ public class UiPopup : UiBase
         descText = text;
         if(descText != null && descText != string.Empty)
         {
-            lblDesc.text = string.Format(descText);
+            lblDesc.text = descText;
         }
         else
         {

@@ -33,6 +33,7 @@ public class UiPropAcquire : UiBase
         {
             // 0, 0으로 되돌린다.
             GoldEffects[i].transform.position = Vector3.zero;
+            GoldEffects[i].GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 
             // 좌, 우의 힘을 랜덤하게 한다.
             float rX = Random.Range(-50.0f, 50.0f);

@@ -15,7 +15,6 @@ public class UiRunningstart : UiBase
         base.Awake();
         lblTitle = GetCacheComp<UILabel>("TextStage");
         lblBeginReady = GetCacheComp<UILabel>("RunningCount");
-        lblBeginReady.text = TableManager.GetSystemString(76);
     }
 
     protected override void FinderComponent()
@@ -29,6 +28,7 @@ public class UiRunningstart : UiBase
     public override void Show()
     {
         base.Show();
+        lblBeginReady.text = TableManager.GetSystemString(76);
         this.StartCoroutine(BeginReady());
 
         GameTBL.cChapterData CData = TableManager.ChapterTable.FindData(GameManager.IN_CHAPTER);
