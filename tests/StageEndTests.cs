@@ -153,8 +153,8 @@ namespace Tests
             string screen = Game.Screen();
             Assert.Contains(total + " SlotTitle=\"Score\" SlotDesc=\"" + score + "\" SlotTitle=\"Gold\" SlotDesc=\"" + gold + "\"", screen);
             Assert.Contains("buttons: ButtonAdsReward ButtonNext ButtonReturn", screen);
-            // Score, gold, items and the total are new bests; no kills is none.
-            Assert.Equal("ByTotal Slot0 Slot1 Slot5", NewBests());
+            // Score, gold, play time, items and the total are new bests; no kills is none.
+            Assert.Equal("ByTotal Slot0 Slot1 Slot2 Slot5", NewBests());
 
             Assert.True(game.Click("ButtonNext"));
             Assert.True(game.RunUntil(() => Game.State == "BStart", 5), Game.Screen());
