@@ -24,13 +24,13 @@ namespace GameXMLSerialize
 
 		public override void NodeElement (System.Xml.XmlElement Root)
 		{
-			TutorialStep Steper = new TutorialStep();
+			TutorialStep Step = new TutorialStep();
 
 			// Missing or unparsable attributes fall back to 0 or 0.0f.
-			Steper.Index = GameHelper.Convert.StringToInt( Root.GetAttribute( "Index" ), 0 );
-			Steper.Title = GameHelper.Convert.StringToInt( Root.GetAttribute( "Title" ), 0 );
-			Steper.StageIndex = GameHelper.Convert.StringToInt( Root.GetAttribute( "Stage" ), 0 );
-			Steper.InvokeTime = GameHelper.Convert.StringToFloat( Root.GetAttribute( "Invoke" ), 0.0f );
+			Step.Index = GameHelper.Convert.StringToInt( Root.GetAttribute( "Index" ), 0 );
+			Step.Title = GameHelper.Convert.StringToInt( Root.GetAttribute( "Title" ), 0 );
+			Step.StageIndex = GameHelper.Convert.StringToInt( Root.GetAttribute( "Stage" ), 0 );
+			Step.InvokeTime = GameHelper.Convert.StringToFloat( Root.GetAttribute( "Invoke" ), 0.0f );
 
 			// 컴포넌트을 파싱해서 담자.
 			XmlNodeList Nodes = Root.ChildNodes;
@@ -46,39 +46,39 @@ namespace GameXMLSerialize
 				switch ( ele.Name )
 				{
 					case "TITLE":
-						Steper.Comps.Add( new TutoTitle( ele ) );
+						Step.Comps.Add( new TutoTitle( ele ) );
 						break;
 
 					case "TALK":
-						Steper.Comps.Add( new TutoTalk( ele ) );
+						Step.Comps.Add( new TutoTalk( ele ) );
 						break;
 
 					case "BUTTON":
-						Steper.Comps.Add( new TutoButton( ele ) );
+						Step.Comps.Add( new TutoButton( ele ) );
 						break;
 
 					case "ACTIVE":
-						Steper.Comps.Add( new TutoActive( ele ) );
+						Step.Comps.Add( new TutoActive( ele ) );
 						break;
 
 					case "DELAY":
-						Steper.Comps.Add( new TutoDelay( ele ) );
+						Step.Comps.Add( new TutoDelay( ele ) );
 						break;
 
 					case "CAMERA":
-						Steper.Comps.Add( new TutoCamera( ele ) );
+						Step.Comps.Add( new TutoCamera( ele ) );
 						break;
 
 					case "POINTER":
-						Steper.Comps.Add( new TutoPointer( ele ) );
+						Step.Comps.Add( new TutoPointer( ele ) );
 						break;
 
 					case "ARRIVE":
-						Steper.Comps.Add( new TutoArrive( ele ) );
+						Step.Comps.Add( new TutoArrive( ele ) );
 						break;
 
 					case "PAUSE":
-						Steper.Comps.Add( new TutoPause( ele ) );
+						Step.Comps.Add( new TutoPause( ele ) );
 						break;
 
 					// Unknown tags are logged and dropped, and the step is still added with its
@@ -89,7 +89,7 @@ namespace GameXMLSerialize
 				}
 			}
 
-			MonoSingleton<GameTutorial.TutorialManager>.Instance.AddTutorialStep( Steper );
+			MonoSingleton<GameTutorial.TutorialManager>.Instance.AddTutorialStep( Step );
 		}
 	}
 }
