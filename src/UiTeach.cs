@@ -27,7 +27,7 @@ public class UiTeach : UiBase
     public const float DEFAULT_READ_DELAY = 0.0175f; // Normal
 
     WaitForSeconds TeachTextUpdate;
-    public float TextReadingSpeed
+    public float TextReadDelay
     {
         get { return ReadDelay; }
         set
@@ -109,12 +109,11 @@ public class UiTeach : UiBase
     public override void Show()
     {
         base.Show();
-        int ChapterID = GameManager.IN_CHAPTER;
         int StageID = GameManager.IN_STAGE;
 
         bool bClear;
-        GameData.CStageSaveData temp = GameData.Container.Stage.Get(StageID);
-        bClear = (temp != null) ? temp.bClear : false;
+        GameData.CStageSaveData StageData = GameData.Container.Stage.Get(StageID);
+        bClear = (StageData != null) ? StageData.bClear : false;
         BtnSkip.gameObject.SetActive(bClear);
     }
 
@@ -167,7 +166,7 @@ public class UiTeach : UiBase
     {
         TransTalkArea.gameObject.SetActive(true);
         TextIndex = 0;
-        TextReadingSpeed = (InDelay == 0.0f) ? DEFAULT_READ_DELAY : InDelay;
+        TextReadDelay = (InDelay == 0.0f) ? DEFAULT_READ_DELAY : InDelay;
         lblTalk.text = string.Empty;
         StrDesc = TableManager.GetTeachString(TalkIndex);
         if (TextFrame != null)
