@@ -7,11 +7,11 @@ namespace GameTutorial
 {
     public abstract class TutoBaseComponent
     {
-        private string GetName = string.Empty;
+        private string ElementName = string.Empty;
 
         public TutoBaseComponent(XmlElement element)
         {
-            GetName = element.Name;
+            ElementName = element.Name;
         }
 
         public virtual void Begin()
@@ -50,7 +50,7 @@ namespace GameTutorial
     public class TutoTalk : TutoBaseComponent
     {
         private int     StringIndex;
-        private float   ReadDelay = 0.0175f;
+        private float   ReadDelay = UiTeach.DEFAULT_READ_DELAY;
 
         public TutoTalk(XmlElement element)
             : base(element)
@@ -105,8 +105,7 @@ namespace GameTutorial
                     
                     BtnClone = MonoBase.CopyTransform(Button.transform, uiTeach.RootPanel.transform).GetComponent<UIButton>();
                     BtnClone.transform.position = Button.transform.position;
-                    EventDelegate Event = new EventDelegate(TutorialManager.Instance, "OnClickedButtonCallback");
-                    BtnClone.onClick.Add(Event);
+                    BtnClone.onClick.Add(new EventDelegate(TutorialManager.Instance, "OnClickedButtonCallback"));
                 }
                 else
                     CLog.LogError("Not Found Button" + ButtonName);
@@ -154,7 +153,7 @@ namespace GameTutorial
             {
                 foreach (var Trans in UI.gameObject.GetComponentsInChildren<Transform>(true))
                 {
-                    if ((Trans.name == TargetName))
+                    if (Trans.name == TargetName)
                     {
                         Trans.gameObject.SetActive(bSet);
                         break;

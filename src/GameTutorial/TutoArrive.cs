@@ -27,7 +27,7 @@ namespace GameTutorial
 		{
 			GameObjectName	=	element.GetAttribute( "GameObject" );
 			TagName			= 	element.GetAttribute( "GameTag" );
-			Direction		= ( eDirection )GameHelper.Convert.StringToEnum<eDirection>(element.GetAttribute("Dir"));
+			Direction		= GameHelper.Convert.StringToEnum<eDirection>(element.GetAttribute("Dir"));
 			ArrivePos		= GameHelper.Convert.StringToFloat( element.GetAttribute("Pos") );
 			Speed			= GameHelper.Convert.StringToFloat( element.GetAttribute("Speed") );
 		}

@@ -35,7 +35,7 @@ namespace GameTutorial
 			TargetPoint	= element.GetAttribute( "Point" );
 			// The direction goes to the highlight, where it decides which side of the target the
 			// pointer is placed on.
-			Dir			= ( eDirection )GameHelper.Convert.StringToEnum<eDirection>(element.GetAttribute("Dir"));
+			Dir			= GameHelper.Convert.StringToEnum<eDirection>(element.GetAttribute("Dir"));
 		}
 
 		public override void Begin()
