@@ -26,8 +26,7 @@ public class cAIController : MonoBase
 	/// </summary>
 	private void Awake()
 	{
-		cUnitHero component = base.gameObject.GetComponent<cUnitHero>();
-		this.OnPocess(component);
+		this.OnPocess(base.gameObject.GetComponent<cUnitHero>());
 	}
 
 	private void Update()
@@ -56,32 +55,31 @@ public class cAIController : MonoBase
 	/// </summary>
 	protected bool ForceClicked()
 	{
-		bool flag = false;
-		bool result = false;
+		bool bPressed = false;
+		bool bBlockedByUi = false;
 		if (UnityEngine.Input.touchCount > 0 && UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
 		{
-			flag = true;
+			bPressed = true;
 		}
 		if (UnityEngine.Input.GetMouseButtonDown(0))
 		{
-			flag = true;
+			bPressed = true;
 		}
-		if (!this.bClicked && flag)
+		if (!this.bClicked && bPressed)
 		{
 			if (!UICamera.selectedObject || UICamera.selectedObject.name.CompareTo("NGUI") == 0)
 			{
-				result = false;
+				bBlockedByUi = false;
 				this.bClicked = true;
 				this.vClickedPos = UnityEngine.Input.mousePosition;
 			}
 			else
 			{
-				result = true;
+				bBlockedByUi = true;
 				GameConsole.CLog.Log(UICamera.selectedObject.name, null);
 			}
 		}
-		bool result2 = flag && !result && this.bClicked;
-		return result2;
+		return bPressed && !bBlockedByUi && this.bClicked;
 	}
 
 	/// <summary>
@@ -90,13 +88,13 @@ public class cAIController : MonoBase
 	/// </summary>
 	protected bool ForceRelease()
 	{
-		bool flag = this.bClicked && UnityEngine.Input.GetMouseButtonUp(0);
-		if (flag)
+		bool bReleased = this.bClicked && UnityEngine.Input.GetMouseButtonUp(0);
+		if (bReleased)
 		{
 			this.bClicked = false;
 			this.vClickedPos = UnityEngine.Vector3.zero;
 		}
-		return flag;
+		return bReleased;
 	}
 
 	private void UpdateBasic()
@@ -106,7 +104,7 @@ public class cAIController : MonoBase
 		{
 			// A tap jumps while Jumping is positive and JumpCount remains; otherwise it starts an
 			// action that stays on until release.
-			if ((double)character.Info.Jumping > 0.0 && character.Info.JumpCount > 0)
+			if (character.Info.Jumping > 0f && character.Info.JumpCount > 0)
 			{
 				character.JumpBegin();
 			}

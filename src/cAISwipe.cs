@@ -17,8 +17,7 @@ public class cAISwipe : cAIController
 	/// </summary>
 	public override void Force()
 	{
-		bool flag = this.ForceClicked();
-		if (flag && this.Character.IsAJump())
+		if (this.ForceClicked() && this.Character.IsAJump())
 		{
 			this.Character.JumpBegin();
 		}
