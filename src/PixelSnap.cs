@@ -56,7 +56,7 @@ public class PixelSnap : UnityEngine.MonoBehaviour
 		PixelPerfectCamera pixelPerfectCamera = camera.GetComponent<PixelPerfectCamera>();
 		// Snapping goes ahead only when the rendering camera has a PixelPerfectCamera with
 		// retroSnap on; otherwise the object draws at its true position.
-		bool retroSnap = (!(pixelPerfectCamera == null)) ? pixelPerfectCamera.retroSnap : false;
+		bool retroSnap = pixelPerfectCamera != null && pixelPerfectCamera.retroSnap;
 		if (!retroSnap)
 		{
 			return;
@@ -64,53 +64,53 @@ public class PixelSnap : UnityEngine.MonoBehaviour
 		this.shouldRestorePosition = true;
 		this.actualPosition = base.transform.position;
 		// Screen pixels per world unit: a 1280-pixel-high camera with orthographicSize 5 gives
-		// 128, so num2 is 1/128 of a unit.
-		float num = (float)camera.pixelHeight / (2f * camera.orthographicSize);
-		float num2 = 1f / num;
-		UnityEngine.Vector2 vector = camera.transform.position.xy();
-		UnityEngine.Vector2 vector2 = this.actualPosition.xy();
+		// 128, so unitsPerPixel is 1/128 of a unit.
+		float screenPixelsPerUnit = camera.pixelHeight / (2f * camera.orthographicSize);
+		float unitsPerPixel = 1f / screenPixelsPerUnit;
+		UnityEngine.Vector2 cameraPosition = camera.transform.position.xy();
+		UnityEngine.Vector2 position = this.actualPosition.xy();
 		// Rounding in camera-relative space aligns the object to the camera's pixel grid, not to
 		// the world origin.
-		UnityEngine.Vector2 vector3 = vector2 - vector;
-		UnityEngine.Vector2 a = new UnityEngine.Vector2(0f, 0f);
+		UnityEngine.Vector2 offset = position - cameraPosition;
+		UnityEngine.Vector2 pixelShift = new UnityEngine.Vector2(0f, 0f);
 		// With an odd pixel count the screen centre falls inside a pixel, so the grid on that axis
 		// shifts by half a pixel.
-		a.x = ((camera.pixelWidth % 2 != 0) ? 0.5f : 0f);
-		a.y = ((camera.pixelHeight % 2 != 0) ? 0.5f : 0f);
-		UnityEngine.Vector2 vector4 = new UnityEngine.Vector2(0f, 0f);
+		pixelShift.x = ((camera.pixelWidth % 2 != 0) ? 0.5f : 0f);
+		pixelShift.y = ((camera.pixelHeight % 2 != 0) ? 0.5f : 0f);
+		UnityEngine.Vector2 pivotOffset = new UnityEngine.Vector2(0f, 0f);
 		if (this.sprite != null)
 		{
 			// Keeps only the fractional part of the pivot in texture pixels, so pivot (16.5, 8)
 			// gives (0.5, 0) and the texels still land on whole pixels.
-			vector4 = this.sprite.pivot - new UnityEngine.Vector2(UnityEngine.Mathf.Floor(this.sprite.pivot.x), UnityEngine.Mathf.Floor(this.sprite.pivot.y));
+			pivotOffset = this.sprite.pivot - new UnityEngine.Vector2(UnityEngine.Mathf.Floor(this.sprite.pivot.x), UnityEngine.Mathf.Floor(this.sprite.pivot.y));
 			if (!retroSnap)
 			{
-				float num3 = num / this.sprite.pixelsPerUnit;
-				vector4 *= num3;
+				float pivotScale = screenPixelsPerUnit / this.sprite.pixelsPerUnit;
+				pivotOffset *= pivotScale;
 			}
 		}
 		if (retroSnap)
 		{
-			// Rounds to the asset pixel grid; num5 is screen pixels per asset pixel, so the
-			// half-pixel shift is rescaled into asset pixels.
+			// Rounds to the asset pixel grid; screenPixelsPerAssetPixel is screen pixels per asset
+			// pixel, so the half-pixel shift is rescaled into asset pixels.
 			float assetsPixelsPerUnit = pixelPerfectCamera.assetsPixelsPerUnit;
-			float num4 = 1f / assetsPixelsPerUnit;
-			float num5 = num / assetsPixelsPerUnit;
-			a.x /= num5;
-			a.y /= num5;
-			// With 16 assets pixels per unit, num4 is 0.0625; an offset of 1.03 with no shifts
-			// gives Round(16.48) = 16, so x becomes 1.0.
-			vector3.x = (UnityEngine.Mathf.Round(vector3.x / num4 - a.x) + a.x + vector4.x) * num4;
-			vector3.y = (UnityEngine.Mathf.Round(vector3.y / num4 - a.y) + a.y + vector4.y) * num4;
+			float unitsPerAssetPixel = 1f / assetsPixelsPerUnit;
+			float screenPixelsPerAssetPixel = screenPixelsPerUnit / assetsPixelsPerUnit;
+			pixelShift.x /= screenPixelsPerAssetPixel;
+			pixelShift.y /= screenPixelsPerAssetPixel;
+			// With 16 assets pixels per unit, unitsPerAssetPixel is 0.0625; an offset of 1.03 with no
+			// shifts gives Round(16.48) = 16, so x becomes 1.0.
+			offset.x = (UnityEngine.Mathf.Round(offset.x / unitsPerAssetPixel - pixelShift.x) + pixelShift.x + pivotOffset.x) * unitsPerAssetPixel;
+			offset.y = (UnityEngine.Mathf.Round(offset.y / unitsPerAssetPixel - pixelShift.y) + pixelShift.y + pivotOffset.y) * unitsPerAssetPixel;
 		}
 		else
 		{
-			vector3.x = (UnityEngine.Mathf.Round(vector3.x / num2 - a.x) + a.x + vector4.x) * num2;
-			vector3.y = (UnityEngine.Mathf.Round(vector3.y / num2 - a.y) + a.y + vector4.y) * num2;
+			offset.x = (UnityEngine.Mathf.Round(offset.x / unitsPerPixel - pixelShift.x) + pixelShift.x + pivotOffset.x) * unitsPerPixel;
+			offset.y = (UnityEngine.Mathf.Round(offset.y / unitsPerPixel - pixelShift.y) + pixelShift.y + pivotOffset.y) * unitsPerPixel;
 		}
 		// Back to world space, keeping the real z so depth ordering is unchanged.
-		vector2 = vector3 + vector;
-		base.transform.position = new UnityEngine.Vector3(vector2.x, vector2.y, this.actualPosition.z);
+		position = offset + cameraPosition;
+		base.transform.position = new UnityEngine.Vector3(position.x, position.y, this.actualPosition.z);
 	}
 
 	/// <summary>
