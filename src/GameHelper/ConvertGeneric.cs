@@ -51,17 +51,17 @@ namespace GameHelper
 		/// Returns a 2-byte length from BitConverter in machine byte order, then the UTF-8 bytes;
 		/// on little-endian hardware "hi" gives [2, 0, 'h', 'i']. A null Text throws in GetBytes.
 		/// </summary>
-		public static byte[] ByteToString(string Text)
+		public static byte[] StringToBytes(string Text)
 		{
 			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(Text);
-			short num = (short)bytes.Length;
-			byte[] array = new byte[(int)(num + 2)];
-			System.Array.Copy(System.BitConverter.GetBytes(num), 0, array, 0, 2);
+			short length = (short)bytes.Length;
+			byte[] buffer = new byte[length + 2];
+			System.Array.Copy(System.BitConverter.GetBytes(length), 0, buffer, 0, 2);
 			if (bytes.Length > 0)
 			{
-				System.Array.Copy(bytes, 0, array, 2, bytes.Length);
+				System.Array.Copy(bytes, 0, buffer, 2, bytes.Length);
 			}
-			return array;
+			return buffer;
 		}
 	}
 }

@@ -5,12 +5,12 @@ namespace GameHelper
 		public static long GetTime(long InTicks)
 		{
 			// Ticks to whole seconds, at 10,000,000 ticks per second, dropping the remainder.
-			return InTicks / 10000000L;
+			return InTicks / System.TimeSpan.TicksPerSecond;
 		}
 
 		public static long GetNowTicks()
 		{
-			return System.DateTime.Now.Ticks / 10000000L;
+			return System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
 		}
 
 		/// <summary>
@@ -20,26 +20,26 @@ namespace GameHelper
 		/// </summary>
 		public static string GetTimeText(long lTime, System.Text.StringBuilder sb = null)
 		{
-			int num = (int)(lTime % 60L);
-			int num2 = (int)(lTime / 60L % 60L);
-			int num3 = (int)(lTime / 3600L);
+			int seconds = (int)(lTime % 60L);
+			int minutes = (int)(lTime / 60L % 60L);
+			int hours = (int)(lTime / 3600L);
 			if (sb == null)
 			{
 				sb = new System.Text.StringBuilder();
 			}
-			if (num3 > 0)
+			if (hours > 0)
 			{
-				if (num3 < 10)
+				if (hours < 10)
 				{
-					sb.Append(string.Format("{0:00}:", num3));
+					sb.Append(string.Format("{0:00}:", hours));
 				}
 				else
 				{
-					sb.Append(num3 + ":");
+					sb.Append(hours + ":");
 				}
 			}
-			sb.Append(string.Format("{0:00}:", num2));
-			sb.Append(string.Format("{0:00}", num));
+			sb.Append(string.Format("{0:00}:", minutes));
+			sb.Append(string.Format("{0:00}", seconds));
 			return sb.ToString();
 		}
 

@@ -1,7 +1,7 @@
 /*
  * A table or map file read front to back: little-endian int32 (ReadNumber), int64 (ReadNumber64),
  * int16 (ReadShort), float32, 1-byte bool, and strings as an int16 byte length followed by UTF-8
- * (the layout GameHelper.ConvertGeneric.ByteToString and GameMapTool write). A read past the end
+ * (the layout GameHelper.ConvertGeneric.StringToBytes and GameMapTool write). A read past the end
  * gives the default value and returns false.
  */
 using System;

@@ -131,7 +131,7 @@ namespace GameTools.TileEditor
 				Sprite TileSprite = (TileRenderer != null) ? TileRenderer.sprite : null;
 
 				string TileSpriteName = (TileSprite != null) ? TileSprite.name : "none";
-				writer.Write(GameHelper.ConvertGeneric.ByteToString(TileSpriteName));
+				writer.Write(GameHelper.ConvertGeneric.StringToBytes(TileSpriteName));
 				writer.Write(System.BitConverter.GetBytes((TileRenderer != null) ? TileRenderer.flipX : false));
 				writer.Write(System.BitConverter.GetBytes((TileRenderer != null) ? TileRenderer.flipY : false));
                 writer.Write(System.BitConverter.GetBytes((TileRenderer != null) ? TileRenderer.sortingOrder : 0));
@@ -212,7 +212,7 @@ namespace GameTools.TileEditor
             {
                 SpriteRenderer rdnObject = pTilemap.MiscList[i].GetComponent<SpriteRenderer>();
                 string ObjectSpriteName = (rdnObject != null && rdnObject.sprite != null) ? rdnObject.sprite.name : "none";
-                writer.Write(GameHelper.ConvertGeneric.ByteToString(ObjectSpriteName));
+                writer.Write(GameHelper.ConvertGeneric.StringToBytes(ObjectSpriteName));
                 writer.Write(System.BitConverter.GetBytes(rdnObject != null ? rdnObject.flipX : false));
                 writer.Write(System.BitConverter.GetBytes(rdnObject != null ? rdnObject.flipY : false));
                 writer.Write(System.BitConverter.GetBytes(rdnObject != null ? rdnObject.sortingOrder : 0));
