@@ -276,7 +276,7 @@ public static class ObjectManager
 
                 List<Vector3> PosCacheList = new List<Vector3>();
 
-				int Creating = (int)ProjData.Creating;
+				int Creating = ProjData.Creating;
 				float Range = ProjData.Range;
    
 				//! 카운트 별 각도 값 미리 구하기
@@ -350,7 +350,7 @@ public static class ObjectManager
 
 	public static cParticle SpawnParticle(string ParticleName, Vector3 SpawnPos)
 	{
-		if(ParticleName == null || ParticleName.Equals(string.Empty) == true || ParticleName.Equals(string.Empty) == true)
+		if(ParticleName == null || ParticleName.Equals(string.Empty) == true)
 		{
 			return null;
 		}
@@ -406,13 +406,13 @@ public static class ObjectManager
 	//! 레벨 생성(Map=XXXX)
     public static void SpawnMap(eMapSector SectorID, List<int> RoadList)
     {
-        TilemapGroup OldMap = null;
-        TilemapGroup NewMap = null;
+        TilemapGroup CurMap = null;
+        TilemapGroup PrevMap = null;
 
         //! 로드리스트 카운트 + 1번 만큼 스폰한다. 마지막 로드 스테이지 이후에 클리어 조건 오브젝트를 스폰하기 위해
         for(int i = 0; i < RoadList.Count + 1; i++)
         {
-            int TileIndex = ObjectManager.GetTileMapIndex(NewMap);
+            int TileIndex = ObjectManager.GetTileMapIndex(PrevMap);
             int LoadLevelIndex = 0;
             if (i == RoadList.Count)
             {
@@ -420,11 +420,11 @@ public static class ObjectManager
                 //? 조건은 Run 중에 체크해야 한다
 
                 //! 위치는 가장 마지막에 생성된 맵 위치에... Map Game Index == 0 (다음 로드 시작 포지션)
-                float cellSize = NewMap.Tilemaps[TileIndex].CellSize.x;
-                Vector3 spawnPos = new Vector3(NewMap.Tilemaps[TileIndex].MapBounds.size.x * 0.5f + cellSize, 0f, 0f);
+                float cellSize = PrevMap.Tilemaps[TileIndex].CellSize.x;
+                Vector3 spawnPos = new Vector3(PrevMap.Tilemaps[TileIndex].MapBounds.size.x * 0.5f + cellSize, 0f, 0f);
 
                 cMisc GoalObj = ObjectManager.SpawnObject<cMisc>("Misc/Goal");
-                GoalObj.transform.position = NewMap.transform.position + spawnPos;
+                GoalObj.transform.position = PrevMap.transform.position + spawnPos;
             }
             else
             {
@@ -434,17 +434,17 @@ public static class ObjectManager
 
             //! 레벨 생성(Map/Sector/Road_XXX)
             string LevelPath = string.Format("Map/{0}/Road_{1}", SectorID.ToString(), LoadLevelIndex);
-            OldMap = ObjectManager.SpawnObject<TilemapGroup>(LevelPath);
+            CurMap = ObjectManager.SpawnObject<TilemapGroup>(LevelPath);
                         
-            if(NewMap != null)
+            if(PrevMap != null)
             {
                 //! 월드 좌표 설정
-                Vector3 spawnPos = NewMap.transform.position;
-                spawnPos.x += NewMap.Tilemaps[TileIndex].MapBounds.size.x;
+                Vector3 spawnPos = PrevMap.transform.position;
+                spawnPos.x += PrevMap.Tilemaps[TileIndex].MapBounds.size.x;
 
-                if(OldMap)
+                if(CurMap)
                 {
-                    OldMap.transform.position = spawnPos;
+                    CurMap.transform.position = spawnPos;
                 }
                 else
                 {
@@ -453,7 +453,7 @@ public static class ObjectManager
                 }
             }
                         
-            NewMap = OldMap;
+            PrevMap = CurMap;
         }
     }
 }
