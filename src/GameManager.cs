@@ -36,7 +36,7 @@ public class GameManager : noMonoSingleton<GameManager>
   public readonly int DEF_GAMERESULT_UNITYADS;
   public int GameResultAutoAdsCount { get; private set; }
   public int RunningUpdateType { get; private set; }
-  public int HeroStyle { get { return (CurHero != null) ? CurHero.Info.Style : 4; } }
+  public int HeroStyle { get { return (CurHero != null) ? CurHero.Info.Style : (int)eRunnerStyle.MAX; } }
   public Vector3 RunnerPos { get { return (CurHero != null) ? CurHero.transform.position : Vector3.zero; } }
   public Vector2 HeroVelocity { get { return (CurHero != null) ? CurHero.Physics.velocity : Vector2.zero; } }
   public float HeroSpeed { get { return (CurHero != null) ? CurHero.Speed : 1; } }
@@ -47,7 +47,7 @@ public class GameManager : noMonoSingleton<GameManager>
   private float Bonus = 1;
 
   //  Game Score
-  private long[] GameScore = new long[15];
+  private long[] GameScore = new long[(int)eGameScore.MAX];
   /// <summary>
   /// Adds to the slot rather than assigning, and returns the new total. With the default of 1 it
   /// works as an event counter.
@@ -192,7 +192,7 @@ public class GameManager : noMonoSingleton<GameManager>
   {
     // Stores the spawn point in the static field as well, because RunnerRespawn later reads it and
     // offsets it.
-    Vector3 SpawnPos = cUnitHero.SPAWN_POSITION = new Vector3(-3, -1);
+    Vector3 SpawnPos = cUnitHero.SPAWN_POSITION = new Vector3(GameDefine.Define.HERO_SPAWNPOINT_X, GameDefine.Define.HERO_SPAWNPOINT_Y);
 
     CurHero = ObjectManager.SpawnObject<cUnitHero>("Hero");
     CurHero.transform.position = SpawnPos;
@@ -230,7 +230,7 @@ public class GameManager : noMonoSingleton<GameManager>
 
     // Notifies the listener to remove buff slots 0–7, which clears every buff indicator after
     // death.
-    for (int i = 0; i < 8; ++i )
+    for (int i = 0; i < (int)eBuffType.MAX; ++i )
     {
       DecreaseOnChangedBuff(i);
     }
@@ -300,7 +300,7 @@ public class GameManager : noMonoSingleton<GameManager>
     if (LimitRunningTicks == 0)
     {
       GameTBL.cStageData StageData = TableManager.StageTable.FindData(GameManager.IN_STAGE);
-      DateTime Time = DateTime.Now.AddSeconds( (int)StageData.LimitSec);
+      DateTime Time = DateTime.Now.AddSeconds( StageData.LimitSec);
       LimitRunningTicks = Time.Ticks;
       
     }
@@ -341,7 +341,7 @@ public class GameManager : noMonoSingleton<GameManager>
 
         // One second is 10,000,000 ticks, so the first argument is whole seconds left. It is not
         // sent once time has expired.
-        OnChangeTime((int)(UpdateTicks / (10000 * 1000)), UpdateRunning);
+        OnChangeTime((int)(UpdateTicks / TimeSpan.TicksPerSecond), UpdateRunning);
       }
 
       if (RunningUpdateType != UpdateRunning)
@@ -452,10 +452,10 @@ public class GameManager : noMonoSingleton<GameManager>
         AddBoxOpen((short)AttrProc);
         break;
       case ePropType.Star:
-        AddScore((int)AttrProc);
+        AddScore(AttrProc);
         break;
       case ePropType.Gold:
-        AddGold((int)AttrProc);
+        AddGold(AttrProc);
         break;
       case ePropType.Key:
         AddKey((short)AttrProc);
@@ -464,7 +464,7 @@ public class GameManager : noMonoSingleton<GameManager>
         break;
     }
 
-    AddScore((int)info.Star);
+    AddScore(info.Star);
   }
   public void GainBuff(GameTBL.cBuffData info)
   {
@@ -514,7 +514,7 @@ public class GameManager : noMonoSingleton<GameManager>
   public void AddHealthPoint(short Apply)
   {
     HealthPoint += Apply;
-    OnChangedGains(HealthPoint, 3);
+    OnChangedGains(HealthPoint, (int)eGameGainType.Health);
 
     // Requires a current hero. Reaching zero or below starts its death.
     if ( HealthPoint <= 0 )
@@ -531,7 +531,7 @@ public class GameManager : noMonoSingleton<GameManager>
   public void AddKey(short AddCount = 1)
   {
     Key += AddCount;
-    OnChangedGains(Key, 2);
+    OnChangedGains(Key, (int)eGameGainType.Key);
   }
 
   public void AddCombo(short AddCount = 1)
@@ -608,8 +608,8 @@ public class GameManager : noMonoSingleton<GameManager>
     {
       int Score = (int)GameScore[(int)eGameScore.GameScore];
       int Gold = (int)GameScore[(int)eGameScore.GameGold];
-      int Crystal = (int)Key;
-      int Hp = (int)HealthPoint;
+      int Crystal = Key;
+      int Hp = HealthPoint;
 
       OnChangedGains( Score, (int)eGameGainType.Score );
       OnChangedGains( Gold, (int)eGameGainType.Gold);

@@ -18,7 +18,7 @@ public class GameMode : MonoBase
     private static bool bGameInit = false;
     private static bool bDevicePause = false;
     public static long ConnectTicks { get; private set; }
-    public static long StartConnectTicks = (long)0;
+    public static long StartConnectTicks = 0;
 
     #region Property
     static bool IsGameInit { get { return bGameInit; } }
@@ -45,7 +45,7 @@ public class GameMode : MonoBase
 
         SetDefaultGameSpeed();
 
-        if(StartConnectTicks == (long)0)
+        if(StartConnectTicks == 0)
         {
             StartConnectTicks = System.DateTime.Now.Ticks;
         }

@@ -13,7 +13,7 @@ public class LevelManager : noMonoSingleton<LevelManager>
   /// <summary>
   /// One root per eNguiGroup, found by name under "NGUI" in Initialize.
   /// </summary>
-  private GameObject[] TransParent = new GameObject[3];
+  private GameObject[] TransParent = new GameObject[(int)eNguiGroup.MAX];
   public GameObject GetTransParent( eNguiGroup id ) { return TransParent[(int)id]; }
 
   
@@ -65,7 +65,7 @@ public class LevelManager : noMonoSingleton<LevelManager>
     gameObject = GameMode.Inst.gameObject;
     StateMachine = MonoBase.StaticSetOnceComponent<cStateMachine>(gameObject);
 
-    for (int i = 0; i < 3; ++i)
+    for (int i = 0; i < (int)eNguiGroup.MAX; ++i)
     {
       TransParent[i] = GameObject.Find( "NGUI/" + ((eNguiGroup)i).ToString() );
     }

@@ -9,9 +9,9 @@ public class cBuffTransparent : cBuffState
 
 	public cBuffTransparent()
 	{
-		BUFFID = 1;
-		LAYER_TO_TRANSPARENT = LayerMask.NameToLayer("Transparent");
-		LAYER_TO_UNIT = LayerMask.NameToLayer("Unit");
+		BUFFID = (int)eBuffType.Transparent;
+		LAYER_TO_TRANSPARENT = LayerMask.NameToLayer(GameDefine.GameLayerByName.TRANSPARENT);
+		LAYER_TO_UNIT = LayerMask.NameToLayer(GameDefine.GameLayerByName.UNIT);
 	}
 
 	public override void BeginState()

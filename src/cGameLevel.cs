@@ -244,9 +244,9 @@ public class cBEnd : cStateLevel
 		
 		noMonoSingleton<UiManager>.Instance.Hide(eUiID.Pause);
 
-		long[] Result = new long[15];
+		long[] Result = new long[(int)eGameScore.MAX];
 		
-		for(int i = 0 ; i < 15 ; ++i )
+		for(int i = 0 ; i < (int)eGameScore.MAX ; ++i )
 		{
 			Result[i] = noMonoSingleton<GameManager>.Instance.GetScore( (eGameScore) i );
 		}
@@ -255,9 +255,9 @@ public class cBEnd : cStateLevel
 		
 		noMonoSingleton<GameManager>.Instance.RunningEnd();
 		
-		bool[] bNewResult = new bool[15];
+		bool[] bNewResult = new bool[(int)eGameScore.MAX];
 		
-		for (int i = 0 ; i < 15 ; ++i)
+		for (int i = 0 ; i < (int)eGameScore.MAX ; ++i)
 		{
 			eGameScore Score = (eGameScore)i;
 			bNewResult[i] = GameData.Container.Score.SetBestScore(Score, noMonoSingleton<GameManager>.Instance.GetScore(Score));	

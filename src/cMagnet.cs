@@ -21,7 +21,7 @@ public class cMagnet : MonoBase
 
     private void OnTriggerEnter2D(Collider2D Coll)
     {
-        if (Coll.CompareTag("Prop"))
+        if (Coll.CompareTag(GameDefine.GameTagByName.PROP))
         {
             Coll.GetComponent<cProps>().MagnetCollision();
         }

@@ -88,7 +88,7 @@ namespace GameTools.TileEditor
 		{
 			// Tile Save......//
 			string SavePath = string.Format("{0}/{1}_tile", rootPath, iMapIndex.ToString());
-			SavePath += ".bytes";
+			SavePath += GameDefine.Define.BYTES_EXTENSION;
 
 			pTilemap.FindComponent<cObjectTile>(pTilemap.TileList);
 			pTilemap.CalcTileSize();
