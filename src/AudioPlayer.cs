@@ -170,9 +170,7 @@ public class AudioPlayer
 
     public static void PlayBgm(string Name)
     {
-        var tmpClip = GetClip(Name);
-
-        PlayBgm(tmpClip);
+        PlayBgm(GetClip(Name));
     }
 
     public static void PlayBgm(AudioClip Clip)

@@ -72,7 +72,7 @@ public class MonoBase : MonoBehaviour
 				for (int i = OuterList.Count; i < OuterList.Capacity; ++i)
 				{
 					
-					T ResourceObj = (T)Instantiate(Template);			// Inst
+					T ResourceObj = Instantiate(Template);			// Inst
 					ResourceObj.name = Template.name + i;				// Obj Name Assign
 
 
@@ -110,7 +110,7 @@ public class MonoBase : MonoBehaviour
 	{
 		if (Template)
 		{
-			Transform copy =  (Transform)Instantiate(Template);
+			Transform copy =  Instantiate(Template);
 			copy.name = Template.name;
 
 			if (Parent)

@@ -348,8 +348,8 @@ public abstract class cActorBase : cObjectBase
     // Layer 를 이용
     // 설정한 Layer를 비교하여 충돌을 확인할 수 있음
 
-    public virtual RaycastHit2D PhysicsLinecast(Vector2 tart, Vector2 end, string layermaskName)
+    public virtual RaycastHit2D PhysicsLinecast(Vector2 start, Vector2 end, string layermaskName)
     {
-        return Physics2D.Linecast(tart,end, 1<<LayerMask.NameToLayer(layermaskName));
+        return Physics2D.Linecast(start,end, 1<<LayerMask.NameToLayer(layermaskName));
     }
 }

@@ -81,11 +81,11 @@ public class cBClear : cStateLevel
 		{
 			if(GameTBL.cTBL_Chapter.IsAllClear(InChapter))
 			{
-				GameTBL.cChapterData DruntNext = TableManager.ChapterTable.FindData(ChapterInfo.iIndex);
+				GameTBL.cChapterData CurChapter = TableManager.ChapterTable.FindData(ChapterInfo.iIndex);
 		
-				if(DruntNext.NextChapter != 0)
+				if(CurChapter.NextChapter != 0)
 				{
-					GameTBL.cChapterData NextInfo = TableManager.ChapterTable.FindData(DruntNext.NextChapter);
+					GameTBL.cChapterData NextInfo = TableManager.ChapterTable.FindData(CurChapter.NextChapter);
 					
 					GameData.Container.Chapter.Add(NextInfo.iIndex);
 					GameData.Container.Stage.Add(NextInfo.StageID[0]);

@@ -23,7 +23,7 @@ public class cStateQueue : cStateMachine {
 
     public T AddStateActor<T>(bool bActionState = false) where T : cStateChar, new()
     {
-        T NewState = (T)AddState<T>();
+        T NewState = AddState<T>();
         NewState.Owner = gameObject.GetComponent<cActorBase>();
         NewState.bActionState = bActionState;
         return NewState;

@@ -29,7 +29,7 @@ namespace GameTools.TileEditor
         Vector2 m_cellSize = new Vector2(.2f, .2f);
 
         [SerializeField]
-        Bounds m_mapBounds = new Bounds((Vector3)new Vector2(-33f, 22f), (Vector3)new Vector2(0f, 79f));
+        Bounds m_mapBounds = new Bounds(new Vector2(-33f, 22f), new Vector2(0f, 79f));
 
         [SerializeField]
         bool m_allowPaintingOutOfBounds = true;
