@@ -107,8 +107,7 @@ public class GameManager : noMonoSingleton<GameManager>
   /// </summary>
   public void IncreaseRunningLimit(float IncreaseSecond)
   {
-    DateTime Tmp = new DateTime(LimitRunningTicks);
-    LimitRunningTicks = Tmp.AddSeconds(IncreaseSecond).Ticks;
+    LimitRunningTicks = new DateTime(LimitRunningTicks).AddSeconds(IncreaseSecond).Ticks;
   }
 
   public Notify.OnChangeTwoParamInt OnChangeTime;

@@ -20,8 +20,7 @@ public class cHeroFlash : cStateChar
 		
 		cUnitHero Hero = this.GetOwner<cUnitHero>();
 		
-		float ResultSpeed = Hero.Speed;
-		noMonoSingleton<GameManager>.Instance.SetUpdateRunningSpeed(ResultSpeed);
+		noMonoSingleton<GameManager>.Instance.SetUpdateRunningSpeed(Hero.Speed);
 	}
 	
 	public override void EndState()

@@ -285,8 +285,7 @@ public class cLevelLobby : cLevelBase
         // ints excludes the maximum, so the pick is always a real sector.
         if (SectorID >= eMapSector.MAX)
         {
-            int rn = UnityEngine.Random.Range(0, (int)eMapSector.MAX);
-            SectorID = (eMapSector)rn;
+            SectorID = (eMapSector)UnityEngine.Random.Range(0, (int)eMapSector.MAX);
         }
 
         // The lobby scenery prefab is looked up by the sector's enum name.

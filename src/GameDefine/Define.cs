@@ -8,7 +8,7 @@ namespace GameDefine
 		/// </summary>
 		public static float RESOLUTION_CALC_WIDTH = 720f;
 
-		public static float RESOLUTION_CALC_CHEIGHT = 1280f;
+		public static float RESOLUTION_CALC_HEIGHT = 1280f;
 
 		public const string BYTES_EXTENSION = ".bytes";
 
