@@ -81,11 +81,11 @@ public class cBClear : cStateLevel
 		{
 			if(GameTBL.cTBL_Chapter.IsAllClear(InChapter))
 			{
-				GameTBL.cChapterData DruntNext = TableManager.ChapterTable.FindData(ChapterInfo.iIndex);
+				GameTBL.cChapterData CurChapter = TableManager.ChapterTable.FindData(ChapterInfo.iIndex);
 		
-				if(DruntNext.NextChapter != 0)
+				if(CurChapter.NextChapter != 0)
 				{
-					GameTBL.cChapterData NextInfo = TableManager.ChapterTable.FindData(DruntNext.NextChapter);
+					GameTBL.cChapterData NextInfo = TableManager.ChapterTable.FindData(CurChapter.NextChapter);
 					
 					GameData.Container.Chapter.Add(NextInfo.iIndex);
 					GameData.Container.Stage.Add(NextInfo.StageID[0]);
@@ -244,9 +244,9 @@ public class cBEnd : cStateLevel
 		
 		noMonoSingleton<UiManager>.Instance.Hide(eUiID.Pause);
 
-		long[] Result = new long[15];
+		long[] Result = new long[(int)eGameScore.MAX];
 		
-		for(int i = 0 ; i < 15 ; ++i )
+		for(int i = 0 ; i < (int)eGameScore.MAX ; ++i )
 		{
 			Result[i] = noMonoSingleton<GameManager>.Instance.GetScore( (eGameScore) i );
 		}
@@ -255,9 +255,9 @@ public class cBEnd : cStateLevel
 		
 		noMonoSingleton<GameManager>.Instance.RunningEnd();
 		
-		bool[] bNewResult = new bool[15];
+		bool[] bNewResult = new bool[(int)eGameScore.MAX];
 		
-		for (int i = 0 ; i < 15 ; ++i)
+		for (int i = 0 ; i < (int)eGameScore.MAX ; ++i)
 		{
 			eGameScore Score = (eGameScore)i;
 			bNewResult[i] = GameData.Container.Score.SetBestScore(Score, noMonoSingleton<GameManager>.Instance.GetScore(Score));	
