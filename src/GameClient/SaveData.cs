@@ -78,25 +78,25 @@ namespace GameClient
 		public static void _SAVE_BGM(bool bEnable)
 		{
 			SaveData.CLIENT_BGM = (byte)((!bEnable) ? 0 : 1);
-			UnityEngine.PlayerPrefs.SetInt("ClientBGM", (int)SaveData.CLIENT_BGM);
+			UnityEngine.PlayerPrefs.SetInt("ClientBGM", SaveData.CLIENT_BGM);
 		}
 
 		public static void _SAVE_SFX(bool bEnable)
 		{
 			SaveData.CLIENT_SFX = (byte)((!bEnable) ? 0 : 1);
-			UnityEngine.PlayerPrefs.SetInt("ClientSFX", (int)SaveData.CLIENT_SFX);
+			UnityEngine.PlayerPrefs.SetInt("ClientSFX", SaveData.CLIENT_SFX);
 		}
 
 		public static void _SAVE_VIBRATE(bool bEnable)
 		{
 			SaveData.CLIENT_VIBRATE = (byte)((!bEnable) ? 0 : 1);
-			UnityEngine.PlayerPrefs.SetInt("ClientVIBRATE", (int)SaveData.CLIENT_VIBRATE);
+			UnityEngine.PlayerPrefs.SetInt("ClientVIBRATE", SaveData.CLIENT_VIBRATE);
 		}
 
 		public static void _SAVE_RUNNER_DESC(bool bEnable)
 		{
 			SaveData.CLIENT_RUNNER_DESC = (byte)((!bEnable) ? 0 : 1);
-			UnityEngine.PlayerPrefs.SetInt("ClientRunnerDesc", (int)SaveData.CLIENT_RUNNER_DESC);
+			UnityEngine.PlayerPrefs.SetInt("ClientRunnerDesc", SaveData.CLIENT_RUNNER_DESC);
 		}
 	}
 }

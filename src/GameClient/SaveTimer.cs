@@ -17,12 +17,11 @@ namespace GameClient
 
 		public static void _INIT()
 		{
-			string key = "ClientTimer_Present";
 			// A missing key returns an empty string, which leaves PresentTime unchanged.
-			string @string = UnityEngine.PlayerPrefs.GetString(key);
-			if (@string != null && @string != string.Empty && @string != string.Empty)
+			string savedTicks = UnityEngine.PlayerPrefs.GetString("ClientTimer_Present");
+			if (savedTicks != null && savedTicks != string.Empty)
 			{
-				SaveTimer.PresentTime = long.Parse(@string);
+				SaveTimer.PresentTime = long.Parse(savedTicks);
 			}
 			// Computes the gap at once so _ISENABLE is meaningful straight after loading.
 			SaveTimer._UPDATE();
@@ -35,9 +34,8 @@ namespace GameClient
 		/// </summary>
 		public static void _UPDATE()
 		{
-			long ticks = System.DateTime.Now.Ticks;
-			SaveTimer.PresentTimeGap = SaveTimer.PresentTime - ticks;
-			SaveTimer.PresentTimeGap /= 10000000L;
+			SaveTimer.PresentTimeGap = SaveTimer.PresentTime - System.DateTime.Now.Ticks;
+			SaveTimer.PresentTimeGap /= System.TimeSpan.TicksPerSecond;
 		}
 
 		/// <summary>

@@ -64,6 +64,6 @@ namespace GameTBL
 		/// <summary>
 		/// Ticks per second (10^7): divides a tick count into seconds.
 		/// </summary>
-		public const long DEF_DIV_10_7 = 10000000;
+		public const long DEF_DIV_10_7 = System.TimeSpan.TicksPerSecond;
 	}
 }
