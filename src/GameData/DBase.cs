@@ -12,8 +12,7 @@ namespace GameData
         
         public string GetDataID()
         {
-            TData InData = new TData();
-            return InData.ToString();
+            return new TData().ToString();
         }
         //플레이 데이터는
         //챕터/ 보드 / 캐릭터 / 인벤 다 포함 

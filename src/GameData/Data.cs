@@ -10,14 +10,14 @@ namespace GameData
     [Serializable]
     public class CGameScoreSaveData : SaveDataBase
     {
-        public long Total = (long)0;
-        public long Best = (long)0;
+        public long Total = 0;
+        public long Best = 0;
 
         public override void Reset()
         {
             base.Reset();
-            Total = (long)0;
-            Best = (long)0;
+            Total = 0;
+            Best = 0;
         }
         public override object Serialize()
         {
@@ -69,8 +69,7 @@ namespace GameData
 
         public override bool IsNew()
         {
-            int iCount = GetMaxCount();
-            return (Count >= iCount);
+            return (Count >= GetMaxCount());
         }
 
         public override object Serialize()
@@ -155,7 +154,7 @@ namespace GameData
 
 		public DArtifact()
 		{
-            for (int i = 0; i < 7; ++i)
+            for (int i = 0; i < (int)eArtifactType.MAX; ++i)
             {
                 Attrs.Add((eArtifactType)i, 0.0f);
             }
@@ -215,8 +214,8 @@ namespace GameData
                 List<GameTBL.cArtifactData> DataList = TableManager.ArtifactTable.DataTable.Values.ToList<GameTBL.cArtifactData>();
                 List<GameTBL.cArtifactData> FindList = DataList.FindAll(Source => Container.Artifact.Get(Source.Index) == null);
 
-                int Rank = UnityEngine.Random.Range(0, FindList.Count());
-                int NewIndex = FindList[Rank].Index;
+                int Pick = UnityEngine.Random.Range(0, FindList.Count());
+                int NewIndex = FindList[Pick].Index;
                 Container.Artifact.Add(NewIndex);
                 return NewIndex;
             }
@@ -228,7 +227,7 @@ namespace GameData
     [Serializable]
     public class DCostume : DBase<CCostumeSaveData>
     {
-        private int[] SkinEquiped = new int[4];
+        private int[] SkinEquiped = new int[(int)eRunnerStyle.MAX];
 
         public DCostume()
         {
