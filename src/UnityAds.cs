@@ -30,7 +30,7 @@ public static class UnityAds
 
             string StrTime = PlayerPrefs.GetString(StrKey);
 
-            if (StrTime != null && StrTime != string.Empty && StrTime != "")
+            if (StrTime != null && StrTime != string.Empty)
             {
                 AdsTime[i] = long.Parse(StrTime);
             }
@@ -111,12 +111,11 @@ public static class UnityAds
                 {
                     if (AdsCallbackResult != null) AdsCallbackResult(ViewUnityAdsID, true);
                    
-                    long lMintues = 60;
+                    long lMinutes = 60;
                     cUnityAdsData tmpData = TableManager.UnityAdsTable.FindData(iID);
-                    if (tmpData != null) lMintues = tmpData.RetryTime;
-                    DateTime AdsTimerDate = DateTime.Now;
-                    DateTime LastTime = AdsTimerDate.AddMinutes(lMintues);
-                    SaveAdsTime(ViewUnityAdsID, LastTime.Ticks);
+                    if (tmpData != null) lMinutes = tmpData.RetryTime;
+                    DateTime NextAdsTime = DateTime.Now.AddMinutes(lMinutes);
+                    SaveAdsTime(ViewUnityAdsID, NextAdsTime.Ticks);
                     gScore.SetScore(eGameScore.AvertiseView, 1);
                 }
                 break;
@@ -134,8 +133,7 @@ public static class UnityAds
         if (Advertisement.IsReady(PLACEMENTID))
         {
         	
-            var tmpOption = new ShowOptions() { resultCallback = OnAdsShowResultCallBack };
-            Advertisement.Show(PLACEMENTID, tmpOption);
+            Advertisement.Show(PLACEMENTID, new ShowOptions() { resultCallback = OnAdsShowResultCallBack });
         }
         else
         {

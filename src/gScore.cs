@@ -18,7 +18,7 @@ public static class gScore
         return (CScore != null) ? GameData.Container.Score.GetBestScore(ScoreID) : 0;
     }
 
-    public static void SetScore(eGameScore ScoreID, long InPoint = (long)1)
+    public static void SetScore(eGameScore ScoreID, long InPoint = 1)
     {
         if (GameData.Container.Score != null) GameData.Container.Score.SetScore(ScoreID, InPoint);
     }

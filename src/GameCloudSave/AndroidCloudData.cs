@@ -36,14 +36,12 @@ namespace GameCloudSave
                 // set boolean
                 bSaving = true;
                 SCREENLOG = "Request CloudSave";
-                base.OnCloudState((int)-1, SCREENLOG);
+                base.OnCloudState(-1, SCREENLOG);
                 {
-                    string SaveGameName = CloudSaveName;
-
                     ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 
                     savedGameClient.OpenWithAutomaticConflictResolution(
-                        SaveGameName,
+                        CloudSaveName,
                         DataSource.ReadCacheOrNetwork,
                         ConflictResolutionStrategy.UseLongestPlaytime,
                         SavedGameOpened);
@@ -60,10 +58,9 @@ namespace GameCloudSave
             bSaving = false;
             ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
             SCREENLOG = "Request CloudLoad";
-            base.OnCloudState((int)-1, SCREENLOG);
-            string SaveGameName = CloudSaveName;
+            base.OnCloudState(-1, SCREENLOG);
             savedGameClient.OpenWithAutomaticConflictResolution(
-                SaveGameName,
+                CloudSaveName,
                 DataSource.ReadCacheOrNetwork,
                 ConflictResolutionStrategy.UseLongestPlaytime,
                 SavedGameOpened);

@@ -50,8 +50,7 @@ namespace GameSocialListener
         }
         public static void SetAcheivement(int Index, long TotalScore, System.Action<bool> callback = null)
         {
-            var TmpData = TableManager.AchievementTable.FindData(Index);
-            SetAcheivement(TmpData, TotalScore, callback);
+            SetAcheivement(TableManager.AchievementTable.FindData(Index), TotalScore, callback);
         }
         public static void SetAcheivement(cAchievementData info, long TotalScore, System.Action<bool> callback = null)
         {
@@ -63,12 +62,11 @@ namespace GameSocialListener
             {
                 if (bSuccess && null != info)
                 {
-                    string strID = string.Empty;
                     double score = ((float)TotalScore / (float)info.Need);
                     score *= 100.0f;
-                    strID = info.strAndroid;
+                    string strID = info.strAndroid;
                     strID = strID?.Trim();
-                    if (strID != null && (strID != string.Empty || "" != strID))
+                    if (strID != null && strID != string.Empty)
                     {
                         Social.ReportProgress(strID, score, (success) =>
                         {
@@ -81,8 +79,7 @@ namespace GameSocialListener
 
         public static void SetLearboard(int TableIndex, long NewScore, System.Action<bool> callback = null)
         {
-            var TmpData = TableManager.AchievementTable.FindData(TableIndex);
-            SetLearboard(TmpData, NewScore, callback);
+            SetLearboard(TableManager.AchievementTable.FindData(TableIndex), NewScore, callback);
         }
         public static void SetLearboard(cAchievementData info, long NewScore, System.Action<bool> callback = null)
         {
@@ -90,9 +87,8 @@ namespace GameSocialListener
             {
                 if (bSuccess && NewScore > 0 && null != info)
                 {
-                    string strID = string.Empty;
-                    strID = info.strAndroid;
-                    if (strID != null && (strID != string.Empty || "" != strID))
+                    string strID = info.strAndroid;
+                    if (strID != null && strID != string.Empty)
                     {
                         Social.ReportScore(NewScore, strID, (success) =>
                         {
@@ -118,18 +114,15 @@ namespace GameSocialListener
         }
         public static void ShowAnotherGame()
         {
-            string url = "https://links.example/game";
-            Application.OpenURL(url);
+            Application.OpenURL("https://links.example/game");
         }
         public static void ShowReviewPage()
         {
-            string url = "https://links.example/game";
-            Application.OpenURL(url);
+            Application.OpenURL("https://links.example/game");
         }
         public static void GotoFaceBook()
         {
-            string url = "https://links.example/game";
-            Application.OpenURL(url);
+            Application.OpenURL("https://links.example/game");
         }
     }
 }

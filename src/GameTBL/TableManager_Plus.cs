@@ -23,7 +23,7 @@ namespace GameTBL
 				eAchievementType eType = (eAchievementType)NowInfo.Type;
 				if (eType != eAchievementType.MAX)
 				{
-					AchievementTypeKeys.Add((eAchievementType)NowInfo.Type, dator.Current.Key);
+					AchievementTypeKeys.Add(eType, dator.Current.Key);
 				}
 			}
 		}
@@ -68,7 +68,7 @@ namespace GameTBL
 						var data = GameData.Container.Stage.Get(Index);
 						return data != null && data.bClear;
 					});
-				return ClearStages.Count >= info.StageID.Count ? true : false;
+				return ClearStages.Count >= info.StageID.Count;
 			}
 			return false;
 		}
@@ -226,7 +226,7 @@ namespace GameTBL
 			{
 				cMissionData data = dator.Current.Value;
 				GameData.Container.Mission.Add(data.Index);
-				if (data.SubTypeStr != null && data.SubTypeStr != string.Empty && data.SubTypeStr != "")
+				if (data.SubTypeStr != null && data.SubTypeStr != string.Empty)
 				{
 					switch((eMissionType)data.Type)
 					{
