@@ -28,8 +28,8 @@ public static class TableManager
     private static cTBL_GameScore GameScoreTB;
     private static cTBL_BaseBuff BuffTB;
     private static cTBL_BaseProps PropTB;
-    private static cTBL_Achievement AchievementTables;
-    private static cTBL_BaseUnityAds UnityAds;
+    private static cTBL_Achievement AchievementTB;
+    private static cTBL_BaseUnityAds UnityAdsTB;
 
     private static bool bLoaded = false;
 
@@ -131,8 +131,8 @@ public static class TableManager
         GameScoreTB = GetTable("GameScore") as cTBL_GameScore;
         BuffTB = GetTable("Buff") as cTBL_BaseBuff;
         PropTB = GetTable("Props") as cTBL_BaseProps;
-        AchievementTables = GetTable("Achievement") as cTBL_Achievement;
-        UnityAds = GetTable("UnityAds") as cTBL_BaseUnityAds;
+        AchievementTB = GetTable("Achievement") as cTBL_Achievement;
+        UnityAdsTB = GetTable("UnityAds") as cTBL_BaseUnityAds;
 
         bLoaded = true;
 	}
@@ -355,7 +355,7 @@ public static class TableManager
     {
         get
         {
-            return AchievementTables;
+            return AchievementTB;
         }
     }
 
@@ -363,7 +363,7 @@ public static class TableManager
     {
         get
         {
-            return UnityAds;
+            return UnityAdsTB;
         }
     }
 }

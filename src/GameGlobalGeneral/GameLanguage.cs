@@ -6,7 +6,7 @@ namespace GameGlobalGeneral
 {
     public class GameLanguage : MonoBehaviour
     {
-        const string PrimaryString = "GameLanguage";
+        const string LanguageKey = "GameLanguage";
 
         eGameLanguage selectLanguage = eGameLanguage.English;
         [SerializeField]
@@ -21,7 +21,7 @@ namespace GameGlobalGeneral
 
         void InitializeGameLanguage()
         {
-            if (PlayerPrefs.HasKey(PrimaryString) == false)
+            if (PlayerPrefs.HasKey(LanguageKey) == false)
             {
                 if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer)
                 {
@@ -42,8 +42,7 @@ namespace GameGlobalGeneral
             }
             else
             {
-                eGameLanguage SaveLanguage = (eGameLanguage)(uint)PlayerPrefs.GetInt(PrimaryString);
-                selectLanguage = SaveLanguage;
+                selectLanguage = (eGameLanguage)PlayerPrefs.GetInt(LanguageKey);
             }
             SetLanguage(selectLanguage);
             GameConsole.CLog.Log("Start GameLanguage : " + selectLanguage.ToString());
@@ -61,7 +60,7 @@ namespace GameGlobalGeneral
             }
 
             selectLanguage = eID;
-            PlayerPrefs.SetInt(PrimaryString, (int)eID);
+            PlayerPrefs.SetInt(LanguageKey, (int)eID);
 
             if (bLocalizingUI)
             {
