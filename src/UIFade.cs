@@ -288,7 +288,7 @@ class UIFade : MonoBehaviour
                 if (fTimer > m_fPlayTime)
                     fTimer = m_fPlayTime;
               
-                m_fPosX = m_fStartX + Mathf.Sin((0.017453292f * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndX - m_fStartX);
+                m_fPosX = m_fStartX + Mathf.Sin((Mathf.Deg2Rad * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndX - m_fStartX);
                 gameObject.transform.localPosition = new Vector3(m_fPosX, m_fPosY);
                 break;
             case TOPIN:
@@ -297,7 +297,7 @@ class UIFade : MonoBehaviour
             if (fTimer > m_fPlayTime)
                 fTimer = m_fPlayTime;
 
-            m_fPosY = m_fStartY + Mathf.Sin((0.017453292f * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndY - m_fStartY);
+            m_fPosY = m_fStartY + Mathf.Sin((Mathf.Deg2Rad * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndY - m_fStartY);
             gameObject.transform.localPosition = new Vector3(m_fPosX, m_fPosY);
                 break;
             case RIGHTIN:
@@ -306,7 +306,7 @@ class UIFade : MonoBehaviour
             if (fTimer > m_fPlayTime)
                 fTimer = m_fPlayTime;
 
-            m_fPosX = m_fStartX + Mathf.Sin((0.017453292f * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndX - m_fStartX);
+            m_fPosX = m_fStartX + Mathf.Sin((Mathf.Deg2Rad * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndX - m_fStartX);
             gameObject.transform.localPosition = new Vector3(m_fPosX, m_fPosY);
                 break;
             case BOTTOMIN:
@@ -315,7 +315,7 @@ class UIFade : MonoBehaviour
             if (fTimer > m_fPlayTime)
                 fTimer = m_fPlayTime;
 
-            m_fPosY = m_fStartY + Mathf.Sin((0.017453292f * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndY - m_fStartY);
+            m_fPosY = m_fStartY + Mathf.Sin((Mathf.Deg2Rad * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndY - m_fStartY);
             gameObject.transform.localPosition = new Vector3(m_fPosX, m_fPosY);
                 break;
             case ZOOMIN:
@@ -323,8 +323,8 @@ class UIFade : MonoBehaviour
             if (fTimer > m_fPlayTime)
                 fTimer = m_fPlayTime;
 
-            m_fPosZoomX = m_fStartZoomX + Mathf.Sin((0.017453292f * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndZoomX - m_fStartZoomX);
-            m_fPosZoomY = m_fStartZoomY + Mathf.Sin((0.017453292f * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndZoomY - m_fStartZoomY);
+            m_fPosZoomX = m_fStartZoomX + Mathf.Sin((Mathf.Deg2Rad * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndZoomX - m_fStartZoomX);
+            m_fPosZoomY = m_fStartZoomY + Mathf.Sin((Mathf.Deg2Rad * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndZoomY - m_fStartZoomY);
 
             Bounds bDebug = NGUIMath.CalculateRelativeWidgetBounds(transform);
             fWidth = (bDebug.size.x * m_fPosZoomX);
@@ -343,8 +343,8 @@ class UIFade : MonoBehaviour
             if (fTimer > m_fPlayTime)
                 fTimer = m_fPlayTime;
 
-            m_fPosZoomX = m_fStartZoomX + Mathf.Sin((0.017453292f * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndZoomX - m_fStartZoomX);
-            m_fPosZoomY = m_fStartZoomY + Mathf.Sin((0.017453292f * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndZoomY - m_fStartZoomY);
+            m_fPosZoomX = m_fStartZoomX + Mathf.Sin((Mathf.Deg2Rad * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndZoomX - m_fStartZoomX);
+            m_fPosZoomY = m_fStartZoomY + Mathf.Sin((Mathf.Deg2Rad * ((fTimer / m_fPlayTime) * 90f))) * (m_fEndZoomY - m_fStartZoomY);
 
             Bounds bDebug2 = NGUIMath.CalculateRelativeWidgetBounds(transform);
             fWidth = (bDebug2.size.x * m_fPosZoomX);

@@ -305,8 +305,8 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
 			//광고는 추가시켜줌. 획득되는게 아니라 여기서는 모인 점수를 가져옴.
 			gScore.SetScore(eGameScore.GameGold, AdsToGold);
 
-			long[] MissionValues = new long[15];
-			MissionValues[1] = AdsToGold;
+			long[] MissionValues = new long[(int)eGameScore.MAX];
+			MissionValues[(int)eMissionTag.GOLD] = AdsToGold;
 			GameData.DMission.CheckMission(MissionValues);
 			AudioPlayer.PlaySfx("Present");
 			UiManager.SetPropAcquire(AdsToGold);

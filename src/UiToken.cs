@@ -91,8 +91,7 @@ public class UiToken : UiBasetoken
 		{
 			ActiveLayer( eToeknStyle.Buff );
 
-			// Layers[0] is the Buff slot, so this literal index must follow the enum order.
-			Transform ChangedLayer = Layers[0];
+			Transform ChangedLayer = Layers[ (int)eToeknStyle.Buff ];
 
 			UISprite sprIcon = ChangedLayer.GetComponent<UISprite>();
 			sprIcon.spriteName = info.Icon;
@@ -111,7 +110,7 @@ public class UiToken : UiBasetoken
 	{
 		ActiveLayer( eToeknStyle.Combo );
 
-		Transform ChangedLayer = Layers[2];
+		Transform ChangedLayer = Layers[ (int)eToeknStyle.Combo ];
 
 		UILabel lblCombo = ChangedLayer.Find( "ComboCounting" ).GetComponent<UILabel>();
 		// A count of 5 shows as x5.

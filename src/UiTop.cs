@@ -54,7 +54,7 @@ public class UiTop : UiBase
 	{
 		base.LocalizingUI ();
 
-		lblTitle.text = TableManager.GetSystemString( 0x82 );
+		lblTitle.text = TableManager.GetSystemString( 130 );
 	}
 	//----------------------------------------------------
 	void Update ()

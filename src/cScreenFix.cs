@@ -10,8 +10,8 @@ public class cScreenFix : MonoBehaviour
 
 		if( pSprite != null )
 		{			
-			float fScaleWidth	= 720f / Screen.width;
-			float fScaleHeight	= 1280f / Screen.height;
+			float fScaleWidth	= GameDefine.Define.RESOLUTION_CALC_WIDTH / Screen.width;
+			float fScaleHeight	= GameDefine.Define.RESOLUTION_CALC_HEIGHT / Screen.height;
 
 			int iWidth	= (int)(Screen.width * fScaleWidth);
 			int iHeight = (int)(Screen.height * fScaleHeight);

@@ -6,8 +6,8 @@ public class cScreenFixNGUI : MonoBehaviour
 	//--------------------------------------------------------------
 	void Awake()
 	{
-		float fScaleWidth	= 720f / Screen.width;
-		float fScaleHeight	= 1280f / Screen.height;
+		float fScaleWidth	= GameDefine.Define.RESOLUTION_CALC_WIDTH / Screen.width;
+		float fScaleHeight	= GameDefine.Define.RESOLUTION_CALC_HEIGHT / Screen.height;
 		
 		int iWidth	= (int)(Screen.width * fScaleWidth) + 150;
 		int iHeight = (int)(Screen.height * fScaleHeight) + 150;
