@@ -425,7 +425,7 @@ public abstract class UiBase : MonoBase
         if (FindName == null)
         {
             // When no name is given, returns the first match in hierarchy order.
-            return components.Length > 0 ? components[0] : null;
+            return components[0];
         }
 
         for(int i = 0; i < components.Length; i++)

@@ -149,14 +149,12 @@ public abstract class UiBasescroll<TSlot> : UiBase where TSlot : UiSlotBase, new
     // Get Slot
     protected TSlot GetSlot(int SlotIndex, short ScrollIndex = 0)
     {
-        TSlot slot = null;
-        slot = SlotList[SlotIndex];
-        return slot;
+        return SlotList[SlotIndex];
     }
 
     protected void SetEmptySlot(short Count)
     {
-        SetSlot(Count, (short)0);
+        SetSlot(Count, 0);
     }
 
     public override void Show()
@@ -209,7 +207,7 @@ public abstract class UiBasescroll<TSlot> : UiBase where TSlot : UiSlotBase, new
     {
         if (lblTotalCount)
         {
-            var NowPer = (CurPer / (float)(CurSlotCount) * 100.0f);
+            var NowPer = (CurPer / CurSlotCount * 100.0f);
             lblTotalCount.text = string.Format("{0}%", (int)NowPer);
         }
     }

@@ -12,8 +12,7 @@ public class UiBasetoken : UiBase
     // Token은 항상 러너의 위치를 쫒아가야한다.
     protected virtual void Update()
     {
-        var worldPos = GameHelper.LocalNGUI.GetPositionToWorld(noMonoSingleton<GameManager>.Instance.RunnerPos);
-        transform.position = worldPos;
+        transform.position = GameHelper.LocalNGUI.GetPositionToWorld(noMonoSingleton<GameManager>.Instance.RunnerPos);
     }
     // Virtual UI를 제어할때 사용됨
     public override void Show()

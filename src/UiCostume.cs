@@ -26,7 +26,7 @@ public class UiSlotCostume : UiSlotBase
             SavePrice = info.Price;
 
             this.lblTitle.text = TableManager.GetObjectString(info.Name);
-            this.lblDesc.text = GameHelper.Local.IntToAsNumber((int)(SavePrice));
+            this.lblDesc.text = GameHelper.Local.IntToAsNumber(SavePrice);
             this.sprIcon.spriteName = "Costume" + info.Index.ToString();
             this.sprIcon.MakePixelPerfect();
             sprIcon.transform.localScale = new Vector3(2.5f, 2.5f);

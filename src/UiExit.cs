@@ -96,7 +96,7 @@ public class UiExit : UiBase
 
     public void SetBackState(eExitType Type)
     {
-        short CheckIndex = (short)((int)Type);
+        short CheckIndex = (short)Type;
         for (int i = 0; i < SpriteIcon.Length; ++i)
             SpriteIcon[i].gameObject.SetActive(i == CheckIndex);
     }

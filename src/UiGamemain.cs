@@ -29,8 +29,7 @@ public class UiSlotGameBuff : UiSlotBase
 
 	public void UpdateFrame(float Frame)
 	{
-		float NewFrame = Frame / BuffEndTime;
-		this.SprDuration.fillAmount = NewFrame;
+		this.SprDuration.fillAmount = Frame / BuffEndTime;
 	}
 }
 

@@ -199,8 +199,7 @@ public class UiManager : noMonoSingleton<UiManager>
 
     public UiBase GetUIByString(string FindName)
     {
-        eUiID FI = (eUiID)System.Enum.Parse(typeof(eUiID), FindName);
-        return GetUI(FI);
+        return GetUI((eUiID)System.Enum.Parse(typeof(eUiID), FindName));
     }
 
     public T GetUIByString<T>(string FindName) where T : UiBase

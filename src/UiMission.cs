@@ -38,7 +38,7 @@ public class UiSlotMission : UiSlotBase {
 		GameData.CMissionSaveData mission = GameData.Container.Mission.Get(iItemIndex);
 		int MissionLevel = mission != null ? mission.Level : 1;
 
-		RewardGold = (info.Reward) * (MissionLevel);
+		RewardGold = info.Reward * MissionLevel;
 		lblReward.text = GameHelper.Local.NumberBreak(RewardGold, false);
 
 		UpdateInfo(info);

@@ -51,8 +51,7 @@ public class UiPause : UiBase
         }
         else if(go.name == "ButtonExit")
         {
-            FPopupInfo temp = new FPopupInfo(61, OnConfirmResult);
-            UiManager.ShowPopup(temp);
+            UiManager.ShowPopup(new FPopupInfo(61, OnConfirmResult));
         }
         else if(go.name == "ButtonRetry")
         {

@@ -47,7 +47,6 @@ public class UiTokenMessage : UiBasetoken
     //====================================================
 	public void SetMessage ( int StringIndex )
 	{
-		string strMessage = TableManager.GetSystemString( StringIndex );
-		lblMessage.text = strMessage;
+		lblMessage.text = TableManager.GetSystemString( StringIndex );
 	}
 }
