@@ -17,9 +17,9 @@ public class UiArtifact : UiBasescroll<UIArtifactSlot>
 		short SlotIndex = 0;
 		// Slots are filled by position, 0 to count-1, matching the number of slots CreateSlot
 		// made.
-		foreach (var ItemIndex in TableManager.ArtifactTable.DataTable) 
+		foreach (var pair in TableManager.ArtifactTable.DataTable) 
 		{
-			GetSlot(SlotIndex++, 0).SetInfo(ItemIndex.Value);
+			GetSlot(SlotIndex++, 0).SetInfo(pair.Value);
 		}
 
 		ViewTotalCount (GameData.Container.Artifact.GetCount ());

@@ -42,27 +42,27 @@ public class UiSlotChapter : UiSlotBase
         }
     }
 
-    public void SetInfo(GameTBL.cChapterData ChapterTable)
+    public void SetInfo(GameTBL.cChapterData ChapterData)
     {
-        if(ChapterTable != null)
+        if(ChapterData != null)
         {
-            this.iItemIndex = ChapterTable.iIndex;
+            this.iItemIndex = ChapterData.iIndex;
 
             string strChapter = (this.iSlotIndex + 1).ToString();
-            lblTitle.text = string.Format("{0} - {1}", strChapter, TableManager.GetObjectString(ChapterTable.Name));
-            lblBeleftStage.text = ChapterTable.StageID.Count.ToString();
-            lblOpenGold.text = GameHelper.Local.IntToAsNumber(ChapterTable.OpenCost);
-            SprBannder.spriteName = ChapterTable.iIndex.ToString();
+            lblTitle.text = string.Format("{0} - {1}", strChapter, TableManager.GetObjectString(ChapterData.Name));
+            lblBeleftStage.text = ChapterData.StageID.Count.ToString();
+            lblOpenGold.text = GameHelper.Local.IntToAsNumber(ChapterData.OpenCost);
+            SprBannder.spriteName = ChapterData.iIndex.ToString();
 
             bClear = false;
             bOpen = false;
             bLock = false;
             bNow = false;
 
-            var savedata = GameData.Container.Chapter.Get(ChapterTable.iIndex);
+            var savedata = GameData.Container.Chapter.Get(ChapterData.iIndex);
             if (savedata != null)
             {
-                bClear = GameTBL.cTBL_Chapter.IsAllClear(ChapterTable.iIndex);
+                bClear = GameTBL.cTBL_Chapter.IsAllClear(ChapterData.iIndex);
                 bOpen = true;
                 bNow = GameClient.SaveData.MAP_SECTOR == this.iItemIndex;
             }

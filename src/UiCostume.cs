@@ -48,8 +48,8 @@ public class UiSlotCostume : UiSlotBase
 
     public void CostumeUpdate()
     {
-        var table = TableManager.CosTumeTable.FindData(this.iItemIndex);
-        if (table != null)
+        var info = TableManager.CosTumeTable.FindData(this.iItemIndex);
+        if (info != null)
         {
             var costume = GameData.Container.Costume.Get(this.iItemIndex);
             if (costume != null)
@@ -57,9 +57,9 @@ public class UiSlotCostume : UiSlotBase
                 lblTitle.gameObject.SetActive(true);
                 TransPrice.gameObject.SetActive(false);
 
-                int PlayerCostume = GameData.Container.Costume.GetEquiped(table.Target);
+                int PlayerCostume = GameData.Container.Costume.GetEquiped(info.Target);
                 if (PlayerCostume == 0)
-                    PlayerCostume = TableManager.CosTumeTable.GetDefaultIndex(table.Target);
+                    PlayerCostume = TableManager.CosTumeTable.GetDefaultIndex(info.Target);
                 TransNow.gameObject.SetActive(PlayerCostume == this.iItemIndex);
             }
             else
@@ -77,7 +77,7 @@ public class UiSlotCostume : UiSlotBase
         {
             if (iItemIndex > 0)
             {
-                var table = TableManager.CosTumeTable.FindData(iItemIndex);
+                var info = TableManager.CosTumeTable.FindData(iItemIndex);
                 var data = GameData.Container.Costume.Get(iItemIndex);
                 if (data == null)
                 {
@@ -88,7 +88,7 @@ public class UiSlotCostume : UiSlotBase
                     }
                     GameData.Container.Score.SetScore(eGameScore.GameGold, -SavePrice);
 
-                    string costummsg = string.Format(TableManager.GetSystemString(138), TableManager.GetObjectString(table.Name));
+                    string costummsg = string.Format(TableManager.GetSystemString(138), TableManager.GetObjectString(info.Name));
                     UiManager.ShowPopup(new FPopupText(costummsg, null));
 
                     GameData.Container.Costume.Add(this.iItemIndex);
@@ -96,20 +96,20 @@ public class UiSlotCostume : UiSlotBase
                 }
                 else
                 {
-                    int PlayerCostume = GameData.Container.Costume.GetEquiped(table.Target);
+                    int PlayerCostume = GameData.Container.Costume.GetEquiped(info.Target);
                     if (PlayerCostume == iItemIndex) return false;
 
-                    GameData.Container.Costume.SetEquiped(table.Target, this.iItemIndex);
+                    GameData.Container.Costume.SetEquiped(info.Target, this.iItemIndex);
                 }
 
 
                 if (this.Owner != null)
                 {
                     var ui = (this.Owner as UiCostume);
-                    ui.SetCostumeInit(table.Target);
+                    ui.SetCostumeInit(info.Target);
                     ui.UpdateCostumeList();
 
-                    noMonoSingleton<LevelManager>.Instance.PushOperationID(new GameMessaging.FCostumeUpdate(table.Target));
+                    noMonoSingleton<LevelManager>.Instance.PushOperationID(new GameMessaging.FCostumeUpdate(info.Target));
                 }
 
                 return true;

@@ -260,13 +260,13 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
 			//다음 스테이지 찾기
 			int StageID = GameManager.IN_STAGE;
             GameTBL.cChapterData ChapInfo = TableManager.ChapterTable.FindData(GameManager.IN_CHAPTER);
-			int Find = GameTBL.cTBL_Chapter.GetStageNum(ChapInfo, StageID) + 1;
+			int NextStageNum = GameTBL.cTBL_Chapter.GetStageNum(ChapInfo, StageID) + 1;
 
-            if (ChapInfo.StageID.Count <= Find)
+            if (ChapInfo.StageID.Count <= NextStageNum)
 				bCancelMode = true;
 			else
 			{
-				GameManager.IN_STAGE = ChapInfo.StageID[Find];
+				GameManager.IN_STAGE = ChapInfo.StageID[NextStageNum];
 				bRetryMode = true;
 			}
 		}

@@ -3,7 +3,7 @@
 public class UiSlotNational : UiSlotBase
 {
 	//components
-	UISprite lblCheck;
+	UISprite sprCheck;
 	public bool IsCheck { get; set; }
 
 	public UiSlotNational()
@@ -19,8 +19,8 @@ public class UiSlotNational : UiSlotBase
 		{
 			if(sprites[i].name == "Check")
 			{
-				lblCheck = sprites[i];
-				lblCheck.gameObject.SetActive(false);
+				sprCheck = sprites[i];
+				sprCheck.gameObject.SetActive(false);
 				break;
 			}
 		}
@@ -48,7 +48,7 @@ public class UiSlotNational : UiSlotBase
 
 	public void SetCheck(bool bCheck)
 	{
-		lblCheck.gameObject.SetActive(bCheck);
+		sprCheck.gameObject.SetActive(bCheck);
 	}
 
 	public override bool OnButtonSlotClicked(GameObject go)
@@ -119,10 +119,10 @@ public class UiLanguage : UiBasescroll<UiSlotNational> {
 	{
 		if(go.name == "ButtonConfirm")
 		{
-			GameGlobalGeneral.eGameLanguage	eLanguage = (GameGlobalGeneral.eGameLanguage)CurSelectSlotIndex;
-			if(GameMode.gameLanguage.ContainDefault(eLanguage))
+			GameGlobalGeneral.eGameLanguage	Language = (GameGlobalGeneral.eGameLanguage)CurSelectSlotIndex;
+			if(GameMode.gameLanguage.ContainDefault(Language))
 			{
-				GameMode.gameLanguage.SetLanguage((GameGlobalGeneral.eGameLanguage)CurSelectSlotIndex, true);
+				GameMode.gameLanguage.SetLanguage(Language, true);
 
 				base.Hide();
 			}

@@ -104,19 +104,19 @@ public class UiManager : noMonoSingleton<UiManager>
     {
 
         // 화면창을 초기화 하지않는 곳들만 누적한다
-        foreach (UiBase pair in uiContainers.Values)
+        foreach (UiBase ui in uiContainers.Values)
         {
 
-            if (pair == null) continue;
+            if (ui == null) continue;
 
             // 파괴되는 순간 바로 없앰
-            if (pair.Destoryer == eUiDestroyer.Destroy)
+            if (ui.Destoryer == eUiDestroyer.Destroy)
             {
-                DestroyList.Add(pair.UiID);
+                DestroyList.Add(ui.UiID);
             }
             else
             {
-                pair.ResetUi();
+                ui.ResetUi();
             }
         }
 
@@ -154,12 +154,12 @@ public class UiManager : noMonoSingleton<UiManager>
             if (!go)
                 return null;
 
-            var lobby = UnityEngine.Object.Instantiate<GameObject>(go);
+            var clone = UnityEngine.Object.Instantiate<GameObject>(go);
 
-            var script = lobby.GetComponent<T>();
+            var script = clone.GetComponent<T>();
             if (script == null)
             {
-                UnityEngine.Object.Destroy(lobby);
+                UnityEngine.Object.Destroy(clone);
                 return null;
             }
 
@@ -323,12 +323,12 @@ public class UiManager : noMonoSingleton<UiManager>
         if (ActivateList.Count > 0)
         {
             // 액티베이틀리스트 마지막 넘버의 값이 종료 창 앞인지 확인
-            var BackList = GetUI(ActivateList[ActivateList.Count - 1]);
-            if (BackList.IsDepthStack)
+            var LastUi = GetUI(ActivateList[ActivateList.Count - 1]);
+            if (LastUi.IsDepthStack)
             {
                 Exit.SetBackState(eExitType.Close);
 
-                if (!BackList.IsBackClosing)
+                if (!LastUi.IsBackClosing)
                 {
                     Exit.BtnBottomShowHide(true);
                 }

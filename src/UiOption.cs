@@ -52,37 +52,37 @@ public class UiOption : UiBase
     public override void LocalizingUI()
     {
         base.LocalizingUI();
-        UILabel[] temp = base.gameObject.GetComponentsInChildren<UILabel>(true);
+        UILabel[] Labels = base.gameObject.GetComponentsInChildren<UILabel>(true);
 
-        for(int i = 0; i < temp.Length; i++)
+        for(int i = 0; i < Labels.Length; i++)
         {
-            if(temp[i].name == "TextTitle")
+            if(Labels[i].name == "TextTitle")
             {
-                temp[i].text = TableManager.GetSystemString(4);
+                Labels[i].text = TableManager.GetSystemString(4);
             }
-            else if(temp[i].name == "TextDesc")
+            else if(Labels[i].name == "TextDesc")
             {
-                temp[i].text = TableManager.GetSystemString(4);
+                Labels[i].text = TableManager.GetSystemString(4);
             }
-            else if(temp[i].name == "TextBgmTitle")
+            else if(Labels[i].name == "TextBgmTitle")
             {
-                temp[i].text = TableManager.GetSystemString(5);
+                Labels[i].text = TableManager.GetSystemString(5);
             }
-            else if(temp[i].name == "TextSfxTitle")
+            else if(Labels[i].name == "TextSfxTitle")
             {
-                temp[i].text = TableManager.GetSystemString(6);
+                Labels[i].text = TableManager.GetSystemString(6);
             }
-            else if(temp[i].name == "TextVibrateTitle")
+            else if(Labels[i].name == "TextVibrateTitle")
             {
-                temp[i].text = TableManager.GetSystemString(14);
+                Labels[i].text = TableManager.GetSystemString(14);
             }
-            else if(temp[i].name == "TextRunnerDescTitle")
+            else if(Labels[i].name == "TextRunnerDescTitle")
             {
-                temp[i].text = TableManager.GetSystemString(141);
+                Labels[i].text = TableManager.GetSystemString(141);
             }
-            else if(temp[i].name == "TextCloudTitle")
+            else if(Labels[i].name == "TextCloudTitle")
             {
-                temp[i].text = TableManager.GetSystemString(140);
+                Labels[i].text = TableManager.GetSystemString(140);
             }
         }
     }

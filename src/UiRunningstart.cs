@@ -32,9 +32,9 @@ public class UiRunningstart : UiBase
         this.StartCoroutine(BeginReady());
 
         GameTBL.cChapterData CData = TableManager.ChapterTable.FindData(GameManager.IN_CHAPTER);
-        int iStageID = GameTBL.cTBL_Chapter.GetStageNum(CData, GameManager.IN_STAGE) + 1;
+        int iStageNum = GameTBL.cTBL_Chapter.GetStageNum(CData, GameManager.IN_STAGE) + 1;
 
-        lblTitle.text = string.Format("{0} .{1}", TableManager.GetObjectString(CData.Name), iStageID.ToString());
+        lblTitle.text = string.Format("{0} .{1}", TableManager.GetObjectString(CData.Name), iStageNum.ToString());
     }
 
     public override void Hide()

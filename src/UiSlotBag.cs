@@ -39,12 +39,12 @@ public class UiSlotBag : UiSlotBase
 			}
 		}
 
-		UISprite[] buttons = goRoot.GetComponentsInChildren<UISprite>(true);
-		for( int i = 0; i < buttons.Length; i++ )
+		UISprite[] Sprites = goRoot.GetComponentsInChildren<UISprite>(true);
+		for( int i = 0; i < Sprites.Length; i++ )
 		{
-			if( buttons[i].name == "SlotGet" )
+			if( Sprites[i].name == "SlotGet" )
 			{
-				SprGet = buttons[ i ];
+				SprGet = Sprites[ i ];
 			}
 		}
 	}

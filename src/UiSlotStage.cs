@@ -19,21 +19,21 @@ public class UiSlotStage : UiSlotBase
     {
         base.SetGameOjbect();
 
-        GameObject comp = goRoot;
-        TransNow = comp.transform.Find("Now");
-        TransLock = comp.transform.Find("Lock");
-        TransClear = comp.transform.Find("Clear");
+        GameObject go = goRoot;
+        TransNow = go.transform.Find("Now");
+        TransLock = go.transform.Find("Lock");
+        TransClear = go.transform.Find("Clear");
 
-        UILabel[] temp = comp.GetComponentsInChildren<UILabel>(true);
-        for(int i = 0; i < temp.Length; i++)
+        UILabel[] Labels = go.GetComponentsInChildren<UILabel>(true);
+        for(int i = 0; i < Labels.Length; i++)
         {
-            if(temp[i].name == "BestTime")
+            if(Labels[i].name == "BestTime")
             {
-                lblBestTime = temp[i];
+                lblBestTime = Labels[i];
             }
-            else if(temp[i].name == "SlotDistance")
+            else if(Labels[i].name == "SlotDistance")
             {
-                lblDistance = temp[i];
+                lblDistance = Labels[i];
             }
         }
     }

@@ -39,24 +39,24 @@ public class UiStage : UiBasescroll<UiSlotStage>
     public override void Show()
     {
         base.Show();
-        GameTBL.cChapterData temp = TableManager.ChapterTable.FindData(GameManager.IN_CHAPTER);
-        if(temp != null)
+        GameTBL.cChapterData ChapterData = TableManager.ChapterTable.FindData(GameManager.IN_CHAPTER);
+        if(ChapterData != null)
         {
-            SetSlot(temp.StageID.Count);
+            SetSlot(ChapterData.StageID.Count);
 
             // 슬롯 카운트 만큼 대기하고 있도록 한다.
-            ViewCount(temp.StageID.Count);
-            lblTitle.text = TableManager.GetObjectString(temp.Name);
-            SprBanner.spriteName = temp.iIndex.ToString();
+            ViewCount(ChapterData.StageID.Count);
+            lblTitle.text = TableManager.GetObjectString(ChapterData.Name);
+            SprBanner.spriteName = ChapterData.iIndex.ToString();
 
             // 클리어 한 카운트를 받아옴
             int ClearCount = 0;
 
             // 챕터안의 스테이지의 수 만큼 돈다.
-            for(int i = 0; i < temp.StageID.Count; i++)
+            for(int i = 0; i < ChapterData.StageID.Count; i++)
             {
                 UiSlotStage CurrentSlot = GetSlot(i);
-                GameTBL.cStageData info = TableManager.StageTable.FindData(temp.StageID[i]);
+                GameTBL.cStageData info = TableManager.StageTable.FindData(ChapterData.StageID[i]);
                 CurrentSlot.SetInfo(info);
 
                 // 클리어 한 스테이지가 이정도 있냐.
@@ -69,7 +69,7 @@ public class UiStage : UiBasescroll<UiSlotStage>
                     }
                 }
             }
-            bAllClear = (ClearCount >= temp.StageID.Count);
+            bAllClear = (ClearCount >= ChapterData.StageID.Count);
             // 챕터 올 클리어 UI 갱신
             TransAllclear.gameObject.SetActive(bAllClear);
         }
