@@ -150,7 +150,7 @@ public class UiLobby : UiBase {
 			noMonoSingleton<UiManager>.Instance.Show(eUiID.Histroy);
 		}
 
-		else if(go.name == "GameScore" || go.name == "GameGold")
+		else if(go.name == "GameGold")
 		{
 		}
 		else if(go.name == "ButtonAds")
