@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UiSlotChapter : UiSlotBase
 {
-    UILabel lblBeleftStage = null;
+    UILabel lblStageCount = null;
     UILabel lblOpenGold = null;
     UISprite SprBannder = null;
 
@@ -37,7 +37,7 @@ public class UiSlotChapter : UiSlotBase
         var lbls = go.GetComponentsInChildren<UILabel>(true);
         for (int i = 0; i < lbls.Length; ++i)
         {
-            if (lbls[i].name == "StageCount") lblBeleftStage = lbls[i];
+            if (lbls[i].name == "StageCount") lblStageCount = lbls[i];
             else if (lbls[i].name == "TextOpenGold") lblOpenGold = lbls[i];
         }
     }
@@ -50,7 +50,7 @@ public class UiSlotChapter : UiSlotBase
 
             string strChapter = (this.iSlotIndex + 1).ToString();
             lblTitle.text = string.Format("{0} - {1}", strChapter, TableManager.GetObjectString(ChapterData.Name));
-            lblBeleftStage.text = ChapterData.StageID.Count.ToString();
+            lblStageCount.text = ChapterData.StageID.Count.ToString();
             lblOpenGold.text = GameHelper.Local.IntToAsNumber(ChapterData.OpenCost);
             SprBannder.spriteName = ChapterData.iIndex.ToString();
 

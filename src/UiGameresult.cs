@@ -300,8 +300,8 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
         if (ID == eUNITYADS_ID.ResultSelect)
 		{
 			long TotalGold = GetSlot(1).DestScore;
-			long TotalGoldX2 = TotalGold * DEF_ResultAdsGoldMultiple;
-			long AdsToGold = TotalGoldX2 - TotalGold;
+			long MultipliedGold = TotalGold * DEF_ResultAdsGoldMultiple;
+			long AdsToGold = MultipliedGold - TotalGold;
 			//광고는 추가시켜줌. 획득되는게 아니라 여기서는 모인 점수를 가져옴.
 			gScore.SetScore(eGameScore.GameGold, AdsToGold);
 

@@ -452,8 +452,8 @@ public class UiManager : noMonoSingleton<UiManager>
 
     public static void SetPropAcquire (long InGold)
     {
-        var UiPropAcquire = noMonoSingleton<UiManager>.Instance.GetUI<UiPropAcquire>(eUiID.PropAcquire);
-        UiPropAcquire.Show();
-        UiPropAcquire.SetGold(InGold);
+        var popup = noMonoSingleton<UiManager>.Instance.GetUI<UiPropAcquire>(eUiID.PropAcquire);
+        popup.Show();
+        popup.SetGold(InGold);
     }
 }
