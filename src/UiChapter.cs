@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UiSlotChapter : UiSlotBase
 {
-    UILabel lblBeleftStage = null;
+    UILabel lblStageCount = null;
     UILabel lblOpenGold = null;
     UISprite SprBannder = null;
 
@@ -37,32 +37,32 @@ public class UiSlotChapter : UiSlotBase
         var lbls = go.GetComponentsInChildren<UILabel>(true);
         for (int i = 0; i < lbls.Length; ++i)
         {
-            if (lbls[i].name == "StageCount") lblBeleftStage = lbls[i];
+            if (lbls[i].name == "StageCount") lblStageCount = lbls[i];
             else if (lbls[i].name == "TextOpenGold") lblOpenGold = lbls[i];
         }
     }
 
-    public void SetInfo(GameTBL.cChapterData ChapterTable)
+    public void SetInfo(GameTBL.cChapterData ChapterData)
     {
-        if(ChapterTable != null)
+        if(ChapterData != null)
         {
-            this.iItemIndex = ChapterTable.iIndex;
+            this.iItemIndex = ChapterData.iIndex;
 
             string strChapter = (this.iSlotIndex + 1).ToString();
-            lblTitle.text = string.Format("{0} - {1}", strChapter, TableManager.GetObjectString(ChapterTable.Name));
-            lblBeleftStage.text = ChapterTable.StageID.Count.ToString();
-            lblOpenGold.text = GameHelper.Local.IntToAsNumber(ChapterTable.OpenCost);
-            SprBannder.spriteName = ChapterTable.iIndex.ToString();
+            lblTitle.text = string.Format("{0} - {1}", strChapter, TableManager.GetObjectString(ChapterData.Name));
+            lblStageCount.text = ChapterData.StageID.Count.ToString();
+            lblOpenGold.text = GameHelper.Local.IntToAsNumber(ChapterData.OpenCost);
+            SprBannder.spriteName = ChapterData.iIndex.ToString();
 
             bClear = false;
             bOpen = false;
             bLock = false;
             bNow = false;
 
-            var savedata = GameData.Container.Chapter.Get(ChapterTable.iIndex);
+            var savedata = GameData.Container.Chapter.Get(ChapterData.iIndex);
             if (savedata != null)
             {
-                bClear = GameTBL.cTBL_Chapter.IsAllClear(ChapterTable.iIndex);
+                bClear = GameTBL.cTBL_Chapter.IsAllClear(ChapterData.iIndex);
                 bOpen = true;
                 bNow = GameClient.SaveData.MAP_SECTOR == this.iItemIndex;
             }

@@ -260,13 +260,13 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
 			//다음 스테이지 찾기
 			int StageID = GameManager.IN_STAGE;
             GameTBL.cChapterData ChapInfo = TableManager.ChapterTable.FindData(GameManager.IN_CHAPTER);
-			int Find = GameTBL.cTBL_Chapter.GetStageNum(ChapInfo, StageID) + 1;
+			int NextStageNum = GameTBL.cTBL_Chapter.GetStageNum(ChapInfo, StageID) + 1;
 
-            if (ChapInfo.StageID.Count <= Find)
+            if (ChapInfo.StageID.Count <= NextStageNum)
 				bCancelMode = true;
 			else
 			{
-				GameManager.IN_STAGE = ChapInfo.StageID[Find];
+				GameManager.IN_STAGE = ChapInfo.StageID[NextStageNum];
 				bRetryMode = true;
 			}
 		}
@@ -300,13 +300,13 @@ public class UiGameresult : UiBasescroll<UiSlotGameResult>
         if (ID == eUNITYADS_ID.ResultSelect)
 		{
 			long TotalGold = GetSlot(1).DestScore;
-			long TotalGoldX2 = TotalGold * DEF_ResultAdsGoldMultiple;
-			long AdsToGold = TotalGoldX2 - TotalGold;
+			long MultipliedGold = TotalGold * DEF_ResultAdsGoldMultiple;
+			long AdsToGold = MultipliedGold - TotalGold;
 			//광고는 추가시켜줌. 획득되는게 아니라 여기서는 모인 점수를 가져옴.
 			gScore.SetScore(eGameScore.GameGold, AdsToGold);
 
-			long[] MissionValues = new long[15];
-			MissionValues[1] = AdsToGold;
+			long[] MissionValues = new long[(int)eGameScore.MAX];
+			MissionValues[(int)eMissionTag.GOLD] = AdsToGold;
 			GameData.DMission.CheckMission(MissionValues);
 			AudioPlayer.PlaySfx("Present");
 			UiManager.SetPropAcquire(AdsToGold);
