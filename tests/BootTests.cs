@@ -1,4 +1,4 @@
-// Issue 2: the game boots through GameMode, loads its tables and save, and reaches the lobby.
+// The game boots through GameMode, loads its tables and save, and reaches the lobby.
 using Host;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Issue 3, jobs 7-12: Costume, score history, Present, Creator/Exit/Back, Inven and Bag, the Top bar.
+// Costume, score history, Present, Creator/Exit/Back, Inven and Bag, the Top bar.
 // Gold and totals are given through gScore, the save container a finished run writes to.
 using System;
 using System.Linq;

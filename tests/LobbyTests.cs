@@ -1,4 +1,4 @@
-// Issue 3 (jobs 1-6 and audio): chapters, stages, options, language, missions, artifacts and collection.
+// Chapters, stages, options and audio, language, missions, artifacts and collection.
 using System.Linq;
 using GameData;
 using Host;

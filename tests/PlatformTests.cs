@@ -1,4 +1,4 @@
-// Issue 6: save data, ads, sign-in, achievements, leaderboards and cloud save.
+// Save data, ads, sign-in, achievements, leaderboards and cloud save.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Issue 4, jobs 6-11: how a run ends (death and continue, goal, time-out), the result and pause
+// How a run ends (death and continue, goal, time-out), the result and pause
 // screens, and the game screens nothing in the flow shows.
 using System.Linq;
 using Host;

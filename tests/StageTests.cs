@@ -1,4 +1,4 @@
-// Issue 4, jobs 1-5: a stage starts from the lobby, the hero runs, jumps and acts, changes class,
+// A stage starts from the lobby, the hero runs, jumps and acts, changes class,
 // picks things up and takes hits. Stage 12 (roads 0, 1, 2) and 13 (roads 0, 2, 3) of chapter 1.
 using System.Linq;
 using Host;

@@ -1,4 +1,4 @@
-// Issue 7: cheats typed in the game, the map tool's save and load, and the road simulation.
+// Cheats typed in the game, the map tool's save and load, and the road simulation.
 // The tool and the simulation are put into the booted game's scene, as a developer drops them into
 // a playing scene: their pieces read the tables, GameMode and GameManager the game has set up.
 // They are set up by host/Tools.cs, the editor's part the start's maptool/tile/.../simulate commands use.

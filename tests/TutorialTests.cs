@@ -1,4 +1,4 @@
-// Issue 5: the tutorial of a tutorial stage (stage 11 in Tutorial.xml) on the Teach screen.
+// The tutorial of a tutorial stage (stage 11 in Tutorial.xml) on the Teach screen.
 using System.IO;
 using GameTutorial;
 using Host;
